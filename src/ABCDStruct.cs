@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+internal struct ABCDStruct
+{
+    public uint A,B,C,D;
+}

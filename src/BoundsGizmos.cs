@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BoundsGizmos : GizmosComponent {
+    protected override void DrawGizmos() {
+        GizmosUtils.DrawBounds(collider.bounds);
+    }
+}

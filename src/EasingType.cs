@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public enum EasingType
+{
+    none,
+    easeIn,
+    easeOut,
+    easeInOut,
+    easeInOutMild
+}

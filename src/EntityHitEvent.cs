@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public struct EntityHitEvent
+{
+	public readonly HitData hitData;
+	
+	public EntityHitEvent(HitData hitData)
+	{
+		this.hitData = hitData;
+	}
+}

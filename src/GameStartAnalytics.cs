@@ -1,0 +1,17 @@
+using UnityEngine;
+using Options;
+
+public class GameStartAnalytics : MonoBehaviour {
+
+    protected void Start() {
+        TrackSettings();
+    }
+
+    void TrackSettings() {
+        bool fszen = Screen.fullScreen;
+        bool audio = AudioListener.volume > 0f;
+        string quality = Manager.Get<Quality>().Value;
+        HobbitAnalytics.TrackGameInit(fszen, audio, quality);
+    }
+
+}

@@ -1,0 +1,37 @@
+using System;
+
+public class MarksmanMonitor : GoalMonitor
+{
+    PlayerAccuracyTracker accuracyTracker;
+
+    public MarksmanMonitor(MissionGoal<MissionType> goal)
+    {
+        this.goal = goal;
+
+        GameEvents.Subscribe<GameFinishedEvent>(OnGameFinsihed);
+
+        Reset();
+    }
+
+    private void Reset()
+    {
+        accuracyTracker = new PlayerAccuracyTracker();
+    }
+
+    protected override void OnGoalReset()
+    {
+        Reset();
+    }
+
+    private void OnGameFinsihed(GameFinishedEvent gfe)
+    {
+        if((accuracyTracker.accuracy * 100) >= (int)goal.threshold)
+        {
+            goal.Achieve();
+        }
+    }
+
+    public override void Evaluate()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+public enum MissionType
+{
+    combat,
+    agility,
+    marksman,
+    assist,
+    dodger,
+    undying
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Options
+{
+    public interface IToggledValueProvider<T> : IValueProvider<T>
+    {
+        List<T> AllValues { get; }
+    }
+}

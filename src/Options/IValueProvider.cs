@@ -1,0 +1,7 @@
+namespace Options
+{
+    public interface IValueProvider<T>
+    {
+        T Value { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class PlayerAssistCompanionTracker {
+	
+	public SecureInt assistCount { get; private set; }
+
+	public event System.Action<BarrelFightCompleteEvent> onCompanionAssisted = (BarrelFightCompleteEvent a)=>{};
+
+	public PlayerAssistCompanionTracker() {
+		GameEvents.Subscribe<BarrelFightCompleteEvent>(OnBarrelFightCompleted);
+	}
+
+	void OnBarrelFightCompleted(BarrelFightCompleteEvent evt)  {
+		LayerMask playerMask = new LayerMask().Add("Player");
+		bool isPlayerVictim = playerMask.Contains(evt.victim.layer);
+
+		if(!isPlayerVictim && evt.type == CharacterController.CharacterType.PLAYER) {
+			assistCount++;
+			onCompanionAssisted(evt);
+		}
+	}
+}

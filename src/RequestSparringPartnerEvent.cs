@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public struct RequestSparringPartnerEvent
+{
+    public Transform Sender;
+}

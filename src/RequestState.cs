@@ -1,0 +1,8 @@
+public enum RequestState
+{
+    IDLE,
+    PENDING,
+    PAUSED,
+    CANCELLED,
+    DONE,
+}

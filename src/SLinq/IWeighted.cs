@@ -1,0 +1,7 @@
+namespace SLinq
+{
+    public interface IWeighted
+    {
+        float weight { get; }
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class StyleGroup : MonoBehaviour
+{
+	public GUIStyleAsset Style;
+	public AudioAsset Audio;
+}

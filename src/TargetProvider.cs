@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class TargetProvider : MonoBehaviour
+{
+    public abstract Transform GetTarget();
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TransformTargetProvider : TargetProvider
+{
+    public override Transform GetTarget()
+    {
+        return transform;
+    }
+}

@@ -1,0 +1,5 @@
+public enum WallPostResult
+{
+    success,
+    failed
+}
