@@ -5,7 +5,6 @@
  * currentClip. Clearing it lets the next Run start a new grab.
  */
 using UnityEngine;
-using SpaghettiMachine;
 
 public class GrabAction : AnimatedScriptedAction 
 {

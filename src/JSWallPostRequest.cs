@@ -13,7 +13,7 @@ public class JSWallPostRequest : JSRequest<WallPostResult> {
 		return string.Format("PostToWall({0}, '{1}', '{2}', '{3}');", CALLBACK_FUNCTION_NAME, EscapeString(description), EscapeString(name), EscapeString(caption));
 	}
 	protected override WallPostResult ParseResponse(string message) {
-		return message == OK_RESPONSE ? WallPostResult.Success : WallPostResult.Failure;
+		return message == OK_RESPONSE ? WallPostResult.success : WallPostResult.failed;
 	}
 	protected override string GetEditorResponse() {
 		return OK_RESPONSE;

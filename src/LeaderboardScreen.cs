@@ -83,7 +83,7 @@ public class LeaderboardScreen : InterfaceScreen
         if (leaderboard.status == Leaderboard.Status.Error) {
             ButtonUtils.Label(GUISystem.Master.Get(GUISystem.leaderboards.error_message),Localization.Translate("game", this.ErrorFeedBackKey(leaderboard.error)), errorText.guiStyle, 1f, 1f, 0f);
         }
-        else if (leaderboard.status == Leaderboard.Status.Pending) {
+        else if (leaderboard.status == Leaderboard.Status.Loading) {
             ButtonUtils.Label(GUISystem.Master.Get(GUISystem.leaderboards.error_message), Localization.Translate("game", "leaderboard_loading_feedback"), feedbackText.guiStyle, 1f, 1f, 0f);
         }
         else if (leaderboard.status == Leaderboard.Status.Ready) {

@@ -9,6 +9,7 @@ namespace Leaderboard
 
     public enum Error
     {
+        None,
         NoConnection,
         InvalidResponse,
         InvalidJSON

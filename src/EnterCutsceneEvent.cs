@@ -1,0 +1,6 @@
+/**
+ * GameEvent: a cutscene has started.
+ */
+public struct EnterCutsceneEvent
+{
+}

@@ -1,0 +1,6 @@
+/**
+ * GameEvent: a cutscene has ended.
+ */
+public struct ExitCutsceneEvent
+{
+}

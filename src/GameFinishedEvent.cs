@@ -1,0 +1,6 @@
+/**
+ * GameEvent: the ride has reached its end.
+ */
+public struct GameFinishedEvent
+{
+}

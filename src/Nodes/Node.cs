@@ -1,0 +1,9 @@
+namespace Nodes
+{
+	/**
+	 * Base of the AI node types.
+	 */
+	public class Node
+	{
+	}
+}

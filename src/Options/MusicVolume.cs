@@ -1,0 +1,9 @@
+namespace Options
+{
+    public class MusicVolume : VolumeOption
+    {
+        public MusicVolume() : base("music_volume", Channel.Identifier.MUSIC)
+        {
+        }
+    }
+}

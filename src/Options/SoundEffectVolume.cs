@@ -1,0 +1,9 @@
+namespace Options
+{
+    public class SoundEffectVolume : VolumeOption
+    {
+        public SoundEffectVolume() : base("sfx_volume", Channel.Identifier.SFX)
+        {
+        }
+    }
+}

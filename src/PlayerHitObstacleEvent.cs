@@ -1,0 +1,6 @@
+/**
+ * GameEvent: the player's barrel struck something that damages it.
+ */
+public struct PlayerHitObstacleEvent
+{
+}

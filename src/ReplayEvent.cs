@@ -1,0 +1,6 @@
+/**
+ * GameEvent: the player confirmed playing the game again.
+ */
+public struct ReplayEvent
+{
+}

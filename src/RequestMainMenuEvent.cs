@@ -1,0 +1,6 @@
+/**
+ * GameEvent: the player confirmed leaving the game for the main menu.
+ */
+public struct RequestMainMenuEvent
+{
+}

@@ -1,0 +1,39 @@
+// Stand-in of the free JSON parser script the game used (JSON.JsonDecode): the parse is handed to System.Text.Json.
+using System.Collections;
+using System.Text.Json;
+
+public class JSON
+{
+	// objects become Hashtables, arrays ArrayLists, numbers doubles; invalid JSON gives null
+	public static object JsonDecode(string json)
+	{
+		if (json == null) return null;
+		try {
+			using (JsonDocument doc = JsonDocument.Parse(json))
+				return Convert(doc.RootElement);
+		} catch (JsonException) {
+			return null;
+		}
+	}
+
+	static object Convert(JsonElement e)
+	{
+		switch (e.ValueKind) {
+			case JsonValueKind.Object:
+				Hashtable table = new Hashtable();
+				foreach (JsonProperty p in e.EnumerateObject())
+					table[p.Name] = Convert(p.Value);
+				return table;
+			case JsonValueKind.Array:
+				ArrayList list = new ArrayList();
+				foreach (JsonElement item in e.EnumerateArray())
+					list.Add(Convert(item));
+				return list;
+			case JsonValueKind.String: return e.GetString();
+			case JsonValueKind.Number: return e.GetDouble();
+			case JsonValueKind.True: return true;
+			case JsonValueKind.False: return false;
+			default: return null;
+		}
+	}
+}

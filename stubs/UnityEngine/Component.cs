@@ -1,0 +1,233 @@
+// Stand-in of the Unity engine: Component, Behaviour and MonoBehaviour (coroutines, Invoke). Only what the game's scripts call.
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+	public partial class Component : Object
+	{
+		internal GameObject go;
+
+		public GameObject gameObject
+		{
+			get { return go; }
+		}
+
+		public Transform transform
+		{
+			get { return go.t; }
+		}
+
+		public override string name
+		{
+			get { return go != null ? go.name : base.name; }
+			set
+			{
+				if (go != null)
+					go.name = value;
+				else
+					base.name = value;
+			}
+		}
+
+		public string tag
+		{
+			get { return go.tag; }
+			set { go.tag = value; }
+		}
+
+		public bool CompareTag(string tag)
+		{
+			return go.CompareTag(tag);
+		}
+
+		public T GetComponent<T>()
+		{
+			return go.GetComponent<T>();
+		}
+
+		public Component GetComponent(Type type)
+		{
+			return go.GetComponent(type);
+		}
+
+		public T[] GetComponents<T>()
+		{
+			return go.GetComponents<T>();
+		}
+
+		public Component[] GetComponents(Type type)
+		{
+			return go.GetComponents(type);
+		}
+
+		public T GetComponentInChildren<T>()
+		{
+			return go.GetComponentInChildren<T>();
+		}
+
+		public Component GetComponentInChildren(Type type)
+		{
+			return go.GetComponentInChildren(type);
+		}
+
+		public T[] GetComponentsInChildren<T>()
+		{
+			return go.GetComponentsInChildren<T>();
+		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			return go.GetComponentsInChildren<T>(includeInactive);
+		}
+
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+		{
+			return go.GetComponentsInChildren(type, includeInactive);
+		}
+
+		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		{
+			go.SendMessage(methodName, value, options);
+		}
+
+		public void SendMessage(string methodName, SendMessageOptions options)
+		{
+			go.SendMessage(methodName, null, options);
+		}
+
+		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		{
+			go.BroadcastMessage(methodName, value, options);
+		}
+
+		public void BroadcastMessage(string methodName, SendMessageOptions options)
+		{
+			go.BroadcastMessage(methodName, null, options);
+		}
+
+		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		{
+			go.SendMessageUpwards(methodName, value, options);
+		}
+
+		public void SendMessageUpwards(string methodName, SendMessageOptions options)
+		{
+			go.SendMessageUpwards(methodName, null, options);
+		}
+	}
+
+	public partial class Behaviour : Component
+	{
+		internal bool isEnabled = true;
+
+		public bool enabled
+		{
+			get { return isEnabled; }
+			set
+			{
+				if (isEnabled == value)
+					return;
+				isEnabled = value;
+				MonoBehaviour mb = this as MonoBehaviour;
+				if (mb != null && mb.awoken && !destroyed && go.inScene && go.activeInHierarchy)
+					Runtime.Call(mb, value ? mb.messages.OnEnable : mb.messages.OnDisable, null);
+			}
+		}
+	}
+
+	public partial class MonoBehaviour : Behaviour
+	{
+		internal bool awoken;
+		internal bool started;
+		internal Runtime.MessageSet messages;
+
+		public bool useGUILayout { get; set; } = true;
+
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			return Runtime.StartCoroutine(this, routine, null);
+		}
+
+		public Coroutine StartCoroutine(string methodName)
+		{
+			return StartCoroutine(methodName, null);
+		}
+
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			Runtime.Message m = Runtime.Pick(GetType(), methodName, value);
+			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.method.ReturnType))
+			{
+				Runtime.EngineError("Coroutine '" + methodName + "' couldn't be started!");
+				return null;
+			}
+			IEnumerator routine;
+			try
+			{
+				routine = (IEnumerator)m.Invoke(this, value);
+			}
+			catch (Exception e)
+			{
+				Runtime.Report(e);
+				return null;
+			}
+			return Runtime.StartCoroutine(this, routine, methodName);
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			Runtime.StopCoroutines(this, methodName, null, null);
+		}
+
+		public void StopCoroutine(IEnumerator routine)
+		{
+			Runtime.StopCoroutines(this, null, routine, null);
+		}
+
+		public void StopCoroutine(Coroutine routine)
+		{
+			Runtime.StopCoroutines(this, null, null, routine);
+		}
+
+		public void StopAllCoroutines()
+		{
+			Runtime.StopCoroutines(this, null, null, null);
+		}
+
+		public void Invoke(string methodName, float time)
+		{
+			Runtime.AddInvoke(this, methodName, time, -1f);
+		}
+
+		public void InvokeRepeating(string methodName, float time, float repeatRate)
+		{
+			Runtime.AddInvoke(this, methodName, time, repeatRate);
+		}
+
+		public void CancelInvoke()
+		{
+			Runtime.CancelInvoke(this, null);
+		}
+
+		public void CancelInvoke(string methodName)
+		{
+			Runtime.CancelInvoke(this, methodName);
+		}
+
+		public bool IsInvoking()
+		{
+			return Runtime.IsInvoking(this, null);
+		}
+
+		public bool IsInvoking(string methodName)
+		{
+			return Runtime.IsInvoking(this, methodName);
+		}
+
+		public static void print(object message)
+		{
+			Debug.Log(message);
+		}
+	}
+}

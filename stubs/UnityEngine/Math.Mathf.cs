@@ -1,0 +1,65 @@
+// Stand-in of the Unity engine: Mathf. Only what the game's scripts call.
+using System;
+
+namespace UnityEngine
+{
+	public partial struct Mathf
+	{
+		public const float PI = 3.14159274f;
+		public const float Infinity = float.PositiveInfinity;
+		public const float NegativeInfinity = float.NegativeInfinity;
+		public const float Deg2Rad = PI / 180f;
+		public const float Rad2Deg = 180f / PI;
+		public static readonly float Epsilon = float.Epsilon;
+
+		public static float Sin(float f) { return (float)Math.Sin(f); }
+		public static float Cos(float f) { return (float)Math.Cos(f); }
+		public static float Atan(float f) { return (float)Math.Atan(f); }
+		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
+		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
+		public static float Log(float f) { return (float)Math.Log(f); }
+		public static float Log(float f, float p) { return (float)Math.Log(f, p); }
+
+		public static float Abs(float f) { return Math.Abs(f); }
+		public static float Min(float a, float b) { return a < b ? a : b; }
+		public static int Min(int a, int b) { return a < b ? a : b; }
+		public static float Max(float a, float b) { return a > b ? a : b; }
+		public static int Max(int a, int b) { return a > b ? a : b; }
+		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
+
+		public static float Round(float f) { return (float)Math.Round(f); }
+		public static int RoundToInt(float f) { return (int)Math.Round(f); }
+		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
+
+		public static float Clamp(float value, float min, float max) {
+			if (value < min) return min;
+			if (value > max) return max;
+			return value;
+		}
+		public static int Clamp(int value, int min, int max) {
+			if (value < min) return min;
+			if (value > max) return max;
+			return value;
+		}
+		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
+
+		public static float Lerp(float from, float to, float t) { return from + (to - from) * Clamp01(t); }
+		public static float InverseLerp(float from, float to, float value) {
+			if (from == to) return 0f;
+			return Clamp01((value - from) / (to - from));
+		}
+
+		public static float MoveTowards(float current, float target, float maxDelta) {
+			if (Math.Abs(target - current) <= maxDelta) return target;
+			return current + Sign(target - current) * maxDelta;
+		}
+
+		public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
+		public static float PingPong(float t, float length) {
+			t = Repeat(t, length * 2f);
+			return length - Math.Abs(t - length);
+		}
+
+	}
+}
