@@ -41,7 +41,7 @@ public class AttackIndicator : MonoBehaviour
 			{
 				GUI.color = new Color(1,1,1,Curve.Evaluate((Time.time - StartTime) / Duration));
 				
-				var sizeArgs = GUISystem.Master.Get (GUISystem.hud.attack_indicator);
+				Rect sizeArgs = GUISystem.Master.Get (GUISystem.hud.attack_indicator);
 				var position = Camera.main.WorldToScreenPoint(Anchor.position + offset);
 				var rect = new Rect(position.x - sizeArgs.width / 2, Screen.height - position.y - sizeArgs.height / 2, sizeArgs.width, sizeArgs.height);
 				GUI.DrawTexture (rect, AttackIndicatorIcon);

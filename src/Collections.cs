@@ -31,7 +31,7 @@ public static class Collections
    	
     }
 
-    public static System.Object PickRandom(System.Array a)
+    public static System.Object PickRandom(this System.Array a)
     {
         if (a == null || a.Length == 0)
             return null;
@@ -151,7 +151,7 @@ public static class Collections
         return al[i];
     }
 
-    public static T PickRandom<T>(List<T> al)
+    public static T PickRandom<T>(this List<T> al)
     {
         if (al == null || al.Count == 0)
             throw new Exception("list is empty");
@@ -177,7 +177,7 @@ public static class Collections
         return obj;
     }
 
-    public static T PickRandomAndRemove<T>(List<T> al)
+    public static T PickRandomAndRemove<T>(this List<T> al)
     {
         if (al == null || al.Count == 0)
             throw new Exception("list is empty");
@@ -203,7 +203,7 @@ public static class Collections
         return (val < 0) ? (max + val) : val;
     }
 
-    public static Enum CycleEnum(Enum val)
+    public static Enum CycleEnum(this Enum val)
     {
         return CycleEnum(val, 1);
     }

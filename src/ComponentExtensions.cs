@@ -26,4 +26,9 @@ public static class ComponentExtensions
 	{
 		return component.gameObject.GetComponentInParents<T>(condition);
 	}
+
+	public static bool HasParent(this Component component, Transform possibleParent)
+	{
+		return component.gameObject.HasParent(possibleParent);
+	}
 }

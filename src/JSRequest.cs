@@ -9,17 +9,16 @@ using UnityEngine;
  */
 public abstract class JSRequest<T> : Request<T>
 {
-	private static int created;
-
 	protected readonly string CALLBACK_FUNCTION_NAME;
 
 	private JSRequestReceiver receiver;
 
 	protected JSRequest()
 	{
-		receiver = new GameObject("JSRequest" + (++created)).AddComponent<JSRequestReceiver>();
+		receiver = new GameObject("JSRequest").AddComponent<JSRequestReceiver>();
+		receiver.gameObject.name += receiver.GetInstanceID();
 		receiver.onResponse = OnResponse;
-		CALLBACK_FUNCTION_NAME = "'" + receiver.name + "'";
+		CALLBACK_FUNCTION_NAME = "'" + receiver.gameObject.name + "'";
 	}
 
 	public override Coroutine Start()

@@ -13,7 +13,7 @@ public class MissionGoal<T> {
 	public bool achieved { get; private set; }
 	public bool newlyCreated { get; private set; }
 
-	public MissionGoal(T type, string titleKey, string descriptionKey, SecureInt reward, SecureInt threshold, Texture2D icon) {
+	public MissionGoal(T type, string titleKey, string descriptionKey, SecureInt reward, SecureInt threshold, Texture2D icon = null) {
 		this.type = type;
 
 		this.titleKey = titleKey;

@@ -89,7 +89,7 @@ public class PlayerAnalytics : MonoBehaviour {
     }
 
     void OnPickupCollected(Pickup.CollectedEvent evt) {
-        if(IsPlayer(evt.collector) && evt.pickup.pickupType == Pickup.Type.HEALTH) {
+        if(IsPlayer(evt.collector) && evt.pickup.pickupType == Pickup.PickupType.health) {
 		    float health = player.GetComponentInChildren<Health>().health;
 		    HobbitAnalytics.TrackPickupCollected(health, player.transform.position);
 	    }

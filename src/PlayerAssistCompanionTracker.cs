@@ -14,7 +14,7 @@ public class PlayerAssistCompanionTracker {
 		LayerMask playerMask = new LayerMask().Add("Player");
 		bool isPlayerVictim = playerMask.Contains(evt.victim.layer);
 
-		if(!isPlayerVictim && evt.type == CharacterController.CharacterType.PLAYER) {
+		if(!isPlayerVictim && evt.type == BarrelFightCompleteEvent.Type.ATTACKER_KILLED) {
 			assistCount++;
 			onCompanionAssisted(evt);
 		}

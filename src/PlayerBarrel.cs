@@ -52,6 +52,8 @@ public class PlayerBarrel : Barrel {
 
     private void OnSegmentChanged(RiverSegment rs) {
         GameEvents.Invoke(new PlayerEnteredSegmentEvent(transform, rs));
+        foreach (RiverConnectionPoint p in rs)
+            if (p.type == RiverConnectionPoint.Type.OUT && p.connectedTo == null) GameEvents.Invoke(new GameFinishedEvent());
     }
 
     private void OnHit(HitData data) {

@@ -62,9 +62,7 @@ public class AudioOptionsTests
 	{
 		World.Clear();
 		World.BuildLayout();
-		GameObject menuObject = new GameObject("OptionsMenu");
-		menuObject.tag = "OptionsMenu";
-		menuObject.AddComponent<OptionsMenu>().Show();
+		World.Add<OptionsMenu>().Show();
 		Host.Step();
 
 		World.ClickOn(GUISystem.options_screen.graphics_quality_low_clickablearea);

@@ -9,38 +9,6 @@ using Xunit;
 // The interface flow: screens and transitions built in code as Init builds them, driven by injected clicks and keys.
 public class InterfaceTests
 {
-	// The authored layout is not written: one canvas per GUISystem enum, one rectangle per member, each in its own cell.
-	private static void BuildLayout()
-	{
-		var enums = typeof(GUISystem.Master).Assembly.GetTypes().Where(t => t.IsEnum && !t.IsNested && t.Namespace == "GUISystem").ToList();
-		int columns = (int)Math.Ceiling(Math.Sqrt(enums.Sum(e => Enum.GetNames(e).Length)));
-		float w = Screen.width / columns, h = Screen.height / columns;
-		int cell = 0;
-		foreach (var e in enums)
-		{
-			var canvasObject = new GameObject(e.Name);
-			canvasObject.SetActive(false);
-			var canvas = canvasObject.AddComponent<GUISystem.Canvas>();
-			canvas.SetBasis(new Rect(0, 0, Screen.width, Screen.height));
-			foreach (string member in Enum.GetNames(e))
-			{
-				var rectangle = new GameObject(member).AddComponent<GUISystem.Rectangle>();
-				canvas.Add(rectangle);
-				rectangle.Init(canvas);
-				rectangle.basisRect = new Rect(cell % columns * w + 1, cell / columns * h + 1, w - 2, h - 2);
-				cell++;
-			}
-			canvasObject.SetActive(true);
-		}
-	}
-
-	private static void ClickOn(Enum member)
-	{
-		Rect r = GUISystem.Master.Get(member);
-		HostInput.Click(r.center.x, r.center.y);
-		Host.Step(3);
-	}
-
 	private static void Set(object target, string field, object value)
 	{
 		for (Type t = target.GetType(); t != null; t = t.BaseType)
@@ -82,7 +50,7 @@ public class InterfaceTests
 	// The ride's part of the game level: GameState with its pause key, the pause menu and the popups.
 	private static InterfaceManager GameLevel(out GameState game, out PauseMenu pause)
 	{
-		BuildLayout();
+		World.BuildLayout();
 		GoalManager.currentGoals = new List<MissionGoal<MissionType>>();
 		var manager = World.Add<InterfaceManager>("Interface");
 		manager.gameObject.AddComponent<DependencyManager>();
@@ -98,7 +66,7 @@ public class InterfaceTests
 	public void IntroStartFadesIntoTheMainMenu()
 	{
 		World.Clear();
-		BuildLayout();
+		World.BuildLayout();
 		typeof(IntroScreen).GetField("visited", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		var manager = World.Add<InterfaceManager>("Interface");
 		var intro = AddScreen<IntroScreen>(manager);
@@ -108,20 +76,21 @@ public class InterfaceTests
 		Host.Step(2);
 		Assert.True(manager.IsActive("IntroScreen"));
 
-		ClickOn(GUISystem.intro_screen.start_button);
+		World.ClickOn(GUISystem.intro_screen.start_button);
 		Host.Run(0.3f);
 		Assert.True(manager.IsActive("IntroScreen"));
 		Host.Run(0.5f);
 		Assert.True(manager.IsActive("MainMenu"));
 		Assert.True(World.Drawn(Text("play_button")));
 		Assert.False(intro.enabled);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
 	public void MainMenuOpensTheLeaderboardAndComesBack()
 	{
 		World.Clear();
-		BuildLayout();
+		World.BuildLayout();
 		var manager = World.Add<InterfaceManager>("Interface");
 		var menu = AddScreen<MainMenu>(manager);
 		var leaderboard = AddScreen<LeaderboardScreen>(manager);
@@ -130,13 +99,14 @@ public class InterfaceTests
 		AddTransition(manager, leaderboard, "Next", menu);
 		Host.Step(2);
 
-		ClickOn(GUISystem.mainmenu.button4_clickable);
+		World.ClickOn(GUISystem.mainmenu.button4_clickable);
 		Assert.True(manager.IsActive("LeaderboardScreen"));
 		Assert.False(World.Drawn(Text("play_button")));
 
-		ClickOn(GUISystem.leaderboards.close_click);
+		World.ClickOn(GUISystem.leaderboards.close_click);
 		Assert.True(manager.IsActive("MainMenu"));
 		Assert.True(World.Drawn(Text("play_button")));
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -153,7 +123,7 @@ public class InterfaceTests
 		for (int i = 0; i < 2; i++)
 		{
 			var step = World.Add<ObjectActivationInitializer>();
-			var own = new List<GameObject> { new GameObject(), new GameObject() };
+			var own = new List<GameObject> { new GameObject("a"), new GameObject("b") };
 			own.ForEach(o => o.SetActive(false));
 			objects.AddRange(own);
 			Set(step, "objects", own);
@@ -176,6 +146,7 @@ public class InterfaceTests
 		Assert.Contains(0.75f, seen);
 		Assert.Equal(seen.OrderBy(p => p), seen);
 		Assert.Equal(1f, loading.progress);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -193,15 +164,16 @@ public class InterfaceTests
 		pause.Pause();
 		Host.Step();
 
-		ClickOn(GUISystem.pausepopup.button5_clickable);
+		World.ClickOn(GUISystem.pausepopup.button5_clickable);
 		Assert.True(World.Drawn(Text("confirmation_confirm")));
-		ClickOn(GUISystem.confirmation_popup.confirmation_cancel);
+		World.ClickOn(GUISystem.confirmation_popup.confirmation_cancel);
 		Assert.False(World.Drawn(Text("confirmation_confirm")));
 		Assert.True(manager.IsActive("GameState"));
 
-		ClickOn(GUISystem.pausepopup.button5_clickable);
-		ClickOn(GUISystem.confirmation_popup.confirmation_confirm);
+		World.ClickOn(GUISystem.pausepopup.button5_clickable);
+		World.ClickOn(GUISystem.confirmation_popup.confirmation_confirm);
 		Assert.Single(loads);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -227,6 +199,7 @@ public class InterfaceTests
 		HostInput.PressKey(KeyCode.Escape);
 		Host.Step(2);
 		Assert.False(pause.paused);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -244,9 +217,10 @@ public class InterfaceTests
 		Host.Step(2);
 		Assert.Equal(0f, Time.timeScale);
 
-		ClickOn(GUISystem.pausepopup.button_1_clickable);
+		World.ClickOn(GUISystem.pausepopup.button_1_clickable);
 		Assert.False(pause.paused);
 		Assert.Equal(0.5f, Time.timeScale);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -260,28 +234,30 @@ public class InterfaceTests
 		pause.Pause();
 		Host.Step();
 
-		ClickOn(GUISystem.pausepopup.button2_clickable);
+		World.ClickOn(GUISystem.pausepopup.button2_clickable);
 		Assert.True(World.Drawn(Text("respawn_help")));
-		ClickOn(GUISystem.pausepopup.button2_clickable);
+		World.ClickOn(GUISystem.pausepopup.button2_clickable);
 		Assert.False(World.Drawn(Text("respawn_help")));
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
 	public void OptionsMenuSetsQualityAndCloses()
 	{
 		World.Clear();
-		BuildLayout();
+		World.BuildLayout();
 		var manager = World.Add<InterfaceManager>("Interface");
 		manager.firstScreen = AddScreen<MainMenu>(manager);
 		AddTagged<OptionsMenu>("OptionsMenu");
 		Options.Manager.Get<Options.Quality>().Value = "high";
 		Host.Step(2);
 
-		ClickOn(GUISystem.mainmenu.button2_clickable);
-		ClickOn(GUISystem.options_screen.graphics_quality_low_clickablearea);
+		World.ClickOn(GUISystem.mainmenu.button2_clickable);
+		World.ClickOn(GUISystem.options_screen.graphics_quality_low_clickablearea);
 		Assert.Equal("low", Options.Manager.Get<Options.Quality>().Value);
 
-		ClickOn(GUISystem.generic.button_bottom_center_clickable);
+		World.ClickOn(GUISystem.generic.button_bottom_center_clickable);
 		Assert.False(World.Drawn(Text("graphics_quality")));
+		Assert.Empty(Host.Errors);
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using EngineHost;
 using UnityEngine;
 using Xunit;
@@ -6,20 +7,22 @@ using Xunit;
 public class LocalizationTests
 {
 	[Fact]
-	public void GoalsPopupFillsTheThresholdAndShowsAMissingKeyItself()
+	public void GoalsPopupFillsInTheThresholdAndShowsAMissingKeyItself()
 	{
 		World.Clear();
 		World.BuildLayout();
-		// The game level played directly: the goal monitors fall back to their debugging goals.
-		GoalManager.currentGoals = null;
-		World.Add<GoalMonitorManager>();
-		GameObject menuObject = new GameObject("GoalsMenu");
-		menuObject.tag = "GoalsMenu";
-		menuObject.AddComponent<GoalsMenu>().Show();
+		GoalManager.currentGoals = new List<MissionGoal<MissionType>>
+		{
+			new MissionGoal<MissionType>(MissionType.combat, "combat_goal", "combat_description", 500, 12, null),
+			new MissionGoal<MissionType>(MissionType.dodger, "dodger_hard_goal", "dodger_description", 400, 3, null)
+		};
+		World.Add<GoalsMenu>().Show();
 		Host.Step();
 
-		Assert.True(World.Drawn("ride 200 metres without hitting an obstacle"));
-		Assert.True(World.Drawn("agility_default_goal (localization only works when running full game)"));
+		Assert.True(World.Drawn("warrior"));
+		Assert.True(World.Drawn("kill 12 enemies"));
+		Assert.True(World.Drawn("dodger_hard_goal"));
+		Assert.True(World.Drawn("finish hit by no more than 3 arrows"));
 	}
 
 	[Fact]

@@ -20,7 +20,7 @@ public static class World
 	public static void BuildLayout()
 	{
 		var enums = typeof(GUISystem.Master).Assembly.GetTypes().Where(t => t.IsEnum && !t.IsNested && t.Namespace == "GUISystem").ToList();
-		int columns = (int)Math.Ceiling(Math.Sqrt(enums.Sum(e => Enum.GetNames(e).Length)));
+		int columns = (int)System.Math.Ceiling(System.Math.Sqrt(enums.Sum(e => Enum.GetNames(e).Length)));
 		float w = Screen.width / columns, h = Screen.height / columns;
 		int cell = 0;
 		foreach (var e in enums)
@@ -31,10 +31,14 @@ public static class World
 			canvas.SetBasis(new Rect(0, 0, Screen.width, Screen.height));
 			foreach (string member in Enum.GetNames(e))
 			{
-				var rectangle = new GameObject(member).AddComponent<GUISystem.Rectangle>();
+				// Awake subscribes to the canvas: it runs when the canvas is activated, after Init.
+				var rectangleObject = new GameObject(member);
+				rectangleObject.SetActive(false);
+				var rectangle = rectangleObject.AddComponent<GUISystem.Rectangle>();
 				canvas.Add(rectangle);
 				rectangle.Init(canvas);
 				rectangle.basisRect = new Rect(cell % columns * w + 1, cell / columns * h + 1, w - 2, h - 2);
+				rectangleObject.SetActive(true);
 				cell++;
 			}
 			canvasObject.SetActive(true);

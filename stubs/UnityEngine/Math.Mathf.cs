@@ -56,6 +56,7 @@ namespace UnityEngine
 		}
 
 		public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
+		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float PingPong(float t, float length) {
 			t = Repeat(t, length * 2f);
 			return length - Math.Abs(t - length);

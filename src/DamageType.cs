@@ -1,0 +1,9 @@
+/**
+ * What dealt a hit: a blade, an arrow or a knock against the scenery.
+ */
+public enum DamageType
+{
+	MELEE,
+	PROJECTILE,
+	COLLISION
+}
