@@ -98,8 +98,8 @@ public static class ButtonUtils
 		
 		bool hovering = hover;
 		// GetKeyDown stays true for the whole frame, across every OnGUI event; the event-type
-		// check limits which of those calls can report the click.
-		bool clicked = hover && Input.GetKeyDown (KeyCode.Mouse0) && (Event.current.type == EventType.MouseDown || Event.current.type == EventType.Repaint);
+		// check lets only the MouseDown call report the click.
+		bool clicked = hover && Input.GetKeyDown (KeyCode.Mouse0) && Event.current.type == EventType.MouseDown;
 		
 		// Play Sound first so it may be pitched
 		if(clicked && clickSound != null)
@@ -150,7 +150,7 @@ public static class ButtonUtils
 		GUI.color = new Color(color.r, color.g, color.b, color.a * alpha);
 		bool hover = clickArea.Contains(new Vector2(Input.mousePosition.x, Screen.height-Input.mousePosition.y));
 		bool hovering = hover;
-		bool clicked = hover && Input.GetKeyDown (KeyCode.Mouse0) && (Event.current.type == EventType.MouseDown || Event.current.type == EventType.Repaint);
+		bool clicked = hover && Input.GetKeyDown (KeyCode.Mouse0) && Event.current.type == EventType.MouseDown;
 		// A click flips the value, and the flipped value is what the method returns.
 		if(clicked == true)
 		{

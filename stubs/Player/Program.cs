@@ -1,7 +1,124 @@
-// Stand-in host: the engine player's part (levels, frames, typed commands); to be written by the lead.
+// Stand-in of the engine's player: loads the game's levels, runs its frames in real time and reads
+// typed commands from standard input (click, key, wait, show, quit). It starts the stand-in server
+// (or uses the one player.json names) and plays the page the game ran in (Page.cs).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using System.Threading;
+using EngineHost;
+using UnityEngine;
+
 static class Program
 {
-	static void Main(string[] args)
+	static DateTime nextFrame = DateTime.UtcNow;
+
+	static void Main()
 	{
+		JsonElement settings = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "player.json"))).RootElement;
+		string server = settings.GetProperty("serverAddress").GetString();
+		if (string.IsNullOrEmpty(server))
+			server = StandInServer.Start(settings.GetProperty("serverPort").GetInt32()).Address;
+		Uri serverUri = new Uri(server);
+		Host.AbsoluteURL = "http://" + settings.GetProperty("pageHost").GetString() + ":" + serverUri.Port + serverUri.AbsolutePath + "index.html";
+		Host.Page = new PageStandIn(settings.GetProperty("userId").GetString(), settings.GetProperty("userName").GetString(), settings.GetProperty("userPicture").GetString()).Run;
+		Host.LevelBuilder = level => new GameObject("Init").AddComponent<Init>();
+		Console.WriteLine("page " + Host.AbsoluteURL + "; commands: click <label or canvas.member>, key <KeyCode>, wait <seconds>, show, quit");
+
+		Application.LoadLevel("InitScene");
+		Frames(2);
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, 2);
+			string argument = words.Length > 1 ? words[1].Trim() : "";
+			switch (words[0])
+			{
+				case "click": Click(argument); break;
+				case "key": Key(argument); break;
+				case "wait": Frames(Mathf.RoundToInt(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture) / Host.FrameTime)); break;
+				case "show": Show(); break;
+				case "quit": return;
+				case "": break;
+				default: Console.WriteLine("unknown command: " + words[0]); break;
+			}
+		}
+	}
+
+	// Runs frames at the engine's pace, so that web replies arrive as they would.
+	static void Frames(int count)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			Host.Step();
+			nextFrame = nextFrame.AddSeconds(Host.FrameTime);
+			TimeSpan wait = nextFrame - DateTime.UtcNow;
+			if (wait > TimeSpan.Zero)
+				Thread.Sleep(wait);
+			else
+				nextFrame = DateTime.UtcNow;
+		}
+	}
+
+	static void Click(string target)
+	{
+		DrawnControl control = GuiLog.LastFrame.LastOrDefault(c => string.Equals(c.Text, target, StringComparison.OrdinalIgnoreCase));
+		Rect rect;
+		if (control != null)
+		{
+			rect = control.Rect;
+		}
+		else
+		{
+			string[] parts = target.Split('.');
+			Type canvas = parts.Length == 2 ? typeof(GUISystem.Master).Assembly.GetType("GUISystem." + parts[0]) : null;
+			if (canvas == null || !Enum.IsDefined(canvas, parts[1]))
+			{
+				Console.WriteLine("nothing drawn as '" + target + "'");
+				return;
+			}
+			rect = GUISystem.Master.Get((Enum)Enum.Parse(canvas, parts[1]));
+		}
+		HostInput.Click(rect.center.x, rect.center.y);
+		Frames(4);
+	}
+
+	static void Key(string name)
+	{
+		KeyCode key;
+		if (!Enum.TryParse(name, true, out key))
+		{
+			Console.WriteLine("no key " + name);
+			return;
+		}
+		HostInput.PressKey(key);
+		Frames(3);
+	}
+
+	// The canvas.member whose rectangle a control fills, for controls that show no text.
+	static string LayoutName(Rect rect)
+	{
+		foreach (Type canvas in typeof(GUISystem.Master).Assembly.GetTypes().Where(t => t.IsEnum && t.Namespace == "GUISystem" && !t.IsNested))
+			foreach (Enum member in Enum.GetValues(canvas))
+				if ((Rect)GUISystem.Master.Get(member) == rect)
+					return canvas.Name + "." + member;
+		return "";
+	}
+
+	// What the GUI drew last frame: the screens that are on, then each text, button and toggle.
+	static void Show()
+	{
+		List<string> screens = UnityEngine.Object.FindObjectsOfType(typeof(InterfaceScreen)).Cast<InterfaceScreen>().Where(s => s.enabled).Select(s => s.name).ToList();
+		Console.WriteLine("screen: " + string.Join(", ", screens));
+		foreach (DrawnControl c in GuiLog.LastFrame)
+		{
+			if (c.Kind == "Toggle")
+				Console.WriteLine("  [" + (c.Value ? "x" : " ") + "] " + (string.IsNullOrEmpty(c.Text) ? LayoutName(c.Rect) : c.Text));
+			else if (c.Kind == "Slider")
+				Console.WriteLine("  slider " + c.Number.ToString("0.00"));
+			else if (!string.IsNullOrEmpty(c.Text) && c.Kind != "Texture")
+				Console.WriteLine("  " + c.Text);
+		}
 	}
 }

@@ -140,6 +140,7 @@ namespace UnityEngine
 	{
 		internal bool awoken;
 		internal bool started;
+		internal int guiDepth;
 		internal Runtime.MessageSet messages;
 
 		public bool useGUILayout { get; set; } = true;

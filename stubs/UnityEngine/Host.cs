@@ -1,5 +1,6 @@
 // Host side of the engine stand-in: the frame loop, level loading, the page and the clearing of the world.
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -88,16 +89,21 @@ namespace EngineHost
 			Runtime.RunInvokes();
 			Each(m => m.LateUpdate);
 
+			// As the engine does, a script's GUI.depth orders it: the lowest depth hears input first and is drawn last, on top.
+			List<MonoBehaviour> gui = all.FindAll(mb => mb.messages.OnGUI != null);
+			gui = gui.OrderBy(mb => mb.guiDepth).ToList();
 			foreach (UnityEngine.Event e in Input.FrameEvents())
 			{
 				GUI.BeginPass(e);
-				for (int i = 0, n = all.Count; i < n; i++)
+				bool repaint = e.type == EventType.Repaint;
+				for (int k = 0, n = gui.Count; k < n; k++)
 				{
-					MonoBehaviour mb = all[i];
-					if (mb.messages.OnGUI != null && Live(mb))
+					MonoBehaviour mb = gui[repaint ? n - 1 - k : k];
+					if (Live(mb))
 					{
 						GUI.BeginPass(e);
 						Runtime.Call(mb, mb.messages.OnGUI, null);
+						mb.guiDepth = GUI.depth;
 					}
 				}
 			}
