@@ -110,11 +110,11 @@ public class Init : MonoBehaviour
 		InterfaceManager manager = NewInterface();
 		manager.gameObject.AddComponent<DependencyManager>();
 		manager.gameObject.AddComponent<Score>();
-		manager.gameObject.AddComponent<PlayerAnalytics>();
 
 		GameObject hud = new GameObject("HUD");
 		hud.SetActive(false);
 		hud.AddComponent<HUDVisibilityController>();
+		AddChild<PlayerHealthBar>(hud, "HealthBar");
 		AddChild<GoalPopup>(hud, "GoalPopup");
 		AddChild<RespawnMessage>(hud, "RespawnMessage").gameObject.tag = "RespawnMessage";
 		new GameObject("PlacementManager").AddComponent<PlacementManager>().gameObject.tag = "PlacementManager";

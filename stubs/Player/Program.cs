@@ -14,10 +14,11 @@ static class Program
 {
 	static DateTime nextFrame = DateTime.UtcNow;
 
-	static void Main()
+	// Player [server address]: with no address, the one player.json gives, or a stand-in server started here.
+	static void Main(string[] args)
 	{
 		JsonElement settings = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "player.json"))).RootElement;
-		string server = settings.GetProperty("serverAddress").GetString();
+		string server = args.Length > 0 ? args[0] : settings.GetProperty("serverAddress").GetString();
 		if (string.IsNullOrEmpty(server))
 			server = StandInServer.Start(settings.GetProperty("serverPort").GetInt32()).Address;
 		Uri serverUri = new Uri(server);
@@ -118,7 +119,7 @@ static class Program
 			else if (c.Kind == "Slider")
 				Console.WriteLine("  slider " + c.Number.ToString("0.00"));
 			else if (!string.IsNullOrEmpty(c.Text) && c.Kind != "Texture")
-				Console.WriteLine("  " + c.Text);
+				Console.WriteLine("  " + c.Text + (LayoutName(c.Rect) == "" ? "" : "   (" + LayoutName(c.Rect) + ")"));
 		}
 	}
 }
