@@ -112,14 +112,25 @@ static class Program
 	{
 		List<string> screens = UnityEngine.Object.FindObjectsOfType(typeof(InterfaceScreen)).Cast<InterfaceScreen>().Where(s => s.enabled).Select(s => s.name).ToList();
 		Console.WriteLine("screen: " + string.Join(", ", screens));
+		HashSet<string> canvases = new HashSet<string>();
 		foreach (DrawnControl c in GuiLog.LastFrame)
 		{
+			string layout = LayoutName(c.Rect);
+			if (layout != "")
+				canvases.Add(layout.Split('.')[0]);
 			if (c.Kind == "Toggle")
-				Console.WriteLine("  [" + (c.Value ? "x" : " ") + "] " + (string.IsNullOrEmpty(c.Text) ? LayoutName(c.Rect) : c.Text));
+				Console.WriteLine("  [" + (c.Value ? "x" : " ") + "] " + (string.IsNullOrEmpty(c.Text) ? layout : c.Text));
 			else if (c.Kind == "Slider")
-				Console.WriteLine("  slider " + c.Number.ToString("0.00"));
+				Console.WriteLine("  slider " + c.Number.ToString("0.00") + "   (" + layout + ")");
 			else if (!string.IsNullOrEmpty(c.Text) && c.Kind != "Texture")
-				Console.WriteLine("  " + c.Text + (LayoutName(c.Rect) == "" ? "" : "   (" + LayoutName(c.Rect) + ")"));
+				Console.WriteLine("  " + c.Text + (layout == "" ? "" : "   (" + layout + ")"));
+		}
+		// The game's buttons answer on rectangles of their own, which nothing draws.
+		foreach (string canvas in canvases)
+		{
+			string[] areas = Enum.GetNames(typeof(GUISystem.Master).Assembly.GetType("GUISystem." + canvas)).Where(m => m.Contains("click")).ToArray();
+			if (areas.Length > 0)
+				Console.WriteLine("  click areas: " + string.Join(", ", areas.Select(m => canvas + "." + m)));
 		}
 	}
 }
