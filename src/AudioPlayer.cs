@@ -77,16 +77,15 @@ public class AudioPlayer : MonoBehaviour
 	private IEnumerator Fade(float target, float duration)
 	{
 		float from = volume;
-		float start = Time.realtimeSinceStartup;
-		float t = 0f;
-
-		while (t < 1f)
+		Timer timer = new Timer(duration, true);
+		while (timer)
 		{
 			yield return null;
-			t = duration > 0f ? (Time.realtimeSinceStartup - start) / duration : 1f;
-			volume = Mathf.Lerp(from, target, t);
+			volume = Mathf.Lerp(from, target, timer.progress);
 			UpdateVolume();
 		}
+		volume = target;
+		UpdateVolume();
 	}
 
 	protected void Update()

@@ -53,14 +53,12 @@ public class Channel : MonoBehaviour
 	private IEnumerator Fade(float target, float seconds)
 	{
 		float from = volume;
-		float start = Time.realtimeSinceStartup;
-		float t = 0f;
-
-		while (t < 1f)
+		Timer timer = new Timer(seconds, true);
+		while (timer)
 		{
 			yield return null;
-			t = seconds > 0f ? (Time.realtimeSinceStartup - start) / seconds : 1f;
-			volume = Mathf.Lerp(from, target, t);
+			volume = Mathf.Lerp(from, target, timer.progress);
 		}
+		volume = target;
 	}
 }

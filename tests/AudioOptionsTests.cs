@@ -30,7 +30,7 @@ public class AudioOptionsTests
 	public void ResultScreenFadesEffectsAndVoicesOutAndRestoresThemOnLeaving()
 	{
 		World.Clear();
-		World.BuildLayout();
+		Init.BuildLayout();
 		Manager.Get<SoundEffectVolume>().Value = 0.8f;
 		Manager.Get<VoiceVolume>().Value = 0.6f;
 		GoalManager.currentGoals = new List<MissionGoal<MissionType>>();
@@ -61,7 +61,7 @@ public class AudioOptionsTests
 	public void QualityChosenInTheOptionsMenuIsKeptAndApplied()
 	{
 		World.Clear();
-		World.BuildLayout();
+		Init.BuildLayout();
 		World.Add<OptionsMenu>().Show();
 		Host.Step();
 

@@ -8,33 +8,18 @@ using Xunit;
 // The camera through its directors: layers cross-fading the behaviours, a controller putting the result on the camera.
 public class CameraTests
 {
-	// Sets a serialized field as the scene loader would.
-	private static void Set(object target, string field, object value)
-	{
-		for (Type t = target.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null)
-			{
-				f.SetValue(target, value);
-				return;
-			}
-		}
-		throw new ArgumentException(field);
-	}
-
 	private static StaticCameraBehaviour Static(Vector3 position)
 	{
 		StaticCameraBehaviour behaviour = World.Add<StaticCameraBehaviour>();
-		Set(behaviour, "position", position);
-		Set(behaviour, "rotation", Quaternion.identity);
+		World.Set(behaviour, "position", position);
+		World.Set(behaviour, "rotation", Quaternion.identity);
 		return behaviour;
 	}
 
 	private static Camera MainCamera(CameraBehaviour behaviour)
 	{
 		CameraController controller = World.Add<CameraController>("Main Camera");
-		Set(controller, "behaviour", behaviour);
+		World.Set(controller, "behaviour", behaviour);
 		return controller.gameObject.AddComponent<Camera>();
 	}
 
@@ -52,18 +37,18 @@ public class CameraTests
 		Rigidbody body = player.AddComponent<Rigidbody>();
 		player.AddComponent<RiverObject>();
 		RigidbodyConfigurator configurator = player.AddComponent<RigidbodyConfigurator>();
-		Set(configurator, "_configurations", new[] { new RigidbodyConfigurator.Configuration("NAVIGATION", body), new RigidbodyConfigurator.Configuration("COMBAT", body) });
+		World.Set(configurator, "_configurations", new[] { new RigidbodyConfigurator.Configuration("NAVIGATION", body), new RigidbodyConfigurator.Configuration("COMBAT", body) });
 		State aim = player.AddComponent<TSMState>();
 		PlayerStateMonitor monitor = player.AddComponent<PlayerStateMonitor>();
 		Type setType = typeof(PlayerStateMonitor).GetNestedType("StateMonitor", BindingFlags.NonPublic);
 		object combat = Activator.CreateInstance(setType);
-		Set(combat, "playerState", PlayerStateMonitor.PlayerState.COMBAT);
-		Set(combat, "implementorStates", new State[] { aim });
+		World.Set(combat, "playerState", PlayerStateMonitor.PlayerState.COMBAT);
+		World.Set(combat, "implementorStates", new State[] { aim });
 		Array sets = Array.CreateInstance(setType, 1);
 		sets.SetValue(combat, 0);
-		Set(monitor, "setsToWatch", sets);
-		Set(monitor, "rigidbodyConfigurator", configurator);
-		Set(monitor, "orcCollider", player.AddComponent<BoxCollider>());
+		World.Set(monitor, "setsToWatch", sets);
+		World.Set(monitor, "rigidbodyConfigurator", configurator);
+		World.Set(monitor, "orcCollider", player.AddComponent<BoxCollider>());
 		return aim;
 	}
 
@@ -74,9 +59,9 @@ public class CameraTests
 		State aim = Player();
 		CameraLayer layer = World.Add<CameraLayer>();
 		GameplayDirector director = World.Add<GameplayDirector>();
-		Set(director, "cameraLayer", layer);
-		Set(director, "navigationBehaviour", World.Add<FollowRiverBehaviour>());
-		Set(director, "shootingBehaviour", World.Add<AimingBehaviour>());
+		World.Set(director, "cameraLayer", layer);
+		World.Set(director, "navigationBehaviour", World.Add<FollowRiverBehaviour>());
+		World.Set(director, "shootingBehaviour", World.Add<AimingBehaviour>());
 		Camera camera = MainCamera(layer);
 
 		Host.Run(0.7f);
@@ -97,8 +82,8 @@ public class CameraTests
 		CameraLayer layer = World.Add<CameraLayer>();
 		layer[Static(Vector3.zero)].weight = 1f;
 		GameFinishedDirector director = World.Add<GameFinishedDirector>();
-		Set(director, "cameraLayer", layer);
-		Set(director, "behaviour", Static(new Vector3(10f, 0f, 0f)));
+		World.Set(director, "cameraLayer", layer);
+		World.Set(director, "behaviour", Static(new Vector3(10f, 0f, 0f)));
 		Camera camera = MainCamera(layer);
 		Host.Step();
 		Assert.Equal(0f, Updated(camera).transform.position.x, 3);
@@ -124,8 +109,8 @@ public class CameraTests
 		Animation animation = introObject.AddComponent<Animation>();
 		animation.AddClip(new AnimationClip { length = 1f }, "pan");
 		IntroCutscene intro = introObject.AddComponent<IntroCutscene>();
-		Set(intro, "introAnimationComponent", animation);
-		Set(intro, "panName", "pan");
+		World.Set(intro, "introAnimationComponent", animation);
+		World.Set(intro, "panName", "pan");
 		InterfaceScreen ride = new GameObject("Ride").AddComponent<InterfaceScreen>();
 		interfaceManager.firstScreen = intro;
 		interfaceManager.transitions.Add(new InterfaceManager.Transition { from = intro, eventName = "Next", to = ride });
@@ -140,10 +125,10 @@ public class CameraTests
 		GameObject directorObject = new GameObject("Cutscene director");
 		directorObject.SetActive(false);
 		CutscenePhaseDirector director = directorObject.AddComponent<CutscenePhaseDirector>();
-		Set(director, "cameraLayer", cutsceneLayer);
+		World.Set(director, "cameraLayer", cutsceneLayer);
 		EventDirector.EventBehaviour introView = new EventDirector.EventBehaviour { eventId = "IntroCutscene", behaviour = Static(new Vector3(0f, 20f, 0f)) };
 		EventDirector.EventBehaviour outroView = new EventDirector.EventBehaviour { eventId = "OutroCutscene", behaviour = Static(new Vector3(0f, 0f, 30f)) };
-		Set(director, "behaviours", new List<EventDirector.EventBehaviour> { introView, outroView });
+		World.Set(director, "behaviours", new List<EventDirector.EventBehaviour> { introView, outroView });
 		directorObject.SetActive(true);
 		Camera camera = MainCamera(layers);
 

@@ -9,21 +9,6 @@ using Xunit;
 // events come from the code that raises them; where physics would report a trigger entered, the test sends it.
 public class FightTests
 {
-	// Sets a serialized field as the scene loader would.
-	private static void Set(object target, string field, object value)
-	{
-		for (Type t = target.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null)
-			{
-				f.SetValue(target, value);
-				return;
-			}
-		}
-		throw new ArgumentException(field);
-	}
-
 	// A state machine on that object, run each frame, over one state.
 	private static void Runner(GameObject go, State state)
 	{
@@ -34,18 +19,18 @@ public class FightTests
 	private static T Transition<T>(TSMState from, TSMState to) where T : TSMTransition
 	{
 		T t = from.gameObject.AddComponent<T>();
-		Set(t, "_inputState", from);
-		Set(t, "_outputState", to);
-		Set(from, "_transitions", new List<TSMTransition> { t });
+		World.Set(t, "_inputState", from);
+		World.Set(t, "_outputState", to);
+		World.Set(from, "_transitions", new List<TSMTransition> { t });
 		return t;
 	}
 
 	private static TSMQteStateTransition WhenAttacker(TSMState from, TSMState to, JumpTarget seat, bool occupied, params JumpOnBarrel.Phase[] phases)
 	{
 		TSMQteStateTransition t = Transition<TSMQteStateTransition>(from, to);
-		Set(t, "jumpTarget", seat);
-		Set(t, "occupied", occupied);
-		Set(t, "validInStates", phases);
+		World.Set(t, "jumpTarget", seat);
+		World.Set(t, "occupied", occupied);
+		World.Set(t, "validInStates", phases);
 		return t;
 	}
 
@@ -55,10 +40,10 @@ public class FightTests
 		clip.name = clipName;
 		clip.length = length;
 		animation.AddClip(clip, clipName);
-		Set(from, "animationClip", clip);
+		World.Set(from, "animationClip", clip);
 		TSMWaitForAnimationTransition t = Transition<TSMWaitForAnimationTransition>(from, to);
-		Set(t, "animator", animation);
-		Set(t, "animationClip", clip);
+		World.Set(t, "animator", animation);
+		World.Set(t, "animationClip", clip);
 	}
 
 	[Fact]
@@ -69,8 +54,8 @@ public class FightTests
 		CameraLayer cameraLayer = cameraObject.AddComponent<CameraLayer>();
 		BarrelFightBehaviour fightView = cameraObject.AddComponent<BarrelFightBehaviour>();
 		BarrelFightDirector director = cameraObject.AddComponent<BarrelFightDirector>();
-		Set(director, "cameraLayer", cameraLayer);
-		Set(director, "behaviour", fightView);
+		World.Set(director, "cameraLayer", cameraLayer);
+		World.Set(director, "behaviour", fightView);
 
 		// The player's barrel with a seat to jump on; its controls row until an orc is on the seat.
 		GameObject player = new GameObject("Player");
@@ -84,21 +69,21 @@ public class FightTests
 		seatObject.transform.parent = player.transform;
 		seatObject.transform.localPosition = Vector3.up;
 		JumpTarget seat = seatObject.AddComponent<JumpTarget>();
-		Set(seat, "entity", playerEntity);
+		World.Set(seat, "entity", playerEntity);
 		TSMState rowing = player.AddComponent<TSMState>();
 		TSMQtePlayerJumpState playerJump = player.AddComponent<TSMQtePlayerJumpState>();
 		TSMQtePlayerFightState playerFight = player.AddComponent<TSMQtePlayerFightState>();
-		Set(playerJump, "animator", playerAnimation);
-		Set(playerJump, "rootTransform", player.transform);
-		Set(playerJump, "weaponSwitcher", player.AddComponent<WeaponSwitcher>());
-		Set(playerFight, "animator", playerAnimation);
-		Set(playerFight, "entity", playerEntity);
-		Set(playerFight, "jumpTarget", seat);
+		World.Set(playerJump, "animator", playerAnimation);
+		World.Set(playerJump, "rootTransform", player.transform);
+		World.Set(playerJump, "weaponSwitcher", player.AddComponent<WeaponSwitcher>());
+		World.Set(playerFight, "animator", playerAnimation);
+		World.Set(playerFight, "entity", playerEntity);
+		World.Set(playerFight, "jumpTarget", seat);
 		WhenAttacker(rowing, playerJump, seat, true, JumpOnBarrel.Phase.JUMPING);
 		WhenAttacker(playerJump, playerFight, seat, true, JumpOnBarrel.Phase.FIGHTING);
 		WhenAttacker(playerFight, rowing, seat, false);
 		TSMStateMachine controls = player.AddComponent<TSMStateMachine>();
-		Set(controls, "_currentState", rowing);
+		World.Set(controls, "_currentState", rowing);
 		Runner(player, controls);
 
 		// The orc on the bank: its one order is to jump on a free seat of a barrel that enters its trigger.
@@ -108,7 +93,7 @@ public class FightTests
 		Entity orcEntity = orc.AddComponent<Entity>();
 		orcEntity.type = Entity.Type.ORC;
 		Health orcHealth = orc.AddComponent<Health>();
-		Set(orcHealth, "_entity", orcEntity);
+		World.Set(orcHealth, "_entity", orcEntity);
 		Animation orcAnimation = orc.AddComponent<Animation>();
 		GameObject qte = new GameObject("Qte");
 		qte.transform.parent = orc.transform;
@@ -117,25 +102,25 @@ public class FightTests
 		TSMQteFightState orcFight = qte.AddComponent<TSMQteFightState>();
 		TSMQtePushedOffState pushedOff = qte.AddComponent<TSMQtePushedOffState>();
 		foreach (TSMState state in new TSMState[] { leap, landing, orcFight, pushedOff })
-			Set(state, "animator", orcAnimation);
+			World.Set(state, "animator", orcAnimation);
 		WhenPlayed(leap, landing, orcAnimation, "Leap", 1f);
 		WhenPlayed(landing, orcFight, orcAnimation, "Land", 0.5f);
-		Set(Transition<ToQteResultTransition>(orcFight, pushedOff), "resultType", BarrelFightCompleteEvent.Type.SUCCESSFULLY_DEFENDED);
+		World.Set(Transition<ToQteResultTransition>(orcFight, pushedOff), "resultType", BarrelFightCompleteEvent.Type.SUCCESSFULLY_DEFENDED);
 		TSMStateMachine orcMachine = qte.AddComponent<TSMStateMachine>();
-		Set(orcMachine, "_currentState", leap);
+		World.Set(orcMachine, "_currentState", leap);
 		JumpOnBarrel jumpOn = qte.AddComponent<JumpOnBarrel>();
-		Set(jumpOn, "health", orcHealth);
-		Set(jumpOn, "stateManchine", orcMachine);
-		Set(jumpOn, "_rootTransform", orc.transform);
-		Set(leap, "action", jumpOn);
-		Set(leap, "rootTransform", orc.transform);
-		Set(leap, "weaponSwitcher", orc.AddComponent<WeaponSwitcher>());
-		Set(landing, "action", jumpOn);
+		World.Set(jumpOn, "health", orcHealth);
+		World.Set(jumpOn, "stateManchine", orcMachine);
+		World.Set(jumpOn, "_rootTransform", orc.transform);
+		World.Set(leap, "action", jumpOn);
+		World.Set(leap, "rootTransform", orc.transform);
+		World.Set(leap, "weaponSwitcher", orc.AddComponent<WeaponSwitcher>());
+		World.Set(landing, "action", jumpOn);
 		EntityTrigger ambush = new GameObject("Ambush").AddComponent<EntityTrigger>();
 		JumpTargetProvider freeSeat = ambush.gameObject.AddComponent<JumpTargetProvider>();
-		Set(freeSeat, "trigger", ambush);
+		World.Set(freeSeat, "trigger", ambush);
 		ScriptedActionSequence orders = orc.AddComponent<ScriptedActionSequence>();
-		Set(orders, "initialOrderList", new List<Order> { new Order(jumpOn, freeSeat) });
+		World.Set(orders, "initialOrderList", new List<Order> { new Order(jumpOn, freeSeat) });
 		Runner(orc, orders);
 		player.SetActive(true);
 		orc.SetActive(true);
@@ -181,7 +166,7 @@ public class FightTests
 		post.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
 		EntityTrigger lookout = new GameObject("Lookout").AddComponent<EntityTrigger>();
 		TriggeredEntityTargetProvider barrelInSight = lookout.gameObject.AddComponent<TriggeredEntityTargetProvider>();
-		Set(barrelInSight, "trigger", lookout);
+		World.Set(barrelInSight, "trigger", lookout);
 
 		GameObject orc = new GameObject("Orc");
 		orc.SetActive(false);
@@ -195,11 +180,11 @@ public class FightTests
 		run.wrapMode = WrapMode.Loop;
 		animation.AddClip(run, "Run");
 		MoveAction move = orc.AddComponent<MoveAction>();
-		Set(move, "moveTransform", orc.transform);
-		Set(move, "animationPlayer", animation);
-		Set(move, "animationClips", new AnimationClip[] { run });
+		World.Set(move, "moveTransform", orc.transform);
+		World.Set(move, "animationPlayer", animation);
+		World.Set(move, "animationClips", new AnimationClip[] { run });
 		ScriptedActionSequence sequence = orc.AddComponent<ScriptedActionSequence>();
-		Set(sequence, "initialOrderList", new List<Order> {
+		World.Set(sequence, "initialOrderList", new List<Order> {
 			new Order(orc.AddComponent<WaitForTargetAction>(), barrelInSight),
 			new Order(move, post.AddComponent<TransformTargetProvider>()),
 			new Order(orc.AddComponent<EnableAsTargetAction>(), orc.AddComponent<TransformTargetProvider>())
@@ -243,7 +228,7 @@ public class FightTests
 		Entity entity = go.AddComponent<Entity>();
 		entity.type = type;
 		Health health = go.AddComponent<Health>();
-		Set(health, "_entity", entity);
+		World.Set(health, "_entity", entity);
 		go.SetActive(true);
 		return health;
 	}
@@ -257,7 +242,7 @@ public class FightTests
 			RiverConnectionPoint point = World.Add<RiverConnectionPoint>(type.ToString());
 			point.transform.position = new Vector3(0f, 0f, type == RiverConnectionPoint.Type.IN ? z : z + 100f);
 			point.segment = segment;
-			Set(point, "_type", type);
+			World.Set(point, "_type", type);
 			segment.connectionPoints.Add(point);
 		}
 		return segment;

@@ -9,21 +9,6 @@ using Xunit;
 // stand-in, so the test hands over what it would report: the arrow's linecast hit, a collision, a trigger entered.
 public class GameplayTests
 {
-	// Sets a serialized field as the scene loader would.
-	private static void Set(object target, string field, object value)
-	{
-		for (Type t = target.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null)
-			{
-				f.SetValue(target, value);
-				return;
-			}
-		}
-		throw new ArgumentException(field);
-	}
-
 	// An object of the given entity type whose Health applies the given modifiers; left inactive for more components.
 	private static Health Character(string name, Entity.Type type, params HitModifier[] modifiers)
 	{
@@ -32,8 +17,8 @@ public class GameplayTests
 		Entity entity = go.AddComponent<Entity>();
 		entity.type = type;
 		Health health = go.AddComponent<Health>();
-		Set(health, "_entity", entity);
-		Set(health, "modifiers", modifiers);
+		World.Set(health, "_entity", entity);
+		World.Set(health, "modifiers", modifiers);
 		return health;
 	}
 
@@ -65,7 +50,7 @@ public class GameplayTests
 		Score score = NewScore();
 		GameObject armourObject = new GameObject("Armour");
 		FixedHitModifier armour = armourObject.AddComponent<FixedHitModifier>();
-		Set(armour, "damageMultiplier", 0.5f);
+		World.Set(armour, "damageMultiplier", 0.5f);
 		Health orc = Character("Orc", Entity.Type.ORC, armour);
 		Collider body = orc.gameObject.AddComponent<BoxCollider>();
 		orc.gameObject.SetActive(true);
@@ -89,7 +74,7 @@ public class GameplayTests
 		GameObject coverObject = new GameObject("Cover");
 		TSMCoverState cover = coverObject.AddComponent<TSMCoverState>();
 		CoverModifier modifier = coverObject.AddComponent<CoverModifier>();
-		Set(modifier, "coverStates", new State[] { cover });
+		World.Set(modifier, "coverStates", new State[] { cover });
 		Health player = Character("Player", Entity.Type.PLAYER, modifier);
 		player.gameObject.SetActive(true);
 		int hits = 0;
@@ -109,7 +94,7 @@ public class GameplayTests
 	public void ADeadPlayerPaysTheDeathPenaltyAndComesBackAtTheLastCheckpointReached()
 	{
 		World.Clear();
-		World.BuildLayout();
+		Init.BuildLayout();
 		new GameObject("RespawnMessage").AddComponent<RespawnMessage>().tag = "RespawnMessage";
 		Score score = NewScore();
 		Health orc = Character("Orc", Entity.Type.ORC);
@@ -123,10 +108,10 @@ public class GameplayTests
 		player.AddComponent<ReachedCheckpointTracker>();
 		PlayerBarrel barrel = player.AddComponent<PlayerBarrel>();
 		TSMStateMachine controls = player.AddComponent<TSMStateMachine>();
-		Set(barrel, "health", health);
-		Set(barrel, "controls", controls);
-		Set(barrel, "respawnWhenStuck", false);
-		Set(barrel, "barrelImpactEffect", new GameObject("Splinters"));
+		World.Set(barrel, "health", health);
+		World.Set(barrel, "controls", controls);
+		World.Set(barrel, "respawnWhenStuck", false);
+		World.Set(barrel, "barrelImpactEffect", new GameObject("Splinters"));
 		player.SetActive(true);
 		Host.Step();
 
@@ -172,9 +157,9 @@ public class GameplayTests
 		int pickupLayer = LayerMask.NameToLayer("Pickup");
 		Health health = Character("Player", Entity.Type.PLAYER);
 		PickupCollector collector = health.gameObject.AddComponent<PickupCollector>();
-		Set(collector, "pickupLayerMask", (LayerMask)(1 << pickupLayer));
-		Set(collector, "health", health);
-		Set(collector, "regenTime", 1f);
+		World.Set(collector, "pickupLayerMask", (LayerMask)(1 << pickupLayer));
+		World.Set(collector, "health", health);
+		World.Set(collector, "regenTime", 1f);
 		health.gameObject.SetActive(true);
 		health.Damage(DamageType.COLLISION, Entity.Type.NONE, 50f);
 
@@ -186,10 +171,10 @@ public class GameplayTests
 		GameObject gfx = new GameObject("Gfx");
 		gfx.transform.parent = pickupObject.transform;
 		pickup.pickupValue = 30f;
-		Set(pickup, "gfxTransform", gfx.transform);
-		Set(pickup, "fadeableRenderer", gfx.AddComponent<MeshRenderer>());
-		Set(pickup, "pickupFX", gfx.AddComponent<ParticleSystem>());
-		Set(pickup, "effectForPickup", new GameObject("Sparkle"));
+		World.Set(pickup, "gfxTransform", gfx.transform);
+		World.Set(pickup, "fadeableRenderer", gfx.AddComponent<MeshRenderer>());
+		World.Set(pickup, "pickupFX", gfx.AddComponent<ParticleSystem>());
+		World.Set(pickup, "effectForPickup", new GameObject("Sparkle"));
 		pickupObject.SetActive(true);
 		Host.Step();
 

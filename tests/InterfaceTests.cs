@@ -9,20 +9,6 @@ using Xunit;
 // The interface flow: screens and transitions built in code as Init builds them, driven by injected clicks and keys.
 public class InterfaceTests
 {
-	private static void Set(object target, string field, object value)
-	{
-		for (Type t = target.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (f != null)
-			{
-				f.SetValue(target, value);
-				return;
-			}
-		}
-		throw new ArgumentException(field);
-	}
-
 	private static T AddScreen<T>(InterfaceManager manager) where T : InterfaceScreen
 	{
 		var go = new GameObject(typeof(T).Name);
@@ -50,7 +36,7 @@ public class InterfaceTests
 	// The ride's part of the game level: GameState with its pause key, the pause menu and the popups.
 	private static InterfaceManager GameLevel(out GameState game, out PauseMenu pause)
 	{
-		World.BuildLayout();
+		Init.BuildLayout();
 		GoalManager.currentGoals = new List<MissionGoal<MissionType>>();
 		var manager = World.Add<InterfaceManager>("Interface");
 		manager.gameObject.AddComponent<DependencyManager>();
@@ -66,7 +52,7 @@ public class InterfaceTests
 	public void IntroStartFadesIntoTheMainMenu()
 	{
 		World.Clear();
-		World.BuildLayout();
+		Init.BuildLayout();
 		typeof(IntroScreen).GetField("visited", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		var manager = World.Add<InterfaceManager>("Interface");
 		var intro = AddScreen<IntroScreen>(manager);
@@ -90,7 +76,7 @@ public class InterfaceTests
 	public void MainMenuOpensTheLeaderboardAndComesBack()
 	{
 		World.Clear();
-		World.BuildLayout();
+		Init.BuildLayout();
 		var manager = World.Add<InterfaceManager>("Interface");
 		var menu = AddScreen<MainMenu>(manager);
 		var leaderboard = AddScreen<LeaderboardScreen>(manager);
@@ -126,10 +112,10 @@ public class InterfaceTests
 			var own = new List<GameObject> { new GameObject("a"), new GameObject("b") };
 			own.ForEach(o => o.SetActive(false));
 			objects.AddRange(own);
-			Set(step, "objects", own);
+			World.Set(step, "objects", own);
 			initializers.Add(step);
 		}
-		Set(loading, "initializers", initializers);
+		World.Set(loading, "initializers", initializers);
 
 		var seen = new List<float>();
 		while (!manager.IsActive("Game") && seen.Count < 20)
@@ -245,7 +231,7 @@ public class InterfaceTests
 	public void OptionsMenuSetsQualityAndCloses()
 	{
 		World.Clear();
-		World.BuildLayout();
+		Init.BuildLayout();
 		var manager = World.Add<InterfaceManager>("Interface");
 		manager.firstScreen = AddScreen<MainMenu>(manager);
 		AddTagged<OptionsMenu>("OptionsMenu");

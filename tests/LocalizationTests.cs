@@ -10,7 +10,7 @@ public class LocalizationTests
 	public void GoalsPopupFillsInTheThresholdAndShowsAMissingKeyItself()
 	{
 		World.Clear();
-		World.BuildLayout();
+		Init.BuildLayout();
 		GoalManager.currentGoals = new List<MissionGoal<MissionType>>
 		{
 			new MissionGoal<MissionType>(MissionType.combat, "combat_goal", "combat_description", 500, 12, null),

@@ -16,7 +16,7 @@ public class MenuBarTests
 
 	private static GameObject MenuBar()
 	{
-		World.BuildLayout();
+		Init.BuildLayout();
 		var bar = new GameObject("MenuBar");
 		bar.SetActive(false);
 		Button<MenuBarAudio>(bar, "audio");

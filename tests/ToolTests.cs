@@ -64,7 +64,7 @@ public class ToolTests
 	public void ZeroKeyHidesAndShowsTheHud()
 	{
 		World.Clear();
-		World.BuildLayout();
+		Init.BuildLayout();
 		var hud = new GameObject("HUD");
 		hud.AddComponent<InterfaceVisibilityController>();
 		var audio = new GameObject("audio");

@@ -67,7 +67,7 @@ public class WebTests
 
 	private static InterfaceManager Show<T>() where T : InterfaceScreen
 	{
-		World.BuildLayout();
+		Init.BuildLayout();
 		var manager = World.Add<InterfaceManager>("Interface");
 		manager.firstScreen = new GameObject(typeof(T).Name).AddComponent<T>();
 		return manager;

@@ -16,33 +16,19 @@ public static class World
 		return new GameObject(name ?? typeof(T).Name).AddComponent<T>();
 	}
 
-	// The authored layout is not written: one canvas per GUISystem enum, one rectangle per member, each in its own cell.
-	public static void BuildLayout()
+	// Sets a serialized field by its name, as the scene loader does.
+	public static void Set(object target, string field, object value)
 	{
-		var enums = typeof(GUISystem.Master).Assembly.GetTypes().Where(t => t.IsEnum && !t.IsNested && t.Namespace == "GUISystem").ToList();
-		int columns = (int)System.Math.Ceiling(System.Math.Sqrt(enums.Sum(e => Enum.GetNames(e).Length)));
-		float w = Screen.width / columns, h = Screen.height / columns;
-		int cell = 0;
-		foreach (var e in enums)
+		for (Type t = target.GetType(); t != null; t = t.BaseType)
 		{
-			var canvasObject = new GameObject(e.Name);
-			canvasObject.SetActive(false);
-			var canvas = canvasObject.AddComponent<GUISystem.Canvas>();
-			canvas.SetBasis(new Rect(0, 0, Screen.width, Screen.height));
-			foreach (string member in Enum.GetNames(e))
+			System.Reflection.FieldInfo f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+			if (f != null)
 			{
-				// Awake subscribes to the canvas: it runs when the canvas is activated, after Init.
-				var rectangleObject = new GameObject(member);
-				rectangleObject.SetActive(false);
-				var rectangle = rectangleObject.AddComponent<GUISystem.Rectangle>();
-				canvas.Add(rectangle);
-				rectangle.Init(canvas);
-				rectangle.basisRect = new Rect(cell % columns * w + 1, cell / columns * h + 1, w - 2, h - 2);
-				rectangleObject.SetActive(true);
-				cell++;
+				f.SetValue(target, value);
+				return;
 			}
-			canvasObject.SetActive(true);
 		}
+		throw new ArgumentException(field);
 	}
 
 	public static bool Drawn(string text)
