@@ -4,14 +4,16 @@ using System.Collections.Generic;
 /**
  * Each owner sets one time scale modifier; Time.timeScale is their product, so removing one owner's
  * modifier leaves the others in force. An owner destroyed without removing its modifier (a pause
- * menu left by a level load) no longer counts.
+ * menu left by a level load) no longer counts: the instance on the Singletons object applies the
+ * modifiers again when a level is loaded.
  */
-public static class TimeManager
+public class TimeManager : MonoBehaviour
 {
 	private static Dictionary<Object, float> modifiers = new Dictionary<Object, float>();
 
 	public static void AddTimeModifier(Object owner, float scale)
 	{
+		Singletons.GetInstance<TimeManager>(true);
 		modifiers[owner] = scale;
 		Apply();
 	}
@@ -37,5 +39,10 @@ public static class TimeManager
 			}
 		}
 		Time.timeScale = scale;
+	}
+
+	private void OnLevelWasLoaded(int level)
+	{
+		Apply();
 	}
 }

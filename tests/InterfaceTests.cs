@@ -159,6 +159,8 @@ public class InterfaceTests
 		World.ClickOn(GUISystem.pausepopup.button5_clickable);
 		World.ClickOn(GUISystem.confirmation_popup.confirmation_confirm);
 		Assert.Single(loads);
+		// The paused menu went with the level: the new ride runs in time again.
+		Assert.Equal(1f, Time.timeScale);
 		Assert.Empty(Host.Errors);
 	}
 
