@@ -55,7 +55,7 @@ public abstract class PausedTriggerMessage : EntityTrigger
 	IEnumerator Display ()
 	{
 		IsActive = true;
-		var t = new Timer (fadeDuration + displayDuration);
+		var t = new Timer (fadeDuration + displayDuration, true);
 		while (t)
 		{
 			if (t.time > MIN_DURATION && Input.anyKeyDown)
@@ -70,7 +70,7 @@ public abstract class PausedTriggerMessage : EntityTrigger
 		var start = FadeValue;
 		var target = enable ? 1f : 0f;
 		var duration = Mathf.Abs (target - start) * fadeDuration;
-		var t = new Timer (duration);
+		var t = new Timer (duration, true);
 		while (t)
 		{
 			FadeValue = Mathf.Lerp (start, target, t.progress);

@@ -25,6 +25,7 @@ namespace UnityEngine
 		public float outTangent { get { return m_OutTangent; } set { m_OutTangent = value; } }
 	}
 
+	[Serializable] // so that Instantiate copies a prefab's curves
 	public partial class AnimationCurve
 	{
 		Keyframe[] m_Keys;
