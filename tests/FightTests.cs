@@ -10,13 +10,13 @@ using Xunit;
 public class FightTests
 {
 	// A state machine on that object, run each frame, over one state.
-	private static void Runner(GameObject go, State state)
+	internal static void Runner(GameObject go, State state)
 	{
 		go.AddComponent<StateMachine>().substates.Add(state);
 	}
 
 	// The one way out of a state.
-	private static T Transition<T>(TSMState from, TSMState to) where T : TSMTransition
+	internal static T Transition<T>(TSMState from, TSMState to) where T : TSMTransition
 	{
 		T t = from.gameObject.AddComponent<T>();
 		World.Set(t, "_inputState", from);
@@ -234,7 +234,7 @@ public class FightTests
 	}
 
 	// A straight stretch of river, 100 long, from z on.
-	private static RiverSegment Segment(float z)
+	internal static RiverSegment Segment(float z)
 	{
 		RiverSegment segment = World.Add<RiverSegment>();
 		foreach (RiverConnectionPoint.Type type in new[] { RiverConnectionPoint.Type.IN, RiverConnectionPoint.Type.OUT })

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
+using System.Linq;
 using EngineHost;
 using UnityEngine;
 using Xunit;
 
-// The ride's combat and survival through Health, its hit modifiers, the trackers and Score. Physics finds nothing in the
-// stand-in, so the test hands over what it would report: the arrow's linecast hit, a collision, a trigger entered.
+// The ride's rowing, combat and survival through the river, Health, its hit modifiers, the trackers and Score. The stand-in's
+// physics casts rays and moves bodies but reports no contacts, so a test sends a collision or a trigger entered itself.
 public class GameplayTests
 {
 	// An object of the given entity type whose Health applies the given modifiers; left inactive for more components.
@@ -30,17 +30,109 @@ public class GameplayTests
 		return score;
 	}
 
-	// What the arrow's linecast would report: a hit on that collider.
-	private static void Shoot(Collider target, float damage)
+	// The player's bow as the scene holds it: the action button held aims along the main camera, released it fires an arrow.
+	private static void Bow()
 	{
-		Arrow arrow = World.Add<Arrow>();
-		arrow.ownerType = Entity.Type.PLAYER;
-		arrow.damage = damage;
-		RaycastHit hit = new RaycastHit();
-		hit.collider = target;
-		hit.point = target.transform.position;
-		hit.normal = -Vector3.forward;
-		typeof(Arrow).GetMethod("HandleImpact", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(arrow, new object[] { hit });
+		new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
+		GameObject player = new GameObject("Player");
+		player.SetActive(false);
+		TSMState idle = player.AddComponent<TSMState>();
+		TSMAimState aim = player.AddComponent<TSMAimState>();
+		TSMStateMachine controls = player.AddComponent<TSMStateMachine>();
+		World.Set(controls, "_currentState", idle);
+		FightTests.Transition<TSMActionInputTransition>(idle, aim);
+		World.Set(FightTests.Transition<TSMActionInputTransition>(aim, idle), "mode", TSMInputTransition.Mode.RELEASE);
+		Rigidbody body = player.AddComponent<Rigidbody>();
+		body.useGravity = false;
+		World.Set(aim, "rigidBody", body);
+		World.Set(aim, "animator", player.AddComponent<Animation>());
+		World.Set(aim, "_targeting", player.AddComponent<PlayerTargeting>());
+		World.Set(aim, "arrowPlaceHolder", player.transform);
+		Arrow arrow = (Arrow)Resources.Load("Arrow", typeof(Arrow));
+		arrow.hitLayers = -1;
+		World.Set(aim, "arrowPrefab", arrow.gameObject);
+		FightTests.Runner(player, controls);
+		player.SetActive(true);
+	}
+
+	// A click of the action button, then the arrow's flight.
+	private static void Shoot()
+	{
+		HostInput.Click(Screen.width / 2, Screen.height / 2);
+		Host.Run(0.3f);
+	}
+
+	private static readonly Color Still = new Color(0.5f, 0.5f, 0f), Downstream = new Color(0.5f, 1f, 0f);
+
+	// A segment's water as the scene paints it: a flat mesh 100 long from z on, on the Water layer, its vertex colours holding the flow.
+	private static RiverSegment Water(float z, Color flow)
+	{
+		RiverSegment segment = FightTests.Segment(z);
+		Mesh mesh = new Mesh();
+		mesh.vertices = new[] { new Vector3(-10f, 0f, z), new Vector3(-10f, 0f, z + 100f), new Vector3(10f, 0f, z), new Vector3(10f, 0f, z + 100f) };
+		mesh.triangles = new[] { 0, 1, 2, 1, 3, 2 };
+		mesh.normals = Enumerable.Repeat(Vector3.up, 4).ToArray();
+		mesh.tangents = Enumerable.Repeat(new Vector4(0f, 0f, 1f, 1f), 4).ToArray();
+		mesh.colors = Enumerable.Repeat(flow, 4).ToArray();
+		segment.gameObject.layer = LayerMask.NameToLayer("Water");
+		segment.gameObject.AddComponent<MeshFilter>().sharedMesh = mesh;
+		segment.gameObject.AddComponent<MeshPainter>();
+		segment.gameObject.AddComponent<MeshCollider>().sharedMesh = mesh;
+		return segment;
+	}
+
+	// The player's barrel as the scene holds it, on the water at that place, rowed by its row state.
+	private static PlayerBarrel Barrel(Vector3 position)
+	{
+		new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
+		Health health = Character("Player", Entity.Type.PLAYER);
+		GameObject player = health.gameObject;
+		player.tag = "Player";
+		player.transform.position = position;
+		Rigidbody body = player.AddComponent<Rigidbody>();
+		player.AddComponent<ReachedCheckpointTracker>();
+		PlayerBarrel barrel = player.AddComponent<PlayerBarrel>();
+		TSMRowState row = player.AddComponent<TSMRowState>();
+		World.Set(row, "animator", player.AddComponent<Animation>());
+		World.Set(row, "rb", body);
+		World.Set(row, "floatingInfo", barrel);
+		FightTests.Runner(player, row);
+		World.Set(barrel, "health", health);
+		World.Set(barrel, "controls", row);
+		World.Set(barrel, "respawnWhenStuck", false);
+		World.Set(barrel, "barrelImpactEffect", new GameObject("Splinters"));
+		player.SetActive(true);
+		return barrel;
+	}
+
+	[Fact]
+	public void TheBarrelFloatsTurnsByTheSteerKeysAndTheFlowCarriesItToTheRiversEndWhichFinishesTheRide()
+	{
+		HudTests.GameLevel();
+		InterfaceManager manager = UnityEngine.Object.FindObjectOfType<InterfaceManager>();
+		Assert.True(manager.IsActive("GameState"));
+		River river = World.Add<River>();
+		river.tag = "River";
+		river.speed = 40f;
+		RiverSegment first = Water(0f, Downstream), last = Water(100f, Downstream);
+		first[1].ConnectTo(last[0], false);
+		PlayerBarrel barrel = Barrel(new Vector3(0f, 0f, 10f));
+		List<RiverSegment> entered = new List<RiverSegment>();
+		barrel.onSegmentChanged += entered.Add;
+
+		HostInput.HoldKey(KeyCode.RightArrow);
+		Host.Run(0.25f);
+		HostInput.ReleaseKey(KeyCode.RightArrow);
+		Assert.InRange(barrel.transform.position.y, -0.05f, 0.05f);
+		Assert.InRange(barrel.transform.forward.x, 0.5f, 1f);
+		Assert.Equal(new[] { first }, entered);
+		Assert.True(manager.IsActive("GameState"));
+
+		// The last segment's way out leads nowhere: the ride finishes, through the outro (its clips are blank) to the game finished screen.
+		Host.Run(4f);
+		Assert.Equal(new[] { first, last }, entered);
+		Assert.True(manager.IsActive("GameFinished"));
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -52,15 +144,17 @@ public class GameplayTests
 		FixedHitModifier armour = armourObject.AddComponent<FixedHitModifier>();
 		World.Set(armour, "damageMultiplier", 0.5f);
 		Health orc = Character("Orc", Entity.Type.ORC, armour);
-		Collider body = orc.gameObject.AddComponent<BoxCollider>();
+		orc.gameObject.AddComponent<BoxCollider>();
+		orc.transform.position = new Vector3(0f, 0f, 20f);
 		orc.gameObject.SetActive(true);
+		Bow();
 
-		Shoot(body, 150f);
+		Shoot();
 		Assert.True(orc.alive);
 		Assert.Equal(25f, orc.health);
 		Assert.Equal(0, (int)score.score);
 
-		Shoot(body, 150f);
+		Shoot();
 		Assert.False(orc.alive);
 		Assert.Equal(125, (int)score.baseScore);
 		Assert.Equal(125, (int)score.score);
@@ -101,18 +195,11 @@ public class GameplayTests
 		orc.gameObject.SetActive(true);
 		orc.Damage(DamageType.PROJECTILE, Entity.Type.PLAYER, 200f);
 
-		Health health = Character("Player", Entity.Type.PLAYER);
-		GameObject player = health.gameObject;
-		player.tag = "Player";
-		Rigidbody body = player.AddComponent<Rigidbody>();
-		player.AddComponent<ReachedCheckpointTracker>();
-		PlayerBarrel barrel = player.AddComponent<PlayerBarrel>();
-		TSMStateMachine controls = player.AddComponent<TSMStateMachine>();
-		World.Set(barrel, "health", health);
-		World.Set(barrel, "controls", controls);
-		World.Set(barrel, "respawnWhenStuck", false);
-		World.Set(barrel, "barrelImpactEffect", new GameObject("Splinters"));
-		player.SetActive(true);
+		Water(0f, Still)[1].ConnectTo(FightTests.Segment(100f)[0], false);
+		PlayerBarrel barrel = Barrel(Vector3.zero);
+		GameObject player = barrel.gameObject;
+		Health health = player.GetComponent<Health>();
+		TSMRowState controls = player.GetComponent<TSMRowState>();
 		Host.Step();
 
 		// The river carries the barrel past a checkpoint and on.
@@ -132,20 +219,21 @@ public class GameplayTests
 		collision.collider = rock.AddComponent<BoxCollider>();
 		collision.relativeVelocity = new Vector3(0f, 0f, -150f);
 		collision.contacts = new ContactPoint[] { new ContactPoint() };
-		body.velocity = new Vector3(0f, 0f, 10f);
+		barrel.rigidBody.velocity = new Vector3(0f, 0f, 10f);
 		player.SendMessage("OnCollisionEnter", collision);
+		barrel.rigidBody.velocity = Vector3.zero;
 
 		Assert.False(health.alive);
 		Assert.Equal(12, (int)Score.lastDeathPenalty);
 		Assert.Equal(113, (int)score.score);
 		Assert.False(controls.enabled);
 
-		// Once dead it drifts no more, reads as stuck, and is put back when the respawn time is over.
+		// Stopped by the rock, it reads as stuck, and is put back when the respawn time is over.
 		Host.Run(3.2f);
 		Assert.True(health.alive);
 		Assert.Equal(100f, health.health);
 		Assert.True(controls.enabled);
-		Assert.Equal(new Vector3(0f, 0f, 40f), player.transform.position);
+		Assert.InRange(Vector3.Distance(new Vector3(0f, 0f, 40f), player.transform.position), 0f, 0.05f);
 		Assert.Equal(Quaternion.Euler(0f, 30f, 0f), player.transform.rotation);
 		Assert.Empty(Host.Errors);
 	}

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // The ride's HUD as Init builds it in the Game level: goal popups, the respawn message, the health bar, attack
-// indicators and trigger messages. Physics finds nothing in the stand-in, so the tests send the triggers themselves.
+// indicators and trigger messages. The stand-in's physics reports no triggers, so the tests send them themselves.
 public class HudTests
 {
 	// No concrete paused message is in src: this one draws the base's dimmed screen.
@@ -14,7 +14,7 @@ public class HudTests
 	}
 
 	// The Game level as the player loads it: past its initialization, which activates the HUD, into the ride.
-	private static void GameLevel()
+	internal static void GameLevel()
 	{
 		World.Clear();
 		Host.LevelBuilder = level => new GameObject("Init").AddComponent<Init>();

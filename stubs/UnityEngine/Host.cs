@@ -82,6 +82,7 @@ namespace EngineHost
 			if (UnityEngine.Time.timeScale > 0f)
 			{
 				Each(m => m.FixedUpdate);
+				Physics.Simulate(UnityEngine.Time.deltaTime);
 				Runtime.RunCoroutines(Runtime.Phase.Fixed);
 			}
 			Each(m => m.Update);

@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: Physics queries (they find nothing), colliders with their bounds, Rigidbody keeping its values, Collision. Only what the game's scripts call.
+// Stand-in of the Unity engine: ray and line casts against the colliders (meshes by their triangles, the rest by their bounds), bodies moved by their velocity (no collision response), Collision. Only what the game's scripts call.
 using System;
 
 namespace UnityEngine
@@ -12,16 +12,55 @@ namespace UnityEngine
 
 		public static Vector3 gravity { get; set; } = defaultGravity;
 
+		// The nearest hit on an enabled collider of an active object whose layer is in the mask; a ray that starts inside a collider does not hit it.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
 			hitInfo = new RaycastHit();
-			return false;
+			bool found = false;
+			if (direction == Vector3.zero)
+				return false;
+			direction = direction.normalized;
+			foreach (GameObject go in Runtime.objects)
+			{
+				if (go.destroyed || !go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0)
+					continue;
+				foreach (Component c in go.components)
+				{
+					Collider collider = c as Collider;
+					RaycastHit hit;
+					if (collider != null && collider.enabled && collider.Cast(origin, direction, out hit) && hit.distance <= distance && (!found || hit.distance < hitInfo.distance))
+					{
+						hitInfo = hit;
+						found = true;
+					}
+				}
+			}
+			return found;
 		}
 
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers)
 		{
-			hitInfo = new RaycastHit();
-			return false;
+			return Raycast(start, end - start, out hitInfo, Vector3.Distance(start, end), layerMask);
+		}
+
+		// One physics step (the frame loop runs one a frame, after FixedUpdate): each non-kinematic body falls if it uses gravity, loses speed by its drag and moves by its velocity.
+		internal static void Simulate(float deltaTime)
+		{
+			foreach (GameObject go in Runtime.objects.ToArray())
+			{
+				if (go.destroyed || !go.activeInHierarchy)
+					continue;
+				foreach (Component c in go.components.ToArray())
+				{
+					Rigidbody body = c as Rigidbody;
+					if (body == null || body.isKinematic)
+						continue;
+					if (body.useGravity)
+						body.velocity += gravity * deltaTime;
+					body.velocity *= Math.Max(0f, 1f - body.drag * deltaTime);
+					go.transform.position += body.velocity * deltaTime;
+				}
+			}
 		}
 
 		internal static void Reset() { gravity = defaultGravity; }
@@ -32,6 +71,37 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+
+		// A ray (unit direction) against the world bounds: where it enters them, with the normal of the face it enters by.
+		internal virtual bool Cast(Vector3 origin, Vector3 direction, out RaycastHit hit)
+		{
+			hit = new RaycastHit();
+			Bounds b = bounds;
+			float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
+			int axis = 0;
+			for (int a = 0; a < 3; a++) {
+				if (direction[a] == 0f) {
+					if (origin[a] < b.min[a] || origin[a] > b.max[a])
+						return false;
+					continue;
+				}
+				float t1 = (b.min[a] - origin[a]) / direction[a], t2 = (b.max[a] - origin[a]) / direction[a];
+				if (Math.Min(t1, t2) > enter) {
+					enter = Math.Min(t1, t2);
+					axis = a;
+				}
+				exit = Math.Min(exit, Math.Max(t1, t2));
+			}
+			if (enter < 0f || enter > exit)
+				return false;
+			Vector3 normal = Vector3.zero;
+			normal[axis] = direction[axis] > 0f ? -1f : 1f;
+			hit.point = origin + direction * enter;
+			hit.normal = normal;
+			hit.distance = enter;
+			hit.collider = this;
+			return true;
+		}
 
 		// the world box around a local box, through the transform
 		internal Bounds WorldBounds(Vector3 localCenter, Vector3 localSize)
@@ -105,6 +175,41 @@ namespace UnityEngine
 				return v.Length == 0 ? base.bounds : WorldBounds(v);
 			}
 		}
+
+		// A ray (unit direction) against the mesh's front faces in world space: the nearest, with its triangle and barycentric coordinate.
+		internal override bool Cast(Vector3 origin, Vector3 direction, out RaycastHit hit)
+		{
+			hit = new RaycastHit();
+			if (sharedMesh == null)
+				return false;
+			Vector3[] v = sharedMesh.vertices;
+			int[] tris = sharedMesh.triangles;
+			for (int i = 0; i < v.Length; i++)
+				v[i] = transform.TransformPoint(v[i]);
+			bool found = false;
+			for (int i = 0; i + 2 < tris.Length; i += 3) {
+				Vector3 a = v[tris[i]], e1 = v[tris[i + 1]] - a, e2 = v[tris[i + 2]] - a;
+				Vector3 p = Vector3.Cross(direction, e2);
+				float det = Vector3.Dot(e1, p);
+				if (det <= 1e-8f)
+					continue;
+				Vector3 s = origin - a;
+				float u = Vector3.Dot(s, p) / det;
+				Vector3 q = Vector3.Cross(s, e1);
+				float w = Vector3.Dot(direction, q) / det;
+				float t = Vector3.Dot(e2, q) / det;
+				if (u < 0f || w < 0f || u + w > 1f || t < 0f || (found && t >= hit.distance))
+					continue;
+				found = true;
+				hit.point = origin + direction * t;
+				hit.normal = Vector3.Cross(e1, e2).normalized;
+				hit.distance = t;
+				hit.triangleIndex = i / 3;
+				hit.barycentricCoordinate = new Vector3(1f - u - w, u, w);
+				hit.collider = this;
+			}
+			return found;
+		}
 	}
 
 	public partial class Rigidbody : Component
@@ -121,7 +226,7 @@ namespace UnityEngine
 		public Vector3 worldCenterOfMass { get { return transform.TransformPoint(centerOfMass); } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
-		// forces change the velocity over one step (the frame loop runs one physics step a frame); nothing moves the body
+		// forces change the velocity over one step (the frame loop runs one physics step a frame)
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
 			if (isKinematic) return;
