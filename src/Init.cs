@@ -5,8 +5,8 @@ using UnityEngine;
 
 /**
  * The start: the component each level holds. It builds what the level's scene held: the layout,
- * the objects kept across loads, the level's interface with its screens and transitions, the
- * popups, the menu bar and the HUD, and sets the fields that the scene would have set.
+ * the objects kept across loads, the start fade, the level's interface with its screens and
+ * transitions, the popups, the menu bar and the HUD, and sets the fields that the scene would have set.
  */
 public class Init : MonoBehaviour
 {
@@ -14,6 +14,7 @@ public class Init : MonoBehaviour
 	{
 		BuildLayout();
 		BuildKeptObjects();
+		new GameObject("StartFader").AddComponent<StartFader>();
 		if (Application.loadedLevelName == "Game")
 		{
 			BuildGame();
@@ -114,6 +115,7 @@ public class Init : MonoBehaviour
 		GameObject hud = new GameObject("HUD");
 		hud.SetActive(false);
 		hud.AddComponent<HUDVisibilityController>();
+		hud.AddComponent<CutsceneHudToggler>();
 		AddChild<PlayerHealthBar>(hud, "HealthBar");
 		AddChild<GoalPopup>(hud, "GoalPopup");
 		AddChild<RespawnMessage>(hud, "RespawnMessage").gameObject.tag = "RespawnMessage";

@@ -4,16 +4,15 @@ using System.Collections.Generic;
 /**
  * Each owner sets one time scale modifier; Time.timeScale is their product, so removing one owner's
  * modifier leaves the others in force. An owner destroyed without removing its modifier (a pause
- * menu left by a level load) no longer counts: the instance on the Singletons object applies the
- * modifiers again when a level is loaded.
+ * menu left by a level load) no longer counts; each level's StartFader sets the time scale back to 1
+ * when it loads.
  */
-public class TimeManager : MonoBehaviour
+public static class TimeManager
 {
 	private static Dictionary<Object, float> modifiers = new Dictionary<Object, float>();
 
 	public static void AddTimeModifier(Object owner, float scale)
 	{
-		Singletons.GetInstance<TimeManager>(true);
 		modifiers[owner] = scale;
 		Apply();
 	}
@@ -39,10 +38,5 @@ public class TimeManager : MonoBehaviour
 			}
 		}
 		Time.timeScale = scale;
-	}
-
-	private void OnLevelWasLoaded(int level)
-	{
-		Apply();
 	}
 }

@@ -39,6 +39,30 @@ public class HudTests
 	}
 
 	[Fact]
+	public void TheHudIsHiddenWhileTheIntroCutsceneRunsAndShownAgainInTheRide()
+	{
+		World.Clear();
+		Host.LevelBuilder = level =>
+		{
+			new GameObject("Init").AddComponent<Init>();
+			// The scene's camera pan, one second long.
+			IntroCutscene intro = Object.FindObjectOfType<IntroCutscene>();
+			intro.animation.AddClip(new AnimationClip { length = 1f }, "pan");
+			World.Set(intro, "panName", "pan");
+		};
+		Application.LoadLevel("Game");
+		Host.Run(0.5f);
+		InterfaceManager manager = Object.FindObjectOfType<InterfaceManager>();
+		HUDElement[] elements = GameObject.Find("HUD").GetComponentsInChildren<HUDElement>();
+		Assert.True(manager.IsActive("IS_IntroCutscene"));
+		Assert.All(elements, e => Assert.Equal(0f, e.alpha));
+		Host.Run(1f);
+		Assert.True(manager.IsActive("GameState"));
+		Assert.All(elements, e => Assert.Equal(1f, e.alpha));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
 	public void GoalPopupsStackAndTheRespawnMessageShowsEachForItsTime()
 	{
 		GameLevel();

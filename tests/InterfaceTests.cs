@@ -145,7 +145,7 @@ public class InterfaceTests
 		var playAgain = AddScreen<PlayAgainScreen>(manager);
 		AddTransition(manager, game, "PlayAgain", playAgain);
 		var loads = new List<string>();
-		Host.LevelBuilder = name => loads.Add(name);
+		Host.LevelBuilder = name => { loads.Add(name); new GameObject("Init").AddComponent<Init>(); };
 		Host.Step(2);
 		pause.Pause();
 		Host.Step();
@@ -159,7 +159,7 @@ public class InterfaceTests
 		World.ClickOn(GUISystem.pausepopup.button5_clickable);
 		World.ClickOn(GUISystem.confirmation_popup.confirmation_confirm);
 		Assert.Single(loads);
-		// The paused menu went with the level: the new ride runs in time again.
+		// The paused menu went with the level: the new level's start fade runs the ride in time again.
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Empty(Host.Errors);
 	}
