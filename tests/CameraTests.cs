@@ -97,6 +97,35 @@ public class CameraTests
 	}
 
 	[Fact]
+	public void ATriggeredCutscenesViewBlendsInOnTheTriggerAndOutWhenTheCutsceneEnds()
+	{
+		World.Clear();
+		CameraLayer layer = World.Add<CameraLayer>();
+		StaticCameraBehaviour view = Static(new Vector3(0f, 5f, 0f));
+		LegolasDirector director = World.Add<LegolasDirector>();
+		World.Set(director, "cameraLayer", layer);
+		World.Set(director, "behaviours", new List<EventDirector.EventBehaviour> { new EventDirector.EventBehaviour { eventId = "jump", behaviour = view } });
+		TriggerLegolasAnim trigger = World.Add<TriggerLegolasAnim>();
+		trigger.animationComponent = trigger.gameObject.AddComponent<Animation>();
+		trigger.legolasAnimationClip = "jump";
+		trigger.triggerLayers = 1;
+		LegolasIntroCutscene cutscene = World.Add<LegolasIntroCutscene>();
+		cutscene.animationComponent = cutscene.cameraPanAnimationComponent = trigger.animationComponent;
+		cutscene.identifier = "jump";
+		Host.Step();
+
+		trigger.SendMessage("OnTriggerEnter", World.Add<BoxCollider>("Player"));
+		Host.Run(0.5f);
+		Assert.Equal(1f, layer[view].weight);
+		// The cutscene ends 4.5 s after the trigger; the view takes its 0.4 s to go.
+		Host.Run(4.2f);
+		Assert.InRange(layer[view].weight, 0.3f, 0.7f);
+		Host.Run(0.3f);
+		Assert.Equal(0f, layer[view].weight);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
 	public void TheCutsceneViewHoldsTheCameraWhileTheIntroCutsceneScreenIsActive()
 	{
 		World.Clear();
