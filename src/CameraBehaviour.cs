@@ -86,10 +86,4 @@ public abstract class CameraBehaviour : MonoBehaviour
 	protected virtual void FromCamera(Camera cam)
 	{
 	}
-
-	[ContextMenu("From main camera")]
-	private void FromMainCamera()
-	{
-		FromCamera(Camera.main);
-	}
 }
