@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using EngineHost;
 using UnityEngine;
 using Xunit;
@@ -38,10 +37,14 @@ public class UtilityTests
 		Assert.True(go == null);
 	}
 
-	// The stand-in's TextField takes no typing from the host, so the typed fields are set as typing would leave them.
-	private static void Enter(TestConsole console, string field, string text)
+	// Clicks the text field or area (the index-th of its kind drawn last frame) and types into it, as a user does.
+	private static void Type(string kind, int index, string text)
 	{
-		typeof(TestConsole).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(console, text);
+		DrawnControl field = GuiLog.LastFrame.Where(c => c.Kind == kind).ElementAt(index);
+		HostInput.Click(field.Rect.center.x, field.Rect.center.y);
+		Host.Step(3);
+		HostInput.Type(text);
+		Host.Step();
 	}
 
 	private static string Output()
@@ -53,18 +56,22 @@ public class UtilityTests
 	public void TestConsoleDecryptsWhatItEncrypted()
 	{
 		World.Clear();
-		TestConsole console = World.Add<TestConsole>();
-		Enter(console, "iv", "0123456789abcdef");
-		Enter(console, "key", "an example key of 32 characters!");
-		Enter(console, "input", "down the river \n");
+		World.Add<TestConsole>();
 		Host.Step();
+		Type("TextField", 0, "0123456789abcdef");
+		Type("TextField", 1, "an example key of 32 characters!");
+		Type("TextArea", 0, "down the river \n");
 
 		World.Click("ENCRYPT!");
 		string cipher = Output();
 		Assert.NotEqual("", cipher);
 		Assert.DoesNotContain("river", cipher);
 
-		Enter(console, "input", cipher);
+		// Backspace empties the input, which keeps the focus, before the cipher is typed in.
+		for (int i = 0; i < "down the river \n".Length; i++)
+			HostInput.PressKey(KeyCode.Backspace);
+		Host.Step(2 * "down the river \n".Length);
+		Type("TextArea", 0, cipher);
 		World.Click("DECRYPT!");
 		Assert.Equal("down the river", Output());
 	}
@@ -73,11 +80,11 @@ public class UtilityTests
 	public void TestConsoleShowsTheErrorOfABadKey()
 	{
 		World.Clear();
-		TestConsole console = World.Add<TestConsole>();
-		Enter(console, "iv", "0123456789abcdef");
-		Enter(console, "key", "short");
-		Enter(console, "input", "down the river");
+		World.Add<TestConsole>();
 		Host.Step();
+		Type("TextField", 0, "0123456789abcdef");
+		Type("TextField", 1, "short");
+		Type("TextArea", 0, "down the river");
 
 		World.Click("ENCRYPT!");
 		Assert.StartsWith("Exception: System.Security.Cryptography.CryptographicException", Output());

@@ -35,6 +35,9 @@ namespace UnityEngine
 		// Where the event happened, in screen GUI coordinates (top-left origin, before GUI.matrix and groups).
 		internal Vector2 screenPosition;
 
+		// The character a KeyDown event types ('\0' for none).
+		internal char character;
+
 		// Like the engine: in the coordinates of the group and GUI.matrix in force where it is read.
 		public Vector2 mousePosition
 		{

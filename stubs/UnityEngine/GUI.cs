@@ -27,6 +27,8 @@ namespace UnityEngine
 		static Event repaint;
 		static string nextControlName;
 		static string focusedControl;
+		// Where the text field or area with keyboard focus is drawn, in screen coordinates.
+		static Rect? keyboardField;
 
 		static GUI()
 		{
@@ -117,12 +119,14 @@ namespace UnityEngine
 
 		public static string TextField(Rect position, string text)
 		{
+			text = Edit(position, text);
 			Record("TextField", position, text, false, 0f);
 			return text;
 		}
 
 		public static string TextArea(Rect position, string text)
 		{
+			text = Edit(position, text);
 			Record("TextArea", position, text, false, 0f);
 			return text;
 		}
@@ -169,6 +173,31 @@ namespace UnityEngine
 				return true;
 			}
 			return false;
+		}
+
+		// A press inside gives the field keyboard focus; the focused field adds each typed character and drops one on Backspace.
+		static string Edit(Rect position, string text)
+		{
+			Event e = Event.current;
+			if (e == null || !enabled)
+				return text;
+			if (e.type == EventType.MouseDown && e.button == 0 && position.Contains(ToLocal(e.screenPosition)))
+			{
+				keyboardField = ToScreen(position);
+				e.Use();
+			}
+			else if (e.type == EventType.KeyDown && keyboardField == ToScreen(position))
+			{
+				if (e.character != '\0')
+					text += e.character;
+				else if (e.keyCode == KeyCode.Backspace && text.Length > 0)
+					text = text.Substring(0, text.Length - 1);
+				else
+					return text;
+				changed = true;
+				e.Use();
+			}
+			return text;
 		}
 
 		internal static void Record(string kind, Rect position, string text, bool value, float number)
@@ -238,6 +267,7 @@ namespace UnityEngine
 			repaint = null;
 			nextControlName = null;
 			focusedControl = null;
+			keyboardField = null;
 			Event.current = null;
 			GuiLog.LastFrame = new List<DrawnControl>();
 		}

@@ -13,6 +13,12 @@ namespace EngineHost
 			Input.At(f + 1, KeyCode.Mouse0, delegate { Input.Release(KeyCode.Mouse0); });
 		}
 
+		// Next frame: the keyboard-focused text field or area takes the characters.
+		public static void Type(string text)
+		{
+			Input.At(0, KeyCode.None, delegate { Input.Type(text); });
+		}
+
 		// Down for one frame, up the next.
 		public static void PressKey(KeyCode key)
 		{

@@ -126,7 +126,7 @@ namespace UnityEngine
 				Event e = frameInput[i];
 				if (i > 0)
 					list.Add(new Event(EventType.Layout, mouse, KeyCode.None, 0));
-				list.Add(new Event(e.type, e.screenPosition, e.keyCode, e.button));
+				list.Add(new Event(e.type, e.screenPosition, e.keyCode, e.button) { character = e.character });
 			}
 			list.Add(new Event(EventType.Repaint, mouse, KeyCode.None, 0));
 			return list;
@@ -194,6 +194,13 @@ namespace UnityEngine
 				frameInput.Add(new Event(EventType.MouseUp, mouse, KeyCode.None, key - KeyCode.Mouse0));
 			else
 				frameInput.Add(new Event(EventType.KeyUp, mouse, key, 0));
+		}
+
+		// One KeyDown event a character, as the engine sends typed text.
+		internal static void Type(string text)
+		{
+			foreach (char c in text)
+				frameInput.Add(new Event(EventType.KeyDown, mouse, KeyCode.None, 0) { character = c });
 		}
 	}
 }
