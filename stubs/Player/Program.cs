@@ -1,5 +1,5 @@
 // Stand-in of the engine's player: loads the game's levels, runs its frames in real time and reads
-// typed commands from standard input (click, key, wait, show, quit). It starts the stand-in server
+// typed commands from standard input (click, type, key, add, wait, show, quit). It starts the stand-in server
 // (or uses the one player.json names) and plays the page the game ran in (Page.cs).
 using System;
 using System.Collections.Generic;
@@ -25,7 +25,7 @@ static class Program
 		Host.AbsoluteURL = "http://" + settings.GetProperty("pageHost").GetString() + ":" + serverUri.Port + serverUri.AbsolutePath + "index.html";
 		Host.Page = new PageStandIn(settings.GetProperty("userId").GetString(), settings.GetProperty("userName").GetString(), settings.GetProperty("userPicture").GetString()).Run;
 		Host.LevelBuilder = level => new GameObject("Init").AddComponent<Init>();
-		Console.WriteLine("page " + Host.AbsoluteURL + "; commands: click <label or canvas.member>, key <KeyCode>, wait <seconds>, show, quit");
+		Console.WriteLine("page " + Host.AbsoluteURL + "; commands: click <label, canvas.member or textfield/textarea n>, type <text>, key <KeyCode>, add <Component>, wait <seconds>, show, quit");
 
 		Application.LoadLevel("InitScene");
 		Frames(2);
@@ -37,7 +37,9 @@ static class Program
 			switch (words[0])
 			{
 				case "click": Click(argument); break;
+				case "type": HostInput.Type(argument); Frames(2); break;
 				case "key": Key(argument); break;
+				case "add": Add(argument); break;
 				case "wait": Frames(Mathf.RoundToInt(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture) / Host.FrameTime)); break;
 				case "show": Show(); break;
 				case "quit": return;
@@ -64,7 +66,7 @@ static class Program
 
 	static void Click(string target)
 	{
-		DrawnControl control = GuiLog.LastFrame.LastOrDefault(c => string.Equals(c.Text, target, StringComparison.OrdinalIgnoreCase));
+		DrawnControl control = GuiLog.LastFrame.LastOrDefault(c => string.Equals(c.Text, target, StringComparison.OrdinalIgnoreCase) || string.Equals(FieldName(c), target, StringComparison.OrdinalIgnoreCase));
 		Rect rect;
 		if (control != null)
 		{
@@ -97,6 +99,27 @@ static class Program
 		Frames(3);
 	}
 
+	// A new object with that component of the game's scripts in the running level, as a developer places one in a scene.
+	static void Add(string name)
+	{
+		Type type = typeof(Init).Assembly.GetType(name);
+		if (type == null || !typeof(Component).IsAssignableFrom(type))
+		{
+			Console.WriteLine("no component " + name);
+			return;
+		}
+		new GameObject(type.Name).AddComponent(type);
+		Frames(2);
+	}
+
+	// "textfield 2" for the second text field drawn last frame ("textarea 1" alike): the name show gives and click takes, as a field may show no text.
+	static string FieldName(DrawnControl c)
+	{
+		if (c.Kind != "TextField" && c.Kind != "TextArea")
+			return "";
+		return c.Kind.ToLowerInvariant() + " " + (GuiLog.LastFrame.Where(d => d.Kind == c.Kind).ToList().IndexOf(c) + 1);
+	}
+
 	// The canvas.member whose rectangle a control fills, for controls that show no text.
 	static string LayoutName(Rect rect)
 	{
@@ -107,7 +130,7 @@ static class Program
 		return "";
 	}
 
-	// What the GUI drew last frame: the screens that are on, then each text, button and toggle.
+	// What the GUI drew last frame: the screens that are on, then each text, button, toggle and text field.
 	static void Show()
 	{
 		List<string> screens = UnityEngine.Object.FindObjectsOfType(typeof(InterfaceScreen)).Cast<InterfaceScreen>().Where(s => s.enabled).Select(s => s.name).ToList();
@@ -122,6 +145,8 @@ static class Program
 				Console.WriteLine("  [" + (c.Value ? "x" : " ") + "] " + (string.IsNullOrEmpty(c.Text) ? layout : c.Text));
 			else if (c.Kind == "Slider")
 				Console.WriteLine("  slider " + c.Number.ToString("0.00") + "   (" + layout + ")");
+			else if (FieldName(c) != "")
+				Console.WriteLine("  " + FieldName(c) + ": " + c.Text);
 			else if (!string.IsNullOrEmpty(c.Text) && c.Kind != "Texture")
 				Console.WriteLine("  " + c.Text + (layout == "" ? "" : "   (" + layout + ")"));
 		}
