@@ -151,21 +151,6 @@ namespace UnityEngine
 			Add(clip, newName);
 		}
 
-		public AnimationClip GetClip(string name)
-		{
-			foreach (AnimationState s in states)
-				if (s.name == name) return s.clip;
-			return null;
-		}
-
-		public bool isPlaying {
-			get {
-				foreach (AnimationState s in states)
-					if (s.enabled) return true;
-				return false;
-			}
-		}
-
 		public bool IsPlaying(string name)
 		{
 			foreach (AnimationState s in states)

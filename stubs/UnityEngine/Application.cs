@@ -1,8 +1,6 @@
 // Stand-in of the Unity engine: Application (levels through the host, page calls, platform), RuntimePlatform, NetworkReachability. Only what the game's scripts call.
 using System;
-using System.Globalization;
 using System.IO;
-using System.Text;
 using EngineHost;
 
 namespace UnityEngine
@@ -126,49 +124,6 @@ namespace UnityEngine
 		{
 			if (Host.Page != null)
 				Host.Page(script);
-		}
-
-		public static void ExternalCall(string functionName, params object[] args)
-		{
-			StringBuilder sb = new StringBuilder(functionName).Append('(');
-			for (int i = 0; i < args.Length; i++)
-			{
-				if (i > 0)
-					sb.Append(',');
-				object a = args[i];
-				if (a == null)
-					sb.Append("null");
-				else if (a is bool)
-					sb.Append((bool)a ? "true" : "false");
-				else if (a is IFormattable && !(a is Enum))
-					sb.Append(((IFormattable)a).ToString(null, CultureInfo.InvariantCulture));
-				else
-					Quote(sb, a.ToString());
-			}
-			ExternalEval(sb.Append(")").ToString());
-		}
-
-		static void Quote(StringBuilder sb, string s)
-		{
-			sb.Append('"');
-			foreach (char c in s)
-			{
-				switch (c)
-				{
-					case '"': sb.Append("\\\""); break;
-					case '\\': sb.Append("\\\\"); break;
-					case '\n': sb.Append("\\n"); break;
-					case '\r': sb.Append("\\r"); break;
-					case '\t': sb.Append("\\t"); break;
-					default:
-						if (c < ' ')
-							sb.Append("\\u").Append(((int)c).ToString("x4"));
-						else
-							sb.Append(c);
-						break;
-				}
-			}
-			sb.Append('"');
 		}
 	}
 }

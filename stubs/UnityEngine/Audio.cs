@@ -2,8 +2,6 @@
 
 namespace UnityEngine
 {
-	public enum AudioRolloffMode { Logarithmic = 0, Linear = 1, Custom = 2 }
-
 	public partial class AudioClip : Object
 	{
 		// a blank clip is empty: length 0
@@ -13,21 +11,12 @@ namespace UnityEngine
 	public partial class AudioSource : Behaviour
 	{
 		bool playing;
-		bool paused;
 		float startTime;
-		float pausedAt;
 
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
-		public float minDistance { get; set; } = 1f;
-		public float maxDistance { get; set; } = 500f;
-		public AudioRolloffMode rolloffMode { get; set; }
-		public float panLevel { get; set; } = 1f;
-		public float spread { get; set; }
-		public int priority { get; set; } = 128;
 
 		float ClipLength { get { return clip != null ? clip.length : 0f; } }
 
@@ -39,55 +28,16 @@ namespace UnityEngine
 			}
 		}
 
-		public float time {
-			get {
-				if (paused) return pausedAt;
-				if (!isPlaying) return 0f;
-				float t = Time.time - startTime;
-				if (t < 0f) return 0f;
-				return loop && ClipLength > 0f ? t % ClipLength : t;
-			}
-			set {
-				if (paused) pausedAt = value;
-				else startTime = Time.time - value;
-			}
-		}
-
-		public void Play() { PlayDelayed(0f); }
-
-		public void PlayDelayed(float delay)
+		public void Play()
 		{
 			if (clip == null) return;
-			startTime = Time.time + delay - (paused ? pausedAt : 0f);
+			startTime = Time.time;
 			playing = true;
-			paused = false;
-		}
-
-		public void Pause()
-		{
-			if (!isPlaying) return;
-			pausedAt = time;
-			paused = true;
-			playing = false;
 		}
 
 		public void Stop()
 		{
 			playing = false;
-			paused = false;
-		}
-
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
-
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f)
-		{
-			GameObject go = new GameObject("One shot audio");
-			go.transform.position = position;
-			AudioSource source = go.AddComponent<AudioSource>();
-			source.clip = clip;
-			source.volume = volume;
-			source.Play();
-			Destroy(go, clip != null ? clip.length : 0f);
 		}
 	}
 

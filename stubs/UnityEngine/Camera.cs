@@ -23,7 +23,7 @@ namespace UnityEngine
 		public static Camera main {
 			get {
 				foreach (Camera c in FindObjectsOfType(typeof(Camera)))
-					if (c.enabled && c.gameObject.activeInHierarchy && c.CompareTag("MainCamera"))
+					if (c.enabled && c.gameObject.activeInHierarchy && c.tag == "MainCamera")
 						return c;
 				return null;
 			}
@@ -31,8 +31,6 @@ namespace UnityEngine
 
 		// the camera rendering at the moment: nothing renders here
 		public static Camera current { get { return null; } }
-
-		public void Render() { }
 
 		public bool RenderToCubemap(RenderTexture cubemap, int faceMask) { return true; }
 
@@ -49,18 +47,6 @@ namespace UnityEngine
 		{
 			Vector3 v = WorldToViewportPoint(position);
 			return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
-		}
-
-		public Vector3 ViewportToWorldPoint(Vector3 position)
-		{
-			float t = TanHalfFov, z = position.z;
-			Vector3 v = new Vector3((position.x * 2f - 1f) * z * t * aspect, (position.y * 2f - 1f) * z * t, z);
-			return transform.position + transform.rotation * v;
-		}
-
-		public Vector3 ScreenToWorldPoint(Vector3 position)
-		{
-			return ViewportToWorldPoint(new Vector3(position.x / Screen.width, position.y / Screen.height, position.z));
 		}
 	}
 }

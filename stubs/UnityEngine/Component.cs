@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: Component, Behaviour and MonoBehaviour (coroutines, Invoke). Only what the game's scripts call.
+// Stand-in of the Unity engine: Component, Behaviour and MonoBehaviour (coroutines). Only what the game's scripts call.
 using System;
 using System.Collections;
 
@@ -36,39 +36,14 @@ namespace UnityEngine
 			set { go.tag = value; }
 		}
 
-		public bool CompareTag(string tag)
-		{
-			return go.CompareTag(tag);
-		}
-
 		public T GetComponent<T>()
 		{
 			return go.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return go.GetComponent(type);
-		}
-
-		public T[] GetComponents<T>()
-		{
-			return go.GetComponents<T>();
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			return go.GetComponents(type);
-		}
-
 		public T GetComponentInChildren<T>()
 		{
 			return go.GetComponentInChildren<T>();
-		}
-
-		public Component GetComponentInChildren(Type type)
-		{
-			return go.GetComponentInChildren(type);
 		}
 
 		public T[] GetComponentsInChildren<T>()
@@ -81,39 +56,9 @@ namespace UnityEngine
 			return go.GetComponentsInChildren<T>(includeInactive);
 		}
 
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-		{
-			return go.GetComponentsInChildren(type, includeInactive);
-		}
-
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			go.SendMessage(methodName, value, options);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			go.SendMessage(methodName, null, options);
-		}
-
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			go.BroadcastMessage(methodName, value, options);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			go.BroadcastMessage(methodName, null, options);
-		}
-
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			go.SendMessageUpwards(methodName, value, options);
-		}
-
-		public void SendMessageUpwards(string methodName, SendMessageOptions options)
-		{
-			go.SendMessageUpwards(methodName, null, options);
 		}
 	}
 
@@ -142,8 +87,6 @@ namespace UnityEngine
 		internal bool started;
 		internal int guiDepth;
 		internal Runtime.MessageSet messages;
-
-		public bool useGUILayout { get; set; } = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -178,57 +121,12 @@ namespace UnityEngine
 
 		public void StopCoroutine(string methodName)
 		{
-			Runtime.StopCoroutines(this, methodName, null, null);
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Runtime.StopCoroutines(this, null, routine, null);
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			Runtime.StopCoroutines(this, null, null, routine);
+			Runtime.StopCoroutines(this, methodName);
 		}
 
 		public void StopAllCoroutines()
 		{
-			Runtime.StopCoroutines(this, null, null, null);
-		}
-
-		public void Invoke(string methodName, float time)
-		{
-			Runtime.AddInvoke(this, methodName, time, -1f);
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Runtime.AddInvoke(this, methodName, time, repeatRate);
-		}
-
-		public void CancelInvoke()
-		{
-			Runtime.CancelInvoke(this, null);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			Runtime.CancelInvoke(this, methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return Runtime.IsInvoking(this, null);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Runtime.IsInvoking(this, methodName);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
+			Runtime.StopCoroutines(this, null);
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: GUI events (Event, EventType, EventModifiers). Only what the game's scripts call.
+// Stand-in of the Unity engine: GUI events (Event, EventType). Only what the game's scripts call.
 namespace UnityEngine
 {
 	public enum EventType
@@ -12,16 +12,6 @@ namespace UnityEngine
 		Used = 12,
 		mouseDown = 0,
 		mouseUp = 1
-	}
-
-	[System.Flags]
-	public enum EventModifiers
-	{
-		None = 0,
-		Shift = 1,
-		Control = 2,
-		Alt = 4,
-		Command = 8
 	}
 
 	public partial class Event

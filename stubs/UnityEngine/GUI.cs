@@ -15,7 +15,6 @@ namespace UnityEngine
 	{
 		public static Color color { get; set; }
 		public static Color contentColor { get; set; }
-		public static Color backgroundColor { get; set; }
 		public static Matrix4x4 matrix { get; set; }
 		public static int depth { get; set; }
 		public static bool enabled { get; set; }
@@ -238,7 +237,6 @@ namespace UnityEngine
 		{
 			color = Color.white;
 			contentColor = Color.white;
-			backgroundColor = Color.white;
 			matrix = Matrix4x4.identity;
 			depth = 0;
 			enabled = true;

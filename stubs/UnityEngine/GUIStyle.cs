@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: GUI styles and content (GUIStyle, GUIStyleState, GUIContent, GUISkin, RectOffset, Font and the style enums). Only what the game's scripts call.
+// Stand-in of the Unity engine: GUI styles and content (GUIStyle, GUIStyleState, RectOffset, Font and the style enums). Only what the game's scripts call.
 using System;
 
 namespace UnityEngine
@@ -68,23 +68,6 @@ namespace UnityEngine
 	{
 		public Texture2D background;
 		public Color textColor = Color.black;
-	}
-
-	[Serializable]
-	public partial class GUIContent
-	{
-		public string text = "";
-		public Texture image;
-		public string tooltip = "";
-
-		public GUIContent()
-		{
-		}
-
-		public GUIContent(string text)
-		{
-			this.text = text;
-		}
 	}
 
 	[Serializable]
@@ -167,9 +150,5 @@ namespace UnityEngine
 		{
 			GUI.Record("Style", position, text, on, 0f);
 		}
-	}
-
-	public partial class GUISkin : ScriptableObject
-	{
 	}
 }

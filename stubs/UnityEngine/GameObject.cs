@@ -40,11 +40,6 @@ namespace UnityEngine
 			get { return t; }
 		}
 
-		public GameObject gameObject
-		{
-			get { return this; }
-		}
-
 		public string tag
 		{
 			get { return objectTag; }
@@ -52,11 +47,6 @@ namespace UnityEngine
 		}
 
 		public int layer { get; set; }
-
-		public bool CompareTag(string tag)
-		{
-			return objectTag == tag;
-		}
 
 		public bool activeSelf
 		{
@@ -199,41 +189,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
 			SendMessage(methodName, null, options);
-		}
-
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			if (!Broadcast(methodName, value) && options == SendMessageOptions.RequireReceiver)
-				Runtime.EngineError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			BroadcastMessage(methodName, null, options);
-		}
-
-		bool Broadcast(string methodName, object value)
-		{
-			bool received = Runtime.Send(this, methodName, value);
-			foreach (Transform child in t.children.ToArray())
-				if (child.go.Broadcast(methodName, value))
-					received = true;
-			return received;
-		}
-
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool received = false;
-			for (Transform p = t; p != null; p = p.parentT)
-				if (Runtime.Send(p.go, methodName, value))
-					received = true;
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Runtime.EngineError("SendMessageUpwards " + methodName + " has no receiver!");
-		}
-
-		public void SendMessageUpwards(string methodName, SendMessageOptions options)
-		{
-			SendMessageUpwards(methodName, null, options);
 		}
 
 		public static GameObject Find(string name)

@@ -87,7 +87,6 @@ namespace EngineHost
 			}
 			Each(m => m.Update);
 			Runtime.RunCoroutines(Runtime.Phase.Update);
-			Runtime.RunInvokes();
 			Each(m => m.LateUpdate);
 
 			// As the engine does, a script's GUI.depth orders it: the lowest depth hears input first and is drawn last, on top.
@@ -131,7 +130,7 @@ namespace EngineHost
 			}
 		}
 
-		// Every root object not kept by DontDestroyOnLoad goes (with its children); the host builds the level; the survivors hear OnLevelWasLoaded.
+		// Every root object not kept by DontDestroyOnLoad goes (with its children); the host builds the level.
 		static void LoadPendingLevel()
 		{
 			int index = Application.pendingLevel;
@@ -150,7 +149,6 @@ namespace EngineHost
 				if (!go.destroyed && go.t.parentT == null && !go.keepOnLoad)
 					Runtime.DestroyNow(go);
 			Runtime.DestroyQueued();
-			List<MonoBehaviour> survivors = new List<MonoBehaviour>(Runtime.behaviours);
 			Application.level = index;
 			if (LevelBuilder != null)
 			{
@@ -163,9 +161,6 @@ namespace EngineHost
 					Runtime.Report(e);
 				}
 			}
-			foreach (MonoBehaviour mb in survivors)
-				if (!mb.destroyed && mb.isEnabled && mb.go.activeInHierarchy)
-					Runtime.Call(mb, mb.messages.OnLevelWasLoaded, index);
 			if (op != null)
 			{
 				op.progress = 1f;

@@ -1,4 +1,4 @@
-// Host side of the engine stand-in: input the host injects (clicks, keys, axes, mouse) and the screen size.
+// Host side of the engine stand-in: input the host injects (clicks, typing, keys).
 using UnityEngine;
 
 namespace EngineHost
@@ -37,29 +37,9 @@ namespace EngineHost
 			Input.At(Input.FreeFrame(key), key, delegate { Input.Release(key); });
 		}
 
-		// Kept until set again; GetAxis and GetAxisRaw return it.
-		public static void SetAxis(string name, float value)
-		{
-			Input.SetAxis(name, value);
-		}
-
-		// Next frame, in GUI coordinates.
-		public static void MoveMouse(float x, float y)
-		{
-			Input.At(0, KeyCode.None, delegate { Input.Move(x, y); });
-		}
-
 		public static void Reset()
 		{
 			Input.Reset();
-		}
-	}
-
-	public static class HostScreen
-	{
-		public static void Set(int width, int height)
-		{
-			Screen.Set(width, height);
 		}
 	}
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
 		static HashSet<KeyCode> held = new HashSet<KeyCode>();
 		static HashSet<KeyCode> down = new HashSet<KeyCode>();
 		static HashSet<KeyCode> up = new HashSet<KeyCode>();
-		static Dictionary<string, float> axes = new Dictionary<string, float>();
 		static Vector2 mouse;
 		static List<Event> frameInput = new List<Event>();
 
@@ -35,11 +34,6 @@ namespace UnityEngine
 		public static bool anyKeyDown
 		{
 			get { return down.Count > 0; }
-		}
-
-		public static bool GetKey(KeyCode key)
-		{
-			return held.Contains(key);
 		}
 
 		public static bool GetKeyDown(KeyCode key)
@@ -80,9 +74,6 @@ namespace UnityEngine
 
 		public static float GetAxisRaw(string axisName)
 		{
-			float v;
-			if (axes.TryGetValue(axisName, out v) && v != 0f)
-				return v;
 			if (axisName == "Horizontal")
 				return Keys(KeyCode.RightArrow, KeyCode.D) - Keys(KeyCode.LeftArrow, KeyCode.A);
 			if (axisName == "Vertical")
@@ -137,7 +128,6 @@ namespace UnityEngine
 			held.Clear();
 			down.Clear();
 			up.Clear();
-			axes.Clear();
 			frameInput.Clear();
 			queue.Clear();
 			lastQueued.Clear();
@@ -160,11 +150,6 @@ namespace UnityEngine
 			int last;
 			if (key != KeyCode.None && (!lastQueued.TryGetValue(key, out last) || last < frame))
 				lastQueued[key] = frame;
-		}
-
-		internal static void SetAxis(string axisName, float value)
-		{
-			axes[axisName] = value;
 		}
 
 		internal static void Move(float x, float y)

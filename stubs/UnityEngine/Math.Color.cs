@@ -54,11 +54,6 @@ namespace UnityEngine
 		public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
 		public static Color operator *(Color a, Color b) { return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a); }
 		public static Color operator *(Color a, float b) { return new Color(a.r * b, a.g * b, a.b * b, a.a * b); }
-		public static bool operator ==(Color lhs, Color rhs) {
-			float dr = lhs.r - rhs.r, dg = lhs.g - rhs.g, db = lhs.b - rhs.b, da = lhs.a - rhs.a;
-			return dr * dr + dg * dg + db * db + da * da < 9.99999944E-11f;
-		}
-		public static bool operator !=(Color lhs, Color rhs) { return !(lhs == rhs); }
 
 		public override bool Equals(object other) {
 			if (!(other is Color)) return false;

@@ -1,5 +1,4 @@
 // Stand-in of the Unity engine: Rect, Bounds, Plane and the RaycastHit struct. Only what the game's scripts call.
-using System;
 using System.Globalization;
 
 namespace UnityEngine
@@ -48,7 +47,6 @@ namespace UnityEngine
 
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
 		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
-		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
 		public Vector3 min { get { return m_Center - m_Extents; } }
 		public Vector3 max { get { return m_Center + m_Extents; } }
 
@@ -69,7 +67,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-		public float distance { get { return m_Distance; } set { m_Distance = value; } }
 	}
 
 	public partial struct RaycastHit

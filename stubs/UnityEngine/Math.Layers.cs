@@ -25,10 +25,6 @@ namespace UnityEngine
 			s_Names.Add(layerName);
 			return s_Names.Count - 1;
 		}
-
-		public static string LayerToName(int layer) {
-			return layer >= 0 && layer < s_Names.Count ? s_Names[layer] : "";
-		}
 	}
 
 	public partial struct Resolution

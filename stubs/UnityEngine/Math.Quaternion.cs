@@ -28,30 +28,6 @@ namespace UnityEngine
 		public static Quaternion Euler(float x, float y, float z) {
 			return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
 		}
-		public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
-
-		public Vector3 eulerAngles {
-			get {
-				Quaternion q = Normalized(this);
-				float m12 = 2f * (q.y * q.z - q.w * q.x);
-				float sx = Mathf.Clamp(-m12, -1f, 1f);
-				float ex = (float)Math.Asin(sx), ey, ez;
-				if (Math.Abs(sx) < 0.99999f) {
-					ey = (float)Math.Atan2(2f * (q.x * q.z + q.w * q.y), 1f - 2f * (q.x * q.x + q.y * q.y));
-					ez = (float)Math.Atan2(2f * (q.x * q.y + q.w * q.z), 1f - 2f * (q.x * q.x + q.z * q.z));
-				} else {
-					ey = (float)Math.Atan2(-2f * (q.x * q.z - q.w * q.y), 1f - 2f * (q.y * q.y + q.z * q.z));
-					ez = 0f;
-				}
-				return new Vector3(Angle360(ex * Mathf.Rad2Deg), Angle360(ey * Mathf.Rad2Deg), Angle360(ez * Mathf.Rad2Deg));
-			}
-			set { this = Euler(value); }
-		}
-
-		static float Angle360(float a) {
-			a = Mathf.Repeat(a, 360f);
-			return a >= 360f ? 0f : a;
-		}
 
 		static Quaternion Normalized(Quaternion q) {
 			float m = (float)Math.Sqrt(Dot(q, q));

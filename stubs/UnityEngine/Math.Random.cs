@@ -4,9 +4,6 @@ namespace UnityEngine
 	public sealed partial class Random
 	{
 		static System.Random s_Random = new System.Random();
-		static int s_Seed;
-
-		public static int seed { get { return s_Seed; } set { s_Seed = value; s_Random = new System.Random(value); } }
 
 		// In [0, 1], both ends included.
 		public static float value { get { return s_Random.Next(0, 16777217) / 16777216f; } }

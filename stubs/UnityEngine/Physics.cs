@@ -248,8 +248,6 @@ namespace UnityEngine
 	{
 		public Vector3 point { get; set; }
 		public Vector3 normal { get; set; }
-		public Collider thisCollider { get; set; }
-		public Collider otherCollider { get; set; }
 	}
 
 	public partial class Collision

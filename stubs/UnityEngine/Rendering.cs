@@ -34,12 +34,6 @@ namespace UnityEngine
 
 		public static void SetGlobalVector(string propertyName, Vector4 vec) { globalVectors[propertyName] = vec; }
 
-		public static Vector4 GetGlobalVector(string propertyName)
-		{
-			Vector4 v;
-			return globalVectors.TryGetValue(propertyName, out v) ? v : Vector4.zero;
-		}
-
 		internal static void Reset() { globalVectors.Clear(); }
 	}
 
@@ -95,12 +89,6 @@ namespace UnityEngine
 		}
 
 		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
-
-		public Texture GetTexture(string propertyName)
-		{
-			Texture t;
-			return textures.TryGetValue(propertyName, out t) ? t : null;
-		}
 
 		public bool SetPass(int pass) { return true; }
 	}

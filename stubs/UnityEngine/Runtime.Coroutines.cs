@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: coroutines (Coroutine, YieldInstruction, WaitForSeconds, WaitForEndOfFrame, WaitForFixedUpdate, AsyncOperation) and Invoke. Only what the game's scripts call.
+// Stand-in of the Unity engine: coroutines (Coroutine, YieldInstruction, WaitForSeconds, WaitForEndOfFrame, WaitForFixedUpdate, AsyncOperation). Only what the game's scripts call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -54,17 +54,6 @@ namespace UnityEngine
 		internal enum Phase { Fixed, Update, EndOfFrame }
 
 		static List<Coroutine> coroutines = new List<Coroutine>();
-
-		sealed class Invocation
-		{
-			internal MonoBehaviour owner;
-			internal string methodName;
-			internal float at;
-			internal float repeat;
-			internal bool cancelled;
-		}
-
-		static List<Invocation> invokes = new List<Invocation>();
 
 		// Runs the routine at once up to its first yield.
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
@@ -183,8 +172,8 @@ namespace UnityEngine
 				coroutines.RemoveAll(c => c.done);
 		}
 
-		// By name (started by name), by routine, by Coroutine, or all of the behaviour's when all three are null.
-		internal static void StopCoroutines(MonoBehaviour owner, string methodName, IEnumerator routine, Coroutine coroutine)
+		// By name (started by name), or all of the behaviour's when the name is null.
+		internal static void StopCoroutines(MonoBehaviour owner, string methodName)
 		{
 			foreach (Coroutine co in coroutines)
 			{
@@ -192,58 +181,8 @@ namespace UnityEngine
 					continue;
 				if (methodName != null && co.methodName != methodName)
 					continue;
-				if (routine != null && co.routine != routine)
-					continue;
-				if (coroutine != null && co != coroutine)
-					continue;
 				co.done = true;
 			}
-		}
-
-		internal static void AddInvoke(MonoBehaviour owner, string methodName, float time, float repeat)
-		{
-			Invocation inv = new Invocation();
-			inv.owner = owner;
-			inv.methodName = methodName;
-			inv.at = Time.time + time;
-			inv.repeat = repeat;
-			invokes.Add(inv);
-		}
-
-		internal static void CancelInvoke(MonoBehaviour owner, string methodName)
-		{
-			foreach (Invocation inv in invokes)
-				if (inv.owner == (object)owner && (methodName == null || inv.methodName == methodName))
-					inv.cancelled = true;
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-		{
-			foreach (Invocation inv in invokes)
-				if (!inv.cancelled && inv.owner == (object)owner && (methodName == null || inv.methodName == methodName))
-					return true;
-			return false;
-		}
-
-		internal static void RunInvokes()
-		{
-			int n = invokes.Count;
-			for (int i = 0; i < n; i++)
-			{
-				Invocation inv = invokes[i];
-				if (inv.cancelled || Time.time < inv.at)
-					continue;
-				if (inv.repeat < 0f)
-					inv.cancelled = true;
-				else
-					inv.at = inv.repeat > 0f ? inv.at + inv.repeat : Time.time;
-				Message m = NoArgument(inv.owner.GetType(), inv.methodName);
-				if (m == null)
-					EngineError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.methodName + " couldn't be called.");
-				else
-					Call(inv.owner, m, null);
-			}
-			invokes.RemoveAll(inv => inv.cancelled);
 		}
 
 		static void ClearCoroutines()
@@ -251,7 +190,6 @@ namespace UnityEngine
 			foreach (Coroutine co in coroutines)
 				co.done = true;
 			coroutines.Clear();
-			invokes.Clear();
 		}
 	}
 }

@@ -35,7 +35,7 @@ namespace UnityEngine
 
 		internal sealed class MessageSet
 		{
-			internal Message Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnGUI, OnDisable, OnDestroy, OnLevelWasLoaded;
+			internal Message Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnGUI, OnDisable, OnDestroy;
 		}
 
 		static Dictionary<Type, MessageSet> sets = new Dictionary<Type, MessageSet>();
@@ -99,7 +99,6 @@ namespace UnityEngine
 			s.OnGUI = NoArgument(type, "OnGUI");
 			s.OnDisable = NoArgument(type, "OnDisable");
 			s.OnDestroy = NoArgument(type, "OnDestroy");
-			s.OnLevelWasLoaded = Pick(type, "OnLevelWasLoaded", 0);
 			return sets[type] = s;
 		}
 
@@ -176,7 +175,7 @@ namespace UnityEngine
 				{
 					if (mb.awoken && mb.isEnabled)
 						Call(mb, mb.messages.OnDisable, null);
-					StopCoroutines(mb, null, null, null);
+					StopCoroutines(mb, null);
 				}
 			}
 			foreach (Transform child in go.t.children.ToArray())
@@ -283,8 +282,7 @@ namespace UnityEngine
 			}
 			if (mb != null)
 			{
-				StopCoroutines(mb, null, null, null);
-				CancelInvoke(mb, null);
+				StopCoroutines(mb, null);
 			}
 			c.destroyed = true;
 		}

@@ -1,14 +1,9 @@
-// Stand-in of the Unity engine: Transform (hierarchy, local and world placement) and Space. Only what the game's scripts call.
+// Stand-in of the Unity engine: Transform (hierarchy, local and world placement). Only what the game's scripts call.
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space
-	{
-		World = 0,
-		Self = 1
-	}
 
 	public partial class Transform : Component, IEnumerable
 	{
@@ -50,18 +45,6 @@ namespace UnityEngine
 		{
 			get { return parentT == null ? lr : parentT.rotation * lr; }
 			set { lr = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
-		}
-
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 localEulerAngles
-		{
-			get { return lr.eulerAngles; }
-			set { lr = Quaternion.Euler(value); }
 		}
 
 		public Vector3 lossyScale
@@ -148,16 +131,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
 		public Transform Find(string name)
 		{
 			Transform current = this;
@@ -185,12 +158,6 @@ namespace UnityEngine
 			return false;
 		}
 
-		public void DetachChildren()
-		{
-			foreach (Transform child in children.ToArray())
-				child.parent = null;
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return children.ToArray().GetEnumerator();
@@ -201,42 +168,9 @@ namespace UnityEngine
 			return localToWorldMatrix.MultiplyPoint3x4(position);
 		}
 
-		public Vector3 InverseTransformPoint(Vector3 position)
-		{
-			return worldToLocalMatrix.MultiplyPoint3x4(position);
-		}
-
 		public Vector3 TransformDirection(Vector3 direction)
 		{
 			return rotation * direction;
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 direction)
-		{
-			return Quaternion.Inverse(rotation) * direction;
-		}
-
-		public void Translate(Vector3 translation, Space relativeTo = Space.Self)
-		{
-			position += relativeTo == Space.World ? translation : TransformDirection(translation);
-		}
-
-		public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self)
-		{
-			Quaternion q = Quaternion.Euler(eulerAngles);
-			if (relativeTo == Space.Self)
-				lr = lr * q;
-			else
-				rotation = q * rotation;
-		}
-
-		public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			if (relativeTo == Space.Self)
-				lr = lr * q;
-			else
-				rotation = q * rotation;
 		}
 
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
@@ -249,16 +183,6 @@ namespace UnityEngine
 		public void LookAt(Transform target)
 		{
 			LookAt(target.position, Vector3.up);
-		}
-
-		public void LookAt(Transform target, Vector3 worldUp)
-		{
-			LookAt(target.position, worldUp);
-		}
-
-		public void LookAt(Vector3 worldPosition)
-		{
-			LookAt(worldPosition, Vector3.up);
 		}
 
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)

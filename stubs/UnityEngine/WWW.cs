@@ -85,11 +85,6 @@ namespace UnityEngine
 			done = true;
 		}
 
-		public string url
-		{
-			get { return address; }
-		}
-
 		public bool isDone
 		{
 			get { return done; }
@@ -98,11 +93,6 @@ namespace UnityEngine
 		public string error
 		{
 			get { return done ? failure : null; }
-		}
-
-		public byte[] bytes
-		{
-			get { return done ? body : new byte[0]; }
 		}
 
 		public string text
@@ -116,11 +106,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Texture2D texture
-		{
-			get { return (Texture2D)Placeholders.Blank(typeof(Texture2D), 0); }
-		}
-
 		// The stand-in draws nothing: the texture stays as it is.
 		public void LoadImageIntoTexture(Texture2D tex)
 		{
@@ -129,11 +114,6 @@ namespace UnityEngine
 		public static string EscapeURL(string s)
 		{
 			return WebUtility.UrlEncode(s);
-		}
-
-		public static string UnEscapeURL(string s)
-		{
-			return WebUtility.UrlDecode(s);
 		}
 	}
 }
