@@ -24,7 +24,7 @@ public class AnimationDebugger : MonoBehaviour {
 	}
 	
 	private void Awake() {
-		if(monitorAllAnimations) {
+		if(monitorAllAnimations && animations != null) {
 			MonitorAllStates();
 		}
 		

@@ -232,7 +232,7 @@ public class AnimationEntry {
 	
 	/// <summary> Call this whenever we regenerate the clip, since this wipes events </summary>
 	public void Apply() {
-		props.anim[name].speed = _speed;
+		props.anim[name].speed = _speed * speedMultiplier;
 		props.anim[name].layer = _layer;
 		
 		ApplyMixingTransforms();

@@ -23,7 +23,11 @@ public class AnimationEventsDistributor : MonoBehaviour {
 
 	private void Start() {
 		foreach(DistributionDescription desc in entries) {
-			indexed.Add(desc.identifier, desc.forwardTo);
+			if(indexed.ContainsKey(desc.identifier)) {
+				Add(desc); //Merges into the entry already indexed
+			} else {
+				indexed.Add(desc.identifier, desc.forwardTo);
+			}
 		}
 	}
 	

@@ -27,7 +27,7 @@ public class BarrelFightDirector : MonoBehaviour {
 	
 	private void OnBarrelJumpComplete(BarrelFightCompleteEvent evt) {
 		if(IsPlayer(evt.victim)) {
-			StartCoroutine("StopBehaviourWithDelay", evt);
+			StartCoroutine("StopBehaviourWithDelay");
 		}
 	}
 	

@@ -15,6 +15,7 @@ public class BarricadeTrigger : EntityTrigger
     protected void OnEnable()
     {
         onEntityEnter += OnEntityEnter;
+        isCountingDown = false;
 
         foreach (Renderer r in barricade.GetComponentsInChildren<Renderer>())
         {

@@ -168,13 +168,13 @@ public static class ButtonUtils
 		{
 			style.Draw (rect, hovering, clicked, toggleValue, false);
 
-			int normalTop = style.padding.top;
-			style.padding.top = Mathf.RoundToInt((style.fontSize*8.0f)/20.0f);
+			int normalTop = textStyle.padding.top;
+			textStyle.padding.top = Mathf.RoundToInt((textStyle.fontSize*8.0f)/20.0f);
 			int fontSize = textStyle.fontSize;
 			textStyle.fontSize = Mathf.RoundToInt(fontSize*TextUtils.textScaleFactor);
 			textStyle.Draw (textRect, label, hovering, clicked, toggleValue, false);
 			textStyle.fontSize = fontSize;
-			style.padding.top = normalTop;
+			textStyle.padding.top = normalTop;
 		}
 		
 		GUI.color = color;

@@ -14,8 +14,8 @@ public class DistanceTracker {
 	public float totalDistance {
 		get {
 			float total = 0f;
-			foreach(SecureFloat f in distanceTable.Values) {
-				total = total + f;
+			foreach(RiverSegment seg in distanceTable.Keys) {
+				total = total + (seg.connectionPoints[1].position - seg.connectionPoints[0].position).magnitude;
 			}
 			return total;
 		}

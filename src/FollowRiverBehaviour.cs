@@ -38,6 +38,7 @@ public class FollowRiverBehaviour : PlayerBehaviour {
 	
 	
 	protected void OnDrawGizmosSelected() {
+		if(player == null) return;
 		var t = player.transform;
 		var system = new ReferenceSystem(t.position, t.forward);
 		var posA = system.TransformPoint(offset);

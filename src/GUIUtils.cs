@@ -29,9 +29,8 @@ public static class GUIUtils
 		GUI.color = new Color(background.r, background.g, background.b, backupColor.a * background.a);
 		GUI.DrawTexture(r, Imaging.blankTexture);
 
-		// The alpha is read from GUI.color as it was set for the background, so the foreground
-		// alpha is the product of the caller's, the background's and the foreground's alpha.
-		GUI.color = new Color(foreground.r, foreground.g, foreground.b, GUI.color.a * foreground.a);
+		// The foreground alpha is the product of the caller's and the foreground's alpha.
+		GUI.color = new Color(foreground.r, foreground.g, foreground.b, backupColor.a * foreground.a);
 
 		Rect progressRect;
 

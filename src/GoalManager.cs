@@ -45,6 +45,12 @@ public class GoalManager : MonoBehaviour
         var www = new WWW(Web.API_BASE_URL + "index.php?module=goals");
         yield return www;
 
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            loading = false;
+            yield break;
+        }
+
         var json = (Hashtable)JSON.JsonDecode(www.text);
         var data = (string)json["data"];
         var list = (ArrayList)JSON.JsonDecode(data);
@@ -74,6 +80,10 @@ public class GoalManager : MonoBehaviour
     private List<MissionGoal<MissionType>> GetRandomGoals(int count, List<MissionGoal<MissionType>> avoidGoals = null)
     {
         var remainingGoals = new List<MissionGoal<MissionType>>(goals);
+        if (avoidGoals != null)
+        {
+            remainingGoals.RemoveAll(g => avoidGoals.Exists(a => a.type == g.type));
+        }
         var pickedGoals = new List<MissionGoal<MissionType>>();
 
         var goalsToRemove = new List<MissionGoal<MissionType>>();
@@ -138,7 +148,7 @@ public class GoalManager : MonoBehaviour
                 if (c.achieved) achieved++;
             }
 
-            var randoms = instance.GetRandomGoals(achieved);
+            var randoms = instance.GetRandomGoals(achieved, currentGoals);
             foreach (var r in randoms)
             {
                 for (int i = 0; i < currentGoals.Count; i++)

@@ -43,6 +43,7 @@ public class HitState : State
     #endregion
 
     private void GotHit(HitData data) {
+        StopCoroutine("PlayHitAnimation");
         StartCoroutine("PlayHitAnimation", data);
     }
 

@@ -157,7 +157,7 @@ public static class Imaging {
     }
 
     public static string ToColorFloats(Color c) {
-        return string.Format("({0},{1},{2},{3})", c.r, c.g, c.b, c.a);
+        return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0},{1},{2},{3})", c.r, c.g, c.b, c.a);
     }
 
     public static Color ParseColorBytes(string c) {
@@ -186,7 +186,7 @@ public static class Imaging {
         float val = 0;
         Color color = Color.black;
         for (int i = 0; i < components.Length; i++) {
-            if (float.TryParse(components[i], out val)) {
+            if (float.TryParse(components[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out val)) {
                 color[comp] = val;
                 comp++;
             }

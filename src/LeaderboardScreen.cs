@@ -127,13 +127,13 @@ public class LeaderboardScreen : InterfaceScreen
         if (GUI.Button(GUISystem.Master.Get(GUISystem.leaderboards.previous), string.Empty, prevButton.guiStyle)) {
 			AudioPlayer.Blast(prevNextSound);
             leaderboard.PrevPage();
-			HobbitAnalytics.TrackButtonClick("introscreen", "prev");
+			HobbitAnalytics.TrackButtonClick("leaderboard", "prev");
 		}
         GUI.enabled = leaderboard.hasNextPage;
         if (GUI.Button(GUISystem.Master.Get(GUISystem.leaderboards.next), string.Empty, nextButton.guiStyle)) {
 			AudioPlayer.Blast(prevNextSound);
 			leaderboard.NextPage();
-			HobbitAnalytics.TrackButtonClick("introscreen", "next");
+			HobbitAnalytics.TrackButtonClick("leaderboard", "next");
 		}
         GUI.enabled = true;
 

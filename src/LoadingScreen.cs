@@ -75,7 +75,7 @@ public class LoadingScreen : InterfaceScreen
 
 		while (!GoalManager.instance.downloaded)
 		{
-			yield return null;
+			yield return GoalManager.instance.Download();
 		}
 
 		GoalManager.AssignGoals(3);
@@ -106,7 +106,7 @@ public class LoadingScreen : InterfaceScreen
 
 		while (asynch.progress < 0.9f)
 		{
-			progress = 0.7f + asynch.progress / 0.9f * 0.4f;
+			progress = 0.7f + asynch.progress / 0.9f * 0.3f;
 			yield return null;
 		}
 

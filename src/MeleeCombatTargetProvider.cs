@@ -21,6 +21,7 @@ public class MeleeCombatTargetProvider : TargetProvider
 
     private void OnEnable()
     {
+        spawner.onInstanceSpawned -= Spawned;
         spawner.onInstanceSpawned += Spawned;
     }
 

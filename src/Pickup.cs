@@ -73,7 +73,7 @@ public class Pickup : MonoBehaviour
 		while(t) {
 			Color blendColor = new Color(1,1,1,0);
 			foreach(FadeableRenderer rendy in fadeableRendererSettings) {
-				rendy.startColor = Color.Lerp (rendy.startColor, blendColor, t.progress);
+				rendy.rennie.material.color = Color.Lerp (rendy.startColor, blendColor, t.progress);
 			}
 			material.color = Color.Lerp(Color.white, blendColor, t.progress);
 			gfxTransform.position = Vector3.Lerp(originalPos, new Vector3(originalPos.x, originalPos.y + 1, originalPos.z), t.progress);

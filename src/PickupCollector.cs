@@ -25,9 +25,8 @@ public class PickupCollector : MonoBehaviour {
 
 	IEnumerator HealthPickupSequence(float pickupValue) {
 		Timer t = new Timer(regenTime);
-		float healValuePerFrame = pickupValue*Time.deltaTime/regenTime;
 		while(t) {
-			health.AddHealth(healValuePerFrame);
+			health.AddHealth(pickupValue*Time.deltaTime/regenTime);
 			yield return null;
 		}
 	}

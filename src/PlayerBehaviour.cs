@@ -12,7 +12,7 @@ public abstract class PlayerBehaviour : CameraBehaviour {
 			
 			this.forward = forward.FlattenY().normalized;
 			this.up = Vector3.up;
-			this.right = Vector3.Cross(forward, this.up).normalized;
+			this.right = Vector3.Cross(this.up, forward).normalized;
 		}
 		
 		public Vector3 TransformPoint(Vector3 point) {

@@ -56,6 +56,7 @@ public class RenderCubemapToMaterial : MonoBehaviour
 		}
 
 		if (!rTex || cubemapSize != cachedCubemapSize) {
+			if (rTex) DestroyImmediate(rTex);
 			rTex = new RenderTexture(cubemapSize, cubemapSize, 8);
 			rTex.isCubemap = true;
 			rTex.hideFlags = HideFlags.HideAndDontSave;
@@ -70,7 +71,7 @@ public class RenderCubemapToMaterial : MonoBehaviour
 	
 	private void OnDisable()
 	{
-		DestroyImmediate(cam);
+		if (cam) DestroyImmediate(cam.gameObject);
 		DestroyImmediate(rTex);
 	}
 }

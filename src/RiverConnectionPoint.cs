@@ -47,6 +47,7 @@ public class RiverConnectionPoint : MonoBehaviour
 	        
 	        if (target != null)
 	        {
+	            target.BreakConnection();
 	            target.connectedTo = this;
 	            connectedTo = target;
 	            

@@ -92,8 +92,9 @@ public class SimpleConfigReader {
 
         public T Read<T>(string key, T defaultValue) {
             try {
-                // A missing key and a stored value of another type both return the default.
-                return (T)dict[key];
+                // Numbers are converted to T; a missing key and a value that does not convert
+                // return the default.
+                return (T)System.Convert.ChangeType(dict[key], typeof(T));
             } catch {
                 return defaultValue;
             }

@@ -17,6 +17,7 @@ public class SoundEffectsLoop : MonoBehaviour {
 
 	protected void OnEnable()
 	{
+		StopAllCoroutines();
 		StartCoroutine(Play());
 	}
 

@@ -146,14 +146,6 @@ public class TSMAimState : TSMState
 		// Calculate the forward Vector on a horizontal plane
 		Vector3 newForward = Math.FlattenY(Camera.main.transform.forward);
 
-		// Calculate a rotation point between the original forward Vector and 
-		// the new wanted forward Vector.
-		Quaternion rot = Quaternion.FromToRotation(currentForward, newForward);
-
-		// Set the rigidbody's rotation to the calculated quaternion.
-
-		rigidBody.rotation = Quaternion.Lerp(Quaternion.identity, rot, 7 * Time.deltaTime) * rigidBody.rotation; 
-
 		// Check if there is a aimInfo object or if the arrow would go too close.
 		if(targeting.aimInfo != null)
 		{
@@ -162,6 +154,14 @@ public class TSMAimState : TSMState
 			Vector3 aimDirection = Math.FlattenY(targeting.aimInfo.Value.point - arrowPlaceHolder.position);
 			if(aimDirection.sqrMagnitude > 5) newForward = aimDirection; 
 		}
+
+		// Calculate a rotation point between the original forward Vector and 
+		// the new wanted forward Vector.
+		Quaternion rot = Quaternion.FromToRotation(currentForward, newForward);
+
+		// Set the rigidbody's rotation to the calculated quaternion.
+
+		rigidBody.rotation = Quaternion.Lerp(Quaternion.identity, rot, 7 * Time.deltaTime) * rigidBody.rotation; 
 	}
 
 

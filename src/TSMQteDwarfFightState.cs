@@ -28,8 +28,11 @@ public abstract class TSMQteDwarfFightState : TSMQteFightState
             base.winRatio = value;
 
             // sets the attacker winRatio after dwarf has won ratio. Should kill attacker when complete
-			var fightState = jumpTarget.currentAttacker.GetComponentInChildren<TSMQteFightState>();
-			fightState.winRatio = 1 - winRatio;
+			if (jumpTarget.currentAttacker != null)
+			{
+				var fightState = jumpTarget.currentAttacker.GetComponentInChildren<TSMQteFightState>();
+				fightState.winRatio = 1 - winRatio;
+			}
 
             // Handle state update
             if (complete && !wasComplete)

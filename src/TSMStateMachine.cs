@@ -23,7 +23,7 @@ public class TSMStateMachine : TSMState
 
 	protected override void OnDeactivate()
 	{
-		base.OnActivate();
+		base.OnDeactivate();
 		_currentState.Deactivate();
 	}
 

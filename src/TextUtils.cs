@@ -234,5 +234,6 @@ public static class TextUtils
 			}
 		}
 		GUI.color = backupColor;
+		GUI.Label(rect, text, guiStyle);
 	}
 }

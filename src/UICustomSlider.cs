@@ -33,7 +33,7 @@ public class UICustomSlider : MonoBehaviour {
 			AudioPlayer.Blast(lastClick);
 		}
 		
-		currentValue = GUI.HorizontalSlider(draggableArea, currentValue, 0f, 1f, GUIStyle.none, GUIStyle.none);
+		currentValue = GUI.HorizontalSlider(draggableArea, currentValue, min, max, GUIStyle.none, GUIStyle.none);
 		
 		//Framerate Independant value
 		float newPerc = Mathf.InverseLerp(min, max, currentValue);

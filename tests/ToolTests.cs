@@ -28,7 +28,7 @@ public class ToolTests
 	}
 
 	[Fact]
-	public void SettingsReaderGivesTypedValuesAndDefaultsForMissingOrOtherTypes()
+	public void SettingsReaderGivesTypedValuesAndDefaultsForMissingOrUnconvertibleValues()
 	{
 		World.Clear();
 		var data = Settings("game.json", "{\"server\": \"http://127.0.0.1/\", \"lives\": 3, \"debug\": true}");
@@ -36,7 +36,9 @@ public class ToolTests
 		Assert.Equal("http://127.0.0.1/", data.Read("server", ""));
 		Assert.Equal(3.0, data.Read("lives", 0.0));
 		Assert.True(data.Read("debug", false));
-		Assert.Equal(5, data.Read("lives", 5));
+		Assert.Equal(3, data.Read("lives", 5));
+		Assert.Equal(3f, data.Read("lives", 0f));
+		Assert.Equal(5, data.Read("server", 5));
 		Assert.Equal("none", data.Read("missing", "none"));
 	}
 
@@ -70,9 +72,9 @@ public class ToolTests
 		var audio = new GameObject("audio");
 		audio.transform.parent = hud.transform;
 		audio.AddComponent<MenuBarAudio>();
+		Host.Step(2);
 		Rect r = GUISystem.Master.Get(GUISystem.hud.menubar_audio);
 		Func<bool> drawn = () => GuiLog.LastFrame.Exists(c => c.Kind == "Toggle" && c.Rect == r);
-		Host.Step(2);
 		Assert.True(drawn());
 
 		HostInput.PressKey(KeyCode.Alpha0);

@@ -47,13 +47,13 @@ namespace GUISystem
             get { return _rect; }
             set
             {
-                // Only a real change triggers recalculation against the stored basis, which also
-                // notifies children.
+                // Only a real change triggers recalculation against the context's current rect,
+                // which also notifies children.
                 if (_rect != value)
                 {
                     _rect = value;
 					_rect.Round();
-                    UpdateRect(basis);
+                    UpdateRect(context.currentRect);
                 }
             }
         }
@@ -72,7 +72,11 @@ namespace GUISystem
 		
 		public void Reparent (Context context)
 		{
+			if (Application.isPlaying)
+				this.context.onContextChanged -= UpdateRect;
 			this.context = context;
+			if (Application.isPlaying)
+				context.onContextChanged += UpdateRect;
 
             basis = context.basisRect;
 		}

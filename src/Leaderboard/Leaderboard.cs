@@ -69,14 +69,14 @@ namespace Leaderboard {
         }
 
         public void NextPage() {
-            if (!hasNextPage && status != Status.Loading) return;
+            if (!hasNextPage || status == Status.Loading) return;
 
             ++currentPageNumber;
             DownloadPage();
         }
 
         public void PrevPage() {
-            if (!hasPrevPage && status != Status.Loading) return;
+            if (!hasPrevPage || status == Status.Loading) return;
 
             --currentPageNumber;
             DownloadPage();

@@ -101,7 +101,8 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			Runtime.Message m = Runtime.Pick(GetType(), methodName, value);
-			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.method.ReturnType))
+			// Unlike a message, a coroutine started with a value needs a method that takes it.
+			if (m == null || (value != null && m.parameter == null) || !typeof(IEnumerator).IsAssignableFrom(m.method.ReturnType))
 			{
 				Runtime.EngineError("Coroutine '" + methodName + "' couldn't be started!");
 				return null;
