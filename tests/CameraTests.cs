@@ -60,12 +60,16 @@ public class CameraTests
 		CameraLayer layer = World.Add<CameraLayer>();
 		GameplayDirector director = World.Add<GameplayDirector>();
 		World.Set(director, "cameraLayer", layer);
-		World.Set(director, "navigationBehaviour", World.Add<FollowRiverBehaviour>());
+		FollowRiverBehaviour follow = World.Add<FollowRiverBehaviour>();
+		World.Set(follow, "offset", new Vector3(3f, 5f, -10f));
+		World.Set(director, "navigationBehaviour", follow);
 		World.Set(director, "shootingBehaviour", World.Add<AimingBehaviour>());
 		Camera camera = MainCamera(layer);
 
+		// The player faces +z: an offset to the right is on +x.
 		Host.Run(0.7f);
 		Assert.Equal(75f, Updated(camera).fieldOfView, 3);
+		Assert.Equal(3f, camera.transform.position.x, 3);
 		aim.Activate();
 		Host.Run(0.4f);
 		Assert.Equal(45f, Updated(camera).fieldOfView, 3);

@@ -252,8 +252,10 @@ public class FightTests
 	public void TheAgilityGoalNeedsItsDistanceRowedSinceTheLastObstacleHit()
 	{
 		World.Clear();
-		RiverSegment first = Segment(0f), second = Segment(100f);
+		RiverSegment first = Segment(0f), second = Segment(100f), stray = Segment(300f);
+		stray[1].ConnectTo(second[0], false);
 		first[1].ConnectTo(second[0], false);
+		Assert.Null(stray[1].connectedTo);
 		River river = World.Add<River>();
 		river.tag = "River";
 		river.segments = new List<RiverSegment> { first, second };
@@ -274,6 +276,7 @@ public class FightTests
 		player.position = new Vector3(0f, 0f, 195f);
 		Host.Step();
 		Assert.True(agility.achieved);
+		Assert.Equal(200f, new PlayerDistanceTracker().totalDistance, 3);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -363,6 +366,31 @@ public class FightTests
 		GameEvents.Invoke(new GameFinishedEvent());
 		Assert.True(one.achieved);
 		Assert.False(two.achieved);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void ACompanionsFightOnABarrelWithNoAttackerLeftStillEndsAsDefended()
+	{
+		World.Clear();
+		GameObject companion = new GameObject("Companion");
+		companion.SetActive(false);
+		Entity entity = companion.AddComponent<Entity>();
+		entity.type = Entity.Type.COMPANION;
+		JumpTarget seat = new GameObject("Seat").AddComponent<JumpTarget>();
+		World.Set(seat, "entity", entity);
+		TSMQteCompanionFightState fight = companion.AddComponent<TSMQteCompanionFightState>();
+		World.Set(fight, "animator", companion.AddComponent<Animation>());
+		World.Set(fight, "entity", entity);
+		World.Set(fight, "jumpTarget", seat);
+		World.Set(fight, "fightCurve", new AnimationCurve(new Keyframe(0f, 0.5f), new Keyframe(1f, 1f)));
+		List<BarrelFightCompleteEvent> ended = new List<BarrelFightCompleteEvent>();
+		GameEvents.Subscribe<BarrelFightCompleteEvent>(ended.Add);
+		Runner(companion, fight);
+		companion.SetActive(true);
+
+		Host.Run(1.5f);
+		Assert.Equal(BarrelFightCompleteEvent.Type.SUCCESSFULLY_DEFENDED, Assert.Single(ended).type);
 		Assert.Empty(Host.Errors);
 	}
 }

@@ -185,6 +185,69 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void AHitReactionLastsUntilTheClipOfTheLatestHitHasPlayed()
+	{
+		World.Clear();
+		Health orc = Character("Orc", Entity.Type.ORC);
+		Animation animation = orc.gameObject.AddComponent<Animation>();
+		AnimationClip clip = new AnimationClip();
+		clip.name = "Hit";
+		clip.length = 1f;
+		animation.AddClip(clip, "Hit");
+		HitState reaction = orc.gameObject.AddComponent<HitState>();
+		World.Set(reaction, "animationPlayer", animation);
+		World.Set(reaction, "hitAnimationClips", new[] { clip });
+		World.Set(reaction, "dodgeHitsFromTypes", new List<Entity.Type>());
+		World.Set(reaction, "health", orc);
+		orc.gameObject.SetActive(true);
+
+		orc.Damage(DamageType.PROJECTILE, Entity.Type.PLAYER, 10f);
+		Host.Run(0.6f);
+		orc.Damage(DamageType.PROJECTILE, Entity.Type.PLAYER, 10f);
+		Host.Run(0.6f);
+		Assert.True(reaction.IsValid());
+		Host.Run(0.6f);
+		Assert.False(reaction.IsValid());
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void ABarricadeBreaksAfterItsBlockTimeAndAgainOnceItIsPutBack()
+	{
+		World.Clear();
+		GameObject barricade = new GameObject("Barricade");
+		barricade.SetActive(false);
+		GameObject planks = new GameObject("Planks");
+		planks.transform.parent = barricade.transform;
+		Renderer look = planks.AddComponent<MeshRenderer>();
+		Collider wall = planks.AddComponent<BoxCollider>();
+		BarricadeTrigger trigger = barricade.AddComponent<BarricadeTrigger>();
+		World.Set(trigger, "triggerTypes", new[] { Entity.Type.PLAYER });
+		World.Set(trigger, "blockDuration", 1f);
+		World.Set(trigger, "barricade", planks.transform);
+		World.Set(trigger, "brokenBarricade", new GameObject("Broken"));
+		World.Set(trigger, "barricadeParticles", barricade.AddComponent<ParticleSystem>());
+		World.Set(trigger, "barricadeBreakParticles", planks.AddComponent<ParticleSystem>());
+		barricade.SetActive(true);
+		Health player = Character("Player", Entity.Type.PLAYER);
+		Collider barrel = player.gameObject.AddComponent<BoxCollider>();
+		player.gameObject.SetActive(true);
+
+		for (int i = 0; i < 2; i++)
+		{
+			barricade.SendMessage("OnTriggerEnter", barrel);
+			Host.Run(0.5f);
+			Assert.True(wall.enabled && look.enabled);
+			Host.Run(0.7f);
+			Assert.False(wall.enabled || look.enabled || trigger.enabled);
+			trigger.enabled = true;
+			barricade.SendMessage("OnTriggerExit", barrel);
+			Assert.True(wall.enabled && look.enabled);
+		}
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
 	public void ADeadPlayerPaysTheDeathPenaltyAndComesBackAtTheLastCheckpointReached()
 	{
 		World.Clear();
@@ -268,6 +331,7 @@ public class GameplayTests
 
 		health.gameObject.SendMessage("OnTriggerEnter", area);
 		Assert.True(pickup.pickedUp);
+		Host.FrameTime = 1f / 30f;
 		Host.Run(1.2f);
 
 		Assert.InRange(health.health, 79f, 81f);
