@@ -248,4 +248,50 @@ public class InterfaceTests
 		Assert.False(World.Drawn(Text("graphics_quality")));
 		Assert.Empty(Host.Errors);
 	}
+
+	private class PercentSlider : MonoBehaviour
+	{
+		public float value;
+
+		private void OnGUI()
+		{
+			value = HobbitUI.Slider(HobbitUI.SliderStyle.PERCENTAGE, new Rect(0f, 0f, 200f, 20f), value, 0f, 100f);
+		}
+	}
+
+	[Fact]
+	public void ASliderGivesTheValueOfItsOwnRangeWhereItIsClicked()
+	{
+		World.Clear();
+		PercentSlider slider = World.Add<PercentSlider>();
+		Host.Step();
+
+		HostInput.Click(150f, 10f);
+		Host.Step(3);
+		Assert.Equal(75f, slider.value, 3);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void LayoutRectanglesFollowTheirContextAfterAResizeAndAfterAReparent()
+	{
+		World.Clear();
+		Init.BuildLayout();
+		Host.Step();
+		GUISystem.Rectangle panel = GUISystem.Master.Get(GUISystem.generic.backdrop);
+		GUISystem.Rectangle inner = GUISystem.Master.Get(GUISystem.generic.title);
+		panel.basisRect = new Rect(100f, 100f, 200f, 100f);
+		inner.Reparent(panel);
+		inner.basisRect = new Rect(100f, 100f, 100f, 50f);
+
+		Screen.SetResolution(2048, 1536, false);
+		Host.Step();
+		Assert.Equal(new Rect(200f, 200f, 400f, 200f), (Rect)panel);
+		Assert.Equal(new Rect(200f, 200f, 200f, 100f), (Rect)inner);
+
+		// A rect authored after the resize is placed in the resized screen.
+		panel.basisRect = new Rect(50f, 50f, 100f, 100f);
+		Assert.Equal(new Rect(100f, 100f, 200f, 200f), (Rect)panel);
+		Assert.Empty(Host.Errors);
+	}
 }

@@ -6,7 +6,7 @@ using EngineHost;
 using UnityEngine;
 using Xunit;
 
-// The settings file reader, the JSON key search and the developer tools: the HUD hide key, the animation entries' event copy.
+// The settings file reader, the JSON key search and the developer tools: the HUD hide key, the animation entries' event copy, the animation event distributor.
 public class ToolTests
 {
 	// The reader asks for external/settings/<name> beside the page, as the web player did.
@@ -106,5 +106,31 @@ public class ToolTests
 		Assert.Equal("Splash", e.functionName);
 		Assert.Equal("left", e.stringParameter);
 		Assert.Equal(1f, e.time);
+	}
+
+	private class Listener : MonoBehaviour
+	{
+		public int heard;
+
+		private void Splash()
+		{
+			heard++;
+		}
+	}
+
+	[Fact]
+	public void AnimationEventsReachEveryObjectListedUnderTheirNameOnce()
+	{
+		World.Clear();
+		Listener first = World.Add<Listener>(), second = World.Add<Listener>(), added = World.Add<Listener>();
+		var distributor = World.Add<AnimationEventsDistributor>();
+		distributor.entries.Add(new DistributionDescription("Splash", new[] { first.gameObject }));
+		distributor.entries.Add(new DistributionDescription("Splash", new[] { second.gameObject }));
+		distributor.Add("Splash", added.gameObject);
+		Host.Step();
+
+		distributor.Forward("Splash");
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { first.heard, second.heard, added.heard });
+		Assert.Empty(Host.Errors);
 	}
 }

@@ -3,7 +3,7 @@ using EngineHost;
 using UnityEngine;
 using Xunit;
 
-// The utilities through their callers: GameEvents' dispatcher, DestroyAfterTime's timer, TestConsole's cipher.
+// The utilities through their callers: GameEvents' dispatcher, DestroyAfterTime's timer, TestConsole's cipher, Imaging's colour text.
 public class UtilityTests
 {
 	[Fact]
@@ -88,5 +88,21 @@ public class UtilityTests
 
 		World.Click("ENCRYPT!");
 		Assert.StartsWith("Exception: System.Security.Cryptography.CryptographicException", Output());
+	}
+
+	[Fact]
+	public void ColourTextReadsBackTheSameColourUnderACommaDecimalCulture()
+	{
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try
+		{
+			Color colour = new Color(0.25f, 0.5f, 0.75f, 1f);
+			Assert.Equal(colour, Imaging.ParseColorFloats(Imaging.ToColorFloats(colour)));
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+		}
 	}
 }
