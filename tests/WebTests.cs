@@ -108,6 +108,27 @@ public class WebTests
 	}
 
 	[Fact]
+	public void LeaderboardTakesNoPageRequestWhileAPageIsLoading()
+	{
+		World.Clear();
+		using (var server = StartServer())
+		{
+			for (int i = 1; i <= 12; i++)
+				Save(server, "id" + i, "Player " + i, i * 100);
+			var board = new Leaderboard<HobbitLeaderboardEntry>(5);
+			board.PrevPage();
+			Assert.Equal(1, board.currentPageNumber);
+			StepUntil(() => board.status != Status.Loading);
+
+			board.NextPage();
+			board.NextPage();
+			Assert.Equal(2, board.currentPageNumber);
+			StepUntil(() => board.status != Status.Loading);
+			Assert.Equal("Player 7", board.currentPage.First().person.name);
+		}
+	}
+
+	[Fact]
 	public void LeaderboardWithoutNetworkFailsWithNoConnection()
 	{
 		World.Clear();
@@ -169,7 +190,37 @@ public class WebTests
 				Assert.True(World.Drawn(Localization.Translate("missiongoals", goal.titleKey, goal.threshold.ToString())));
 				Assert.True(World.Drawn(Localization.Translate("missiongoals", goal.descriptionKey, goal.threshold.ToString())));
 			}
+
+			// Achieved goals are replaced by goals of the types not in play.
+			List<MissionType> achieved = GoalManager.currentGoals.Select(g => g.type).ToList();
+			foreach (var goal in GoalManager.currentGoals)
+				goal.Achieve();
+			GoalManager.AssignGoals(3);
+			Assert.Equal(3, GoalManager.currentGoals.Select(g => g.type).Except(achieved).Distinct().Count());
 		}
+	}
+
+	[Fact]
+	public void LoadingScreenGetsTheGoalsOnceTheServerAnswersAfterAFailedDownload()
+	{
+		World.Clear();
+		using (StartServer())
+		{
+		}
+		GoalManager.currentGoals = null;
+		AddSingletons();
+		Show<LoadingScreen>();
+		var watch = Stopwatch.StartNew();
+		while (watch.ElapsedMilliseconds < 300)
+		{
+			Host.Step();
+			Thread.Sleep(2);
+		}
+		Assert.Null(GoalManager.currentGoals);
+		Assert.Empty(Host.Errors);
+
+		using (StartServer())
+			StepUntil(() => GoalManager.currentGoals != null);
 	}
 
 	[Fact]
