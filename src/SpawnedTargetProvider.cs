@@ -9,6 +9,7 @@ public class SpawnedTargetProvider : TargetProvider
 
     private void OnEnable()
     {
+        spawner.onInstanceSpawned -= Spawned;
         spawner.onInstanceSpawned += Spawned;
     }
 
