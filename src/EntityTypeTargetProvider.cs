@@ -58,16 +58,16 @@ public class EntityTypeTargetProvider : TargetProvider
         
         Transform closest = null;
         var minDistance = float.MaxValue;
-        float sqrDist;
+        float distance;
         var myPos = transform.position;
         for (int i=0; i<targets.Count; ++i)
         {
             if (!targets[i].IsValidTarget) continue;
-            sqrDist = (myPos - targets[i].transform.position).magnitude;
-            if (sqrDist < minDistance && sqrDist < maxRange)
+            distance = (myPos - targets[i].transform.position).magnitude;
+            if (distance < minDistance && distance < maxRange)
             {
                 closest = targets[i].transform;
-                minDistance = sqrDist;
+                minDistance = distance;
             }
         }
         return closest;

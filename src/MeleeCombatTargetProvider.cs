@@ -49,7 +49,7 @@ public class MeleeCombatTargetProvider : TargetProvider
 
         Transform closest = null;
         var minDistance = float.MaxValue;
-        float sqrDist;
+        float distance;
 
         var spawnedEntity = spawnedObject.GetComponentInChildren<Entity>();
         if (spawnedEntity == null || (!spawnedEntity.GetComponentInChildren<MeleeCombatAction>().ReadyForBattle)) return null;
@@ -63,11 +63,11 @@ public class MeleeCombatTargetProvider : TargetProvider
                 mca = targets[i].GetComponentInChildren<MeleeCombatAction>();
                 if (mca != null && mca.ReadyForBattle)
                 {
-                    sqrDist = (myPos - targets[i].transform.position).magnitude;
-                    if (sqrDist < minDistance && sqrDist < Range)
+                    distance = (myPos - targets[i].transform.position).magnitude;
+                    if (distance < minDistance && distance < Range)
                     {
                         closest = targets[i].transform;
-                        minDistance = sqrDist;
+                        minDistance = distance;
                     }
                 }
             }
