@@ -63,14 +63,13 @@ public class BarrelFightBehaviour : PlayerBehaviour {
 			}
 			else {
 				var barrelPos = target.position + Vector3.up * 1.1f - target.forward * 3;
-				var dir = barrelPos;
 				
 				if(currentTarget == null) {
 					currentTarget = target;
-					currentDir = dir - playerPos;
+					currentDir = barrelPos - playerPos;
 				}
 				
-				currentDir = Vector3.Lerp(currentDir, dir - playerPos, Time.deltaTime * 5);
+				currentDir = Vector3.Lerp(currentDir, barrelPos - playerPos, Time.deltaTime * 5);
 				var system = new ReferenceSystem(playerPos, currentDir);
 				
 				Debug.DrawLine(system.position, 0.4f * system.forward + system.position, Color.magenta, 10.0f);

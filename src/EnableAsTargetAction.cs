@@ -37,8 +37,7 @@ public class EnableAsTargetAction : ScriptedAction
         var t = targetProvider.GetTarget();
         if (t != null)
         {
-	    var entity = t.GetComponentInChildren<Entity>();
-	    return entity; 
+            return t.GetComponentInChildren<Entity>();
         }
         return null;
     }

@@ -7,8 +7,7 @@ public class GameState : DependentInterfaceScreen{
 	#region operations on dependencies
 
 	private List<InterfaceDependency> FindDependencies(){
-		DependencyManager dM = transform.GetComponentInParents<DependencyManager>();
-		return new List<InterfaceDependency>(){dM.GetDependency<PauseScreenKey>()};
+		return new List<InterfaceDependency>(){transform.GetComponentInParents<DependencyManager>().GetDependency<PauseScreenKey>()};
 	}
 
 	#endregion

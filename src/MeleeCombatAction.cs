@@ -92,7 +92,6 @@ public class MeleeCombatAction : AnimatedScriptedAction
 
     public override bool IsComplete()
     {
-        bool isComplete = IsFighting && (target == null || targetEntity == null);
-        return isComplete;
+        return IsFighting && (target == null || targetEntity == null);
     }
 }

@@ -141,8 +141,7 @@ public class ShootAction : AnimatedScriptedAction
         Vector3 targetEndPos = targetingFunction();
 
         // Shoot arrow
-        bool valid = target != null;
-        if (valid)
+        if (target != null)
         {
             float arrowSpeed = arrowPrefab.GetComponent<Arrow>().speed*0.2f;
             Vector3 targetSpeed = (targetEndPos - targetStartPos) / t.duration;
@@ -207,7 +206,6 @@ public class ShootAction : AnimatedScriptedAction
         float angle = Mathf.Rad2Deg * Mathf.Atan2(y, x);
         angle = Mathf.Clamp(angle, minAngle, maxAngle);
         float range = maxAngle - minAngle;
-        float blend = Mathf.Clamp01((angle - minAngle) / range);
-        return blend;
+        return Mathf.Clamp01((angle - minAngle) / range);
     }
 }

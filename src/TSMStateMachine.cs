@@ -65,7 +65,6 @@ public class TSMStateMachine : TSMState
 
 	protected bool UseTransition(TSMTransition t)
 	{
-		var use = t.enabled && t.OutputState.enabled && t.IsValid;
-		return use;
+		return t.enabled && t.OutputState.enabled && t.IsValid;
 	}
 }
