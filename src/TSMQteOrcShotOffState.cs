@@ -28,7 +28,7 @@ public class TSMQteOrcShotOffState : TSMQteShotOffState
 
 	private bool IsPlaying()
 	{
-		AnimationState anis = animator[animationClip.name];
-		return anis.enabled && anis.normalizedTime < normalizedTimeThreshold;
+		AnimationState animationState = animator[animationClip.name];
+		return animationState.enabled && animationState.normalizedTime < normalizedTimeThreshold;
 	}
 }
