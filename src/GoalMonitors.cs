@@ -56,7 +56,7 @@ public class AssistMonitor : GoalMonitor
         this.goal = goal;
 
         assistTracker = new PlayerAssistCompanionTracker();
-        GameEvents.Subscribe<GameFinishedEvent>(OnGameFinsihed);
+        GameEvents.Subscribe<GameFinishedEvent>(OnGameFinished);
 
         Reset();
     }
@@ -70,7 +70,7 @@ public class AssistMonitor : GoalMonitor
         Reset();
     }
 
-    private void OnGameFinsihed(GameFinishedEvent gfe)
+    private void OnGameFinished(GameFinishedEvent gfe)
     {
         if((int)assistTracker.assistCount >= (int)goal.threshold)
         {
@@ -121,7 +121,7 @@ public class DodgerMonitor : GoalMonitor
         this.goal = goal;
 
         hitTracker = new PlayerHitByArrowTracker();
-        GameEvents.Subscribe<GameFinishedEvent>(OnGameFinsihed);
+        GameEvents.Subscribe<GameFinishedEvent>(OnGameFinished);
 
         Reset();
     }
@@ -135,7 +135,7 @@ public class DodgerMonitor : GoalMonitor
         Reset();
     }
 
-    private void OnGameFinsihed(GameFinishedEvent gfe)
+    private void OnGameFinished(GameFinishedEvent gfe)
     {
         if ((int)hitTracker.hitCount <= (int)goal.threshold)
         {
@@ -155,7 +155,7 @@ public class UndyingMonitor : GoalMonitor
     {
         this.goal = goal;
 
-        GameEvents.Subscribe<GameFinishedEvent>(OnGameFinsihed);
+        GameEvents.Subscribe<GameFinishedEvent>(OnGameFinished);
 
         Reset();
     }
@@ -170,7 +170,7 @@ public class UndyingMonitor : GoalMonitor
         Reset();
     }
 
-    private void OnGameFinsihed(GameFinishedEvent gfe)
+    private void OnGameFinished(GameFinishedEvent gfe)
     {
         if ((int)deathTracker.deathCount <= (int)goal.threshold)
         {

@@ -8,7 +8,7 @@ public class MarksmanMonitor : GoalMonitor
     {
         this.goal = goal;
 
-        GameEvents.Subscribe<GameFinishedEvent>(OnGameFinsihed);
+        GameEvents.Subscribe<GameFinishedEvent>(OnGameFinished);
 
         Reset();
     }
@@ -23,7 +23,7 @@ public class MarksmanMonitor : GoalMonitor
         Reset();
     }
 
-    private void OnGameFinsihed(GameFinishedEvent gfe)
+    private void OnGameFinished(GameFinishedEvent gfe)
     {
         if((accuracyTracker.accuracy * 100) >= (int)goal.threshold)
         {
