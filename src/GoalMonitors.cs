@@ -31,7 +31,7 @@ public class AgilityMonitor : GoalMonitor
         if (obstacleTracker.hitObstacleCount != lastHitCount)
         {
             lastHitDistance = distanceTracker.distanceTravelled;
-            lastHitCount = (int)obstacleTracker.hitObstacleCount;
+            lastHitCount = obstacleTracker.hitObstacleCount;
         }
 
         // Start keeping track of distance on First Evaluation (start of level).
@@ -40,7 +40,7 @@ public class AgilityMonitor : GoalMonitor
             lastHitDistance = distanceTracker.distanceTravelled;
         }
 
-        if ((distanceTracker.distanceTravelled - lastHitDistance) > (int)goal.threshold)
+        if ((distanceTracker.distanceTravelled - lastHitDistance) > goal.threshold)
         {
             goal.Achieve();
         }
@@ -72,7 +72,7 @@ public class AssistMonitor : GoalMonitor
 
     private void OnGameFinished(GameFinishedEvent gfe)
     {
-        if((int)assistTracker.assistCount >= (int)goal.threshold)
+        if(assistTracker.assistCount >= goal.threshold)
         {
             goal.Achieve();
         }
@@ -105,7 +105,7 @@ public class CombatMonitor : GoalMonitor
 
     public override void Evaluate()
     {
-        if((int)killTracker.killCount >= (int)goal.threshold)
+        if(killTracker.killCount >= goal.threshold)
         {
             goal.Achieve();
         }
@@ -137,7 +137,7 @@ public class DodgerMonitor : GoalMonitor
 
     private void OnGameFinished(GameFinishedEvent gfe)
     {
-        if ((int)hitTracker.hitCount <= (int)goal.threshold)
+        if (hitTracker.hitCount <= goal.threshold)
         {
             goal.Achieve();
         }
@@ -172,7 +172,7 @@ public class UndyingMonitor : GoalMonitor
 
     private void OnGameFinished(GameFinishedEvent gfe)
     {
-        if ((int)deathTracker.deathCount <= (int)goal.threshold)
+        if (deathTracker.deathCount <= goal.threshold)
         {
             goal.Achieve();
         }

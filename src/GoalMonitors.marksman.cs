@@ -25,7 +25,7 @@ public class MarksmanMonitor : GoalMonitor
 
     private void OnGameFinished(GameFinishedEvent gfe)
     {
-        if((accuracyTracker.accuracy * 100) >= (int)goal.threshold)
+        if((accuracyTracker.accuracy * 100) >= goal.threshold)
         {
             goal.Achieve();
         }
