@@ -52,9 +52,9 @@ public class BarrelParticles : MonoBehaviour
 
 			Vector3 impedingDiff	= Vector3.Project(diff, desired);
 			float dist				= impedingDiff.magnitude;
-			float realm				= desired.magnitude;
+			float desiredSpeed		= desired.magnitude;
 
-			t = (0.5f * dist / realm) * -Mathf.Sign(Vector3.Dot(impedingDiff, desired));
+			t = (0.5f * dist / desiredSpeed) * -Mathf.Sign(Vector3.Dot(impedingDiff, desired));
 			t = Mathf.Clamp01(t);
 
 

@@ -8,13 +8,13 @@ public class FlowGizmos : GizmosComponent
 {
     protected override void DrawGizmos()
     {
-        MeshCollider[] mfs = GetComponentsInChildren<MeshCollider>();
+        MeshCollider[] colliders = GetComponentsInChildren<MeshCollider>();
 
-        foreach (MeshCollider mf in mfs)
+        foreach (MeshCollider meshCollider in colliders)
         {
-            if (mf.sharedMesh != null)
+            if (meshCollider.sharedMesh != null)
             {
-                FlowGizmos.DrawFlowGizmos(mf.transform, mf.sharedMesh, scale);
+                FlowGizmos.DrawFlowGizmos(meshCollider.transform, meshCollider.sharedMesh, scale);
             }
         }
     }

@@ -23,12 +23,12 @@ public class FollowRiverBehaviour : PlayerBehaviour {
 		currentPositioning.position = ClampOnSurface(currentPositioning.position);
 		var lookPoint = system.TransformPoint(lookOffset);
 		
-		var angles = Mathf.Clamp01(Input.mousePosition.x / Screen.width) * 2 - 1;
-		var angles2 = Mathf.Clamp01(Input.mousePosition.y / Screen.height) * 2 - 1;
-		var angle = 15 * sensitivityCurve.Evaluate(Mathf.Abs(angles)) * Mathf.Sign(angles);
-		var angle2 = 5 * sensitivityCurve.Evaluate(Mathf.Abs(angles2)) * Mathf.Sign(angles2);
+		var mouseX = Mathf.Clamp01(Input.mousePosition.x / Screen.width) * 2 - 1;
+		var mouseY = Mathf.Clamp01(Input.mousePosition.y / Screen.height) * 2 - 1;
+		var horizontalAngle = 15 * sensitivityCurve.Evaluate(Mathf.Abs(mouseX)) * Mathf.Sign(mouseX);
+		var verticalAngle = 5 * sensitivityCurve.Evaluate(Mathf.Abs(mouseY)) * Mathf.Sign(mouseY);
 		
-		currentPositioning.rotation = Quaternion.AngleAxis(angle, system.up) * Quaternion.AngleAxis(angle2, system.right) * Quaternion.LookRotation(lookPoint - currentPositioning.position);
+		currentPositioning.rotation = Quaternion.AngleAxis(horizontalAngle, system.up) * Quaternion.AngleAxis(verticalAngle, system.right) * Quaternion.LookRotation(lookPoint - currentPositioning.position);
 		currentPositioning.fieldOfView = 75;
 		
 		firstTime = false;

@@ -8,10 +8,10 @@ public class GameStartAnalytics : MonoBehaviour {
     }
 
     void TrackSettings() {
-        bool fszen = Screen.fullScreen;
+        bool fullScreen = Screen.fullScreen;
         bool audio = AudioListener.volume > 0f;
         string quality = Manager.Get<Quality>().Value;
-        HobbitAnalytics.TrackGameInit(fszen, audio, quality);
+        HobbitAnalytics.TrackGameInit(fullScreen, audio, quality);
     }
 
 }
