@@ -144,9 +144,7 @@ public static class HobbitUI
         float fadeAlpha = 1;
         float offsetY = 0f;
         
-        bool guiResult = ButtonUtils.Toggle(value, rect, clickRect, textRect, text, HobbitUI.GetStyle(style), HobbitUI.GetStyle(textStyle), labelScale, fadeAlpha, HobbitUI.GetAudioAsset(style), offsetY);
-        
-        return guiResult;
+        return ButtonUtils.Toggle(value, rect, clickRect, textRect, text, HobbitUI.GetStyle(style), HobbitUI.GetStyle(textStyle), labelScale, fadeAlpha, HobbitUI.GetAudioAsset(style), offsetY);
     }
 
     public static bool ToggleGroup(ToggleStyle styleEnum, ToggleStyle textStyleEnum, Rect rect, Rect clickRect, Rect textRect, bool value, string text)
