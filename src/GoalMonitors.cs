@@ -31,7 +31,7 @@ public class AgilityMonitor : GoalMonitor
         if (obstacleTracker.hitObstacleCount != lastHitCount)
         {
             lastHitDistance = distanceTracker.distanceTravelled;
-            lastHitCount = (int)obstacleTracker.hitObstacleCount;
+            lastHitCount = obstacleTracker.hitObstacleCount;
         }
 
         // Start keeping track of distance on First Evaluation (start of level).
@@ -40,7 +40,7 @@ public class AgilityMonitor : GoalMonitor
             lastHitDistance = distanceTracker.distanceTravelled;
         }
 
-        if ((distanceTracker.distanceTravelled - lastHitDistance) > (int)goal.threshold)
+        if ((distanceTracker.distanceTravelled - lastHitDistance) > goal.threshold)
         {
             goal.Achieve();
         }
@@ -56,7 +56,7 @@ public class AssistMonitor : GoalMonitor
         this.goal = goal;
 
         assistTracker = new PlayerAssistCompanionTracker();
-        GameEvents.Subscribe<GameFinishedEvent>(OnGameFinsihed);
+        GameEvents.Subscribe<GameFinishedEvent>(OnGameFinished);
 
         Reset();
     }
@@ -70,9 +70,9 @@ public class AssistMonitor : GoalMonitor
         Reset();
     }
 
-    private void OnGameFinsihed(GameFinishedEvent gfe)
+    private void OnGameFinished(GameFinishedEvent gfe)
     {
-        if((int)assistTracker.assistCount >= (int)goal.threshold)
+        if(assistTracker.assistCount >= goal.threshold)
         {
             goal.Achieve();
         }
@@ -105,7 +105,7 @@ public class CombatMonitor : GoalMonitor
 
     public override void Evaluate()
     {
-        if((int)killTracker.killCount >= (int)goal.threshold)
+        if(killTracker.killCount >= goal.threshold)
         {
             goal.Achieve();
         }
@@ -121,7 +121,7 @@ public class DodgerMonitor : GoalMonitor
         this.goal = goal;
 
         hitTracker = new PlayerHitByArrowTracker();
-        GameEvents.Subscribe<GameFinishedEvent>(OnGameFinsihed);
+        GameEvents.Subscribe<GameFinishedEvent>(OnGameFinished);
 
         Reset();
     }
@@ -135,9 +135,9 @@ public class DodgerMonitor : GoalMonitor
         Reset();
     }
 
-    private void OnGameFinsihed(GameFinishedEvent gfe)
+    private void OnGameFinished(GameFinishedEvent gfe)
     {
-        if ((int)hitTracker.hitCount <= (int)goal.threshold)
+        if (hitTracker.hitCount <= goal.threshold)
         {
             goal.Achieve();
         }
@@ -155,7 +155,7 @@ public class UndyingMonitor : GoalMonitor
     {
         this.goal = goal;
 
-        GameEvents.Subscribe<GameFinishedEvent>(OnGameFinsihed);
+        GameEvents.Subscribe<GameFinishedEvent>(OnGameFinished);
 
         Reset();
     }
@@ -170,9 +170,9 @@ public class UndyingMonitor : GoalMonitor
         Reset();
     }
 
-    private void OnGameFinsihed(GameFinishedEvent gfe)
+    private void OnGameFinished(GameFinishedEvent gfe)
     {
-        if ((int)deathTracker.deathCount <= (int)goal.threshold)
+        if (deathTracker.deathCount <= goal.threshold)
         {
             goal.Achieve();
         }
