@@ -6,6 +6,6 @@ public class JSFacebookConnectedStatusRequest : JSFacebookUserRequest
 {
 	protected override string GetScript()
 	{
-		return string.Format("GetLoginStatus({0});", CALLBACK_FUNCTION_NAME);
+		return string.Format("GetLoginStatus({0});", CALLBACK_OBJECT_NAME);
 	}
 }

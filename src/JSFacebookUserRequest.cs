@@ -8,7 +8,7 @@ public class JSFacebookUserRequest : JSRequest<Person>
 {
 	protected override string GetScript()
 	{
-		return string.Format("Login({0});", CALLBACK_FUNCTION_NAME);
+		return string.Format("Login({0});", CALLBACK_OBJECT_NAME);
 	}
 
 	protected override Person ParseResponse(string message)

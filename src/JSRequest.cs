@@ -3,13 +3,13 @@ using UnityEngine;
 
 /**
  * Asks the page the game runs in. The script of GetScript is evaluated there; the page answers with
- * SendMessage(object, "OnResponse", answer) to the object that CALLBACK_FUNCTION_NAME names (a
+ * SendMessage(object, "OnResponse", answer) to the object that CALLBACK_OBJECT_NAME names (a
  * quoted string, one object per request). ParseResponse reads the answer into the result; a null
  * result cancels the request. In the editor there is no page: GetEditorResponse answers.
  */
 public abstract class JSRequest<T> : Request<T>
 {
-	protected readonly string CALLBACK_FUNCTION_NAME;
+	protected readonly string CALLBACK_OBJECT_NAME;
 
 	private JSRequestReceiver receiver;
 
@@ -18,7 +18,7 @@ public abstract class JSRequest<T> : Request<T>
 		receiver = new GameObject("JSRequest").AddComponent<JSRequestReceiver>();
 		receiver.gameObject.name += receiver.GetInstanceID();
 		receiver.onResponse = OnResponse;
-		CALLBACK_FUNCTION_NAME = "'" + receiver.gameObject.name + "'";
+		CALLBACK_OBJECT_NAME = "'" + receiver.gameObject.name + "'";
 	}
 
 	public override Coroutine Start()
