@@ -166,13 +166,13 @@ public static class Imaging {
         // found, the rest keep Color.black's 0,0,0,1.
         string[] components = c.Split(new []{ ',', '(', ')' });
 
-        int comp = 0;
+        int channel = 0;
         int val = 0;
         Color color = Color.black;
         for (int i = 0; i < components.Length; i++) {
             if (int.TryParse(components[i], out val)) {
-                color[comp] = val / 255f;
-                comp++;
+                color[channel] = val / 255f;
+                channel++;
             }
         }
 
@@ -182,13 +182,13 @@ public static class Imaging {
     public static Color ParseColorFloats(string c) {
         string[] components = c.Split(new []{ ',', '(', ')' });
 
-        int comp = 0;
+        int channel = 0;
         float val = 0;
         Color color = Color.black;
         for (int i = 0; i < components.Length; i++) {
             if (float.TryParse(components[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out val)) {
-                color[comp] = val;
-                comp++;
+                color[channel] = val;
+                channel++;
             }
         }
 

@@ -95,8 +95,8 @@ namespace GUISystem
 				// The enum type is looked up as GUISystem plus the lowercased canvas name, and
 				// each lowercased panel name must be one of its members. Enum.Parse throws if the
 				// type or the name is missing.
-				System.Type x = Assembly.GetExecutingAssembly().GetType("GUISystem."+Canvas.CreateEnumName(this.name));
-				Master.Add((System.Enum) System.Enum.Parse(x, CreateGUILinkName(r.name)), r);
+				System.Type enumType = Assembly.GetExecutingAssembly().GetType("GUISystem."+Canvas.CreateEnumName(this.name));
+				Master.Add((System.Enum) System.Enum.Parse(enumType, CreateGUILinkName(r.name)), r);
 			}
 		}
 			

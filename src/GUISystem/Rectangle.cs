@@ -120,11 +120,11 @@ namespace GUISystem
         private void UpdateKids(Rect newRect)
         {
 
-            foreach (Rectangle go in canvas.objects)
+            foreach (Rectangle child in canvas.objects)
             {
-                if (go.context == this)
+                if (child.context == this)
                 {
-                    go.UpdateBasisRect(newRect);
+                    child.UpdateBasisRect(newRect);
                 }
             }
         }
@@ -148,12 +148,12 @@ namespace GUISystem
 			return ((Rectangle)context).GetCanvas();
 		}
 		
-		public bool HasParent(Rectangle go)
+		public bool HasParent(Rectangle possibleParent)
 		{
 			// A node counts as its own parent.
-			if(go == this) return true;
+			if(possibleParent == this) return true;
 			if(context is Canvas) return false;
-			return ((Rectangle)context).HasParent(go);
+			return ((Rectangle)context).HasParent(possibleParent);
 		}
 		
 		public static implicit operator Rect(Rectangle o)
