@@ -28,12 +28,12 @@ public class IntroScreen : InterfaceScreen
 
 		GUI.DrawTexture(GUISystem.Master.Get(GUISystem.intro_screen.title_treatment), Localization.GetImage("game", "title_treatment"), ScaleMode.ScaleToFit);
 
-		bool returnVal;
+		bool clicked;
 
-		returnVal = HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, GUISystem.Master.Get(GUISystem.intro_screen.start_button), GUISystem.Master.Get(GUISystem.intro_screen.start_button), GUISystem.Master.Get(GUISystem.intro_screen.start_button),Localization.Translate("game","intro_screen_start_button"), HobbitUI.GradientType.TYPE2);
-		returnVal |= GUI.Button(new Rect(0, 0, Screen.width, Screen.height), string.Empty, GUIStyle.none);
+		clicked = HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, GUISystem.Master.Get(GUISystem.intro_screen.start_button), GUISystem.Master.Get(GUISystem.intro_screen.start_button), GUISystem.Master.Get(GUISystem.intro_screen.start_button),Localization.Translate("game","intro_screen_start_button"), HobbitUI.GradientType.TYPE2);
+		clicked |= GUI.Button(new Rect(0, 0, Screen.width, Screen.height), string.Empty, GUIStyle.none);
 
-		if (returnVal && !fading) {
+		if (clicked && !fading) {
 			
 			StartCoroutine(Next());
 			HobbitAnalytics.TrackButtonClick("introscreen", "start");

@@ -21,11 +21,11 @@ namespace Leaderboard {
             where T : Entry, new()
         {
             Person person = Person.Create((Hashtable)data["player"]);
-            Hashtable data2 = (Hashtable)data["game_data"];
+            Hashtable gameData = (Hashtable)data["game_data"];
             Entry entry = new T();
             entry.rank = rank;
             entry.person = person;
-            entry.LoadData(data2);
+            entry.LoadData(gameData);
             return (T)entry;
         }
     }

@@ -135,9 +135,9 @@ namespace Leaderboard {
             try {
                 this.currentPage = Page<T>.Create<T>(offset, (ArrayList)data["scores"]);
 
-                Hashtable connInfo = (Hashtable)data["collection_info"];
+                Hashtable collectionInfo = (Hashtable)data["collection_info"];
                 // Example: 12 entries at 5 per page gives 2.4, rounded up to 3 pages.
-                int totalEntries = int.Parse(connInfo["total"].ToString());
+                int totalEntries = int.Parse(collectionInfo["total"].ToString());
                 this.totalPages = Mathf.CeilToInt((float)totalEntries / entriesPerPage);
 
                 this.status = Status.Ready;

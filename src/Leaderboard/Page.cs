@@ -40,11 +40,11 @@ namespace Leaderboard {
             where U : Entry, new()
         {
             List<U> entryList = new List<U>();
-            int n = 0;
-            foreach (object x in data) {
+            int index = 0;
+            foreach (object record in data) {
                 // Example: offset 10 gives ranks 11, 12 and so on; a record that is not a
                 // Hashtable throws, and no page is returned.
-                entryList.Add(Entry.Create<U>(offset + (n++) + 1, (Hashtable)x));
+                entryList.Add(Entry.Create<U>(offset + (index++) + 1, (Hashtable)record));
             }
             return new Page<U>(entryList.ToArray());
         }
