@@ -94,12 +94,11 @@ public static class ButtonUtils
 		GUI.color = new Color(color.r, color.g, color.b, color.a * alpha);
 		// Input.mousePosition counts y from the bottom of the screen while GUI rectangles count
 		// from the top, so y is flipped here.
-		bool hover = clickArea.Contains(new Vector2(Input.mousePosition.x, Screen.height-Input.mousePosition.y));
+		bool hovering = clickArea.Contains(new Vector2(Input.mousePosition.x, Screen.height-Input.mousePosition.y));
 		
-		bool hovering = hover;
 		// GetKeyDown stays true for the whole frame, across every OnGUI event; the event-type
 		// check lets only the MouseDown call report the click.
-		bool clicked = hover && Input.GetKeyDown (KeyCode.Mouse0) && Event.current.type == EventType.MouseDown;
+		bool clicked = hovering && Input.GetKeyDown (KeyCode.Mouse0) && Event.current.type == EventType.MouseDown;
 		
 		// Play Sound first so it may be pitched
 		if(clicked && clickSound != null)
@@ -148,11 +147,10 @@ public static class ButtonUtils
 		}
 		Color color = GUI.color;
 		GUI.color = new Color(color.r, color.g, color.b, color.a * alpha);
-		bool hover = clickArea.Contains(new Vector2(Input.mousePosition.x, Screen.height-Input.mousePosition.y));
-		bool hovering = hover;
-		bool clicked = hover && Input.GetKeyDown (KeyCode.Mouse0) && Event.current.type == EventType.MouseDown;
+		bool hovering = clickArea.Contains(new Vector2(Input.mousePosition.x, Screen.height-Input.mousePosition.y));
+		bool clicked = hovering && Input.GetKeyDown (KeyCode.Mouse0) && Event.current.type == EventType.MouseDown;
 		// A click flips the value, and the flipped value is what the method returns.
-		if(clicked == true)
+		if(clicked)
 		{
 			toggleValue = !toggleValue;
 		}

@@ -78,9 +78,8 @@ namespace GUISystem
 			// 300), a delta of (200, 150).
 			Vector2 windowCenterOld = AspectDefinition.TransformToRect(windowCenter, oldContext);
 			Vector2 windowCenterNew = TransformFromRect(windowCenterOld, newContext);
-			Vector2 delta = windowCenterNew-windowCenter;
 			
-			return delta;
+			return windowCenterNew-windowCenter;
 		}
 		
 		// Gets the scale multiplier according to the aspect type
