@@ -26,9 +26,9 @@ public class GoalManager : MonoBehaviour
 
     void Awake()
     {
-        foreach (var i in icons)
+        foreach (var icon in icons)
         {
-            iconLookup.Add(i.type, i.texture);
+            iconLookup.Add(icon.type, icon.texture);
         }
     }
 
@@ -143,9 +143,9 @@ public class GoalManager : MonoBehaviour
         if(currentGoals != null && currentGoals.Count == count)
         {
             int achieved = 0;
-            foreach (var c in currentGoals)
+            foreach (var goal in currentGoals)
             {
-                if (c.achieved) achieved++;
+                if (goal.achieved) achieved++;
             }
 
             var randoms = instance.GetRandomGoals(achieved, currentGoals);
