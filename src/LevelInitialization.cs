@@ -79,7 +79,7 @@ public class LevelInitialization : InterfaceScreen {
             GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), backgroundTexture, ScaleMode.ScaleAndCrop);
 
         if (overlayTexture != null) {
-            GUI.DrawTexture((Rect)GUISystem.Master.Get(GUISystem.intro_screen.overlay), overlayTexture);
+            GUI.DrawTexture(GUISystem.Master.Get(GUISystem.intro_screen.overlay), overlayTexture);
         }
     }
 }

@@ -12,7 +12,7 @@ public class PlayerDeathTracker  {
 	void OnEntityHit(EntityHitEvent evt)  {
 		if(evt.hitData.result == HitData.ResultType.KILLED && evt.hitData.victim.type == Entity.Type.PLAYER) {
 			deathCount++;
-			onPlayerDeath((int)deathCount);
+			onPlayerDeath(deathCount);
 		}
 
 	}

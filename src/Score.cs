@@ -46,7 +46,7 @@ public class Score : MonoBehaviour
 	private PlayerAssistCompanionTracker assistTracker;
 
 	private bool postScoreBonus = false;
-	private SecureInt deathPenalty = (SecureInt)0;
+	private SecureInt deathPenalty = 0;
 
     protected void Start()
     {
@@ -65,7 +65,7 @@ public class Score : MonoBehaviour
 
 	private void OnPlayerDeath(int i)
 	{
-		lastDeathPenalty = (SecureInt)(int)((float)score * (float)deathPercentageDeduction);
+		lastDeathPenalty = (int)(score * deathPercentageDeduction);
 		deathPenalty += lastDeathPenalty;
 	}
 }
