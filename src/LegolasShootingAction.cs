@@ -29,20 +29,19 @@ public class LegolasShootingAction : MonoBehaviour
 
     private void ShootAt(Transform t)
     {
-        var arrow = Instantiate(arrowPrefab.gameObject, arrowPlaceholder.position, Quaternion.LookRotation(t.position - arrowPlaceholder.position)) as GameObject;
-        var b = arrow.GetComponent<Arrow>();
-        b.ownerType = Entity.Type.ELF;
-        b.damage = 200;
+        var arrowObject = Instantiate(arrowPrefab.gameObject, arrowPlaceholder.position, Quaternion.LookRotation(t.position - arrowPlaceholder.position)) as GameObject;
+        var arrow = arrowObject.GetComponent<Arrow>();
+        arrow.ownerType = Entity.Type.ELF;
+        arrow.damage = 200;
         if(shootSounds.Length > 0)
         {
-            AudioPlayer.Blast(shootSounds.Random(), b.trans.position);
+            AudioPlayer.Blast(shootSounds.Random(), arrow.trans.position);
         }
     }
     
     private void SetArrow(string desc)
     {
-        var b = string.Compare(desc, "enable", true)==0;
-        SetArrow(b);
+        SetArrow(string.Compare(desc, "enable", true)==0);
     }
 
     public void SetArrow(bool enabled)

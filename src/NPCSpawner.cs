@@ -51,9 +51,9 @@ public class NPCSpawner : RemovablePrefabSpawner {
 		// map to the same component.
 		if( o.action != null && !o.action.HasParent( t ) ) {
 		    // only looking for script actions, which will implement action (otherwise, they don't serve a purpose.)
-		    var obj = targetObject.GetComponentInChildren( o.action.GetType(), true ) as ScriptedAction;
-		    if( null != obj ) {
-			mappedOrders.Add( new Order( obj, o.targetProvider ) );
+		    var action = targetObject.GetComponentInChildren( o.action.GetType(), true ) as ScriptedAction;
+		    if( null != action ) {
+			mappedOrders.Add( new Order( action, o.targetProvider ) );
 		    }
 		} 
 	    }

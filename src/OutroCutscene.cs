@@ -52,8 +52,8 @@ public class OutroCutscene : Cutscene
 		taurielAnimationComponent[taurielAnim].speed = 1;
 		taurielAnimationComponent.Play(taurielAnim);
 
-		AnimationState anis = introAnimationComponent[panName];
-		while(anis.normalizedTime < 1f)
+		AnimationState panState = introAnimationComponent[panName];
+		while(panState.normalizedTime < 1f)
 		{
 			yield return null;
 		}

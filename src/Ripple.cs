@@ -29,17 +29,17 @@ public class Ripple : MonoBehaviour
 	private IEnumerator FadeNDie() 
 	{	
 		// Fade in
-		Timer t = new Timer(fadeInTime);
+		Timer fadeInTimer = new Timer(fadeInTime);
 
-		while(t) {
-			mat.SetColor("_TintColor",new Color(col.r, col.g, col.b, Mathf.Lerp(0f, startAlpha, t.progress)));
+		while(fadeInTimer) {
+			mat.SetColor("_TintColor",new Color(col.r, col.g, col.b, Mathf.Lerp(0f, startAlpha, fadeInTimer.progress)));
 			yield return null;
 		}
 
 		// Wait for lifetime to expire
-		Timer t2 = new Timer(lifeTime);
-		while(t2) {
-			mat.SetColor("_TintColor",new Color(col.r, col.g, col.b, Mathf.Lerp(startAlpha, 0f, t2.progress)));
+		Timer lifeTimer = new Timer(lifeTime);
+		while(lifeTimer) {
+			mat.SetColor("_TintColor",new Color(col.r, col.g, col.b, Mathf.Lerp(startAlpha, 0f, lifeTimer.progress)));
 			yield return null;
 		}
 
