@@ -25,8 +25,8 @@ public class IntroCutscene : Cutscene
 		introAnimationComponent.Rewind(panName);
 		introAnimationComponent.Play(panName);
 		
-		AnimationState anis = introAnimationComponent[panName];
-		while(anis.normalizedTime < 1f)
+		AnimationState panState = introAnimationComponent[panName];
+		while(panState.normalizedTime < 1f)
 		{
 			yield return null;
 		}
