@@ -115,24 +115,24 @@ public class LoadingScreen : InterfaceScreen
 
 	private void OnGUI()
 	{
-		GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), backgroundTexture, ScaleMode.ScaleAndCrop);
+		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), backgroundTexture, ScaleMode.ScaleAndCrop);
 
 		if (showGoals)
 		{
-			GUI.Box((Rect)GUISystem.Master.Get(GUISystem.loading_screen.goal_area), string.Empty);
-			TextUtils.LabelWithOverlay((Rect)GUISystem.Master.Get(GUISystem.loading_screen.goal_explanation), Localization.Translate("game", "goal_explanation", new string[0]), title, gradient, 0.8f);
+			GUI.Box(GUISystem.Master.Get(GUISystem.loading_screen.goal_area), string.Empty);
+			TextUtils.LabelWithOverlay(GUISystem.Master.Get(GUISystem.loading_screen.goal_explanation), Localization.Translate("game", "goal_explanation", new string[0]), title, gradient, 0.8f);
 
 			int num = 0;
 
 			foreach (MissionGoal<MissionType> missionGoal in GoalManager.currentGoals)
 			{
-				HobbitUI.BackgroundPanel(HobbitUI.BackgroundPanelStyle.POPUP, (Rect)GUISystem.Master.Get(enums[num][0]));
-				GUI.DrawTexture((Rect)GUISystem.Master.Get(enums[num][0]), missionGoal.icon);
-				TextUtils.Label((Rect)GUISystem.Master.Get(enums[num][1]), Localization.Translate("missiongoals", missionGoal.titleKey, new string[]
+				HobbitUI.BackgroundPanel(HobbitUI.BackgroundPanelStyle.POPUP, GUISystem.Master.Get(enums[num][0]));
+				GUI.DrawTexture(GUISystem.Master.Get(enums[num][0]), missionGoal.icon);
+				TextUtils.Label(GUISystem.Master.Get(enums[num][1]), Localization.Translate("missiongoals", missionGoal.titleKey, new string[]
 				{
 					missionGoal.threshold.ToString()
 				}), goalTitleStyle.guiStyle, 1f);
-				TextUtils.Label((Rect)GUISystem.Master.Get(enums[num][2]), Localization.Translate("missiongoals", missionGoal.descriptionKey, new string[]
+				TextUtils.Label(GUISystem.Master.Get(enums[num][2]), Localization.Translate("missiongoals", missionGoal.descriptionKey, new string[]
 				{
 					missionGoal.threshold.ToString()
 				}), goalDescStyle.guiStyle, 1f);
@@ -142,13 +142,13 @@ public class LoadingScreen : InterfaceScreen
 
 		if (showPlayButton)
 		{
-			if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, (Rect)GUISystem.Master.Get(GUISystem.loading_screen.back), (Rect)GUISystem.Master.Get(GUISystem.loading_screen.back_clickable), (Rect)GUISystem.Master.Get(GUISystem.loading_screen.back_text), Localization.Translate("game", "main_menu_button", new string[0]), HobbitUI.GradientType.TYPE2))
+			if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, GUISystem.Master.Get(GUISystem.loading_screen.back), GUISystem.Master.Get(GUISystem.loading_screen.back_clickable), GUISystem.Master.Get(GUISystem.loading_screen.back_text), Localization.Translate("game", "main_menu_button", new string[0]), HobbitUI.GradientType.TYPE2))
 			{
 				SendEvent("Previous");
 				HobbitAnalytics.TrackButtonClick("loadingscreen", "back");
 			}
 
-			if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, (Rect)GUISystem.Master.Get(GUISystem.loading_screen.next), (Rect)GUISystem.Master.Get(GUISystem.loading_screen.next_clickable), (Rect)GUISystem.Master.Get(GUISystem.loading_screen.next_text), Localization.Translate("game", "start_button", new string[0]), HobbitUI.GradientType.TYPE2))
+			if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, GUISystem.Master.Get(GUISystem.loading_screen.next), GUISystem.Master.Get(GUISystem.loading_screen.next_clickable), GUISystem.Master.Get(GUISystem.loading_screen.next_text), Localization.Translate("game", "start_button", new string[0]), HobbitUI.GradientType.TYPE2))
 			{
 				asynch.allowSceneActivation = true;
 				HobbitAnalytics.TrackButtonClick("loadingscreen", "next");
@@ -156,7 +156,7 @@ public class LoadingScreen : InterfaceScreen
 		}
 		else
 		{
-			TextUtils.LabelWithOverlay((Rect)GUISystem.Master.Get(GUISystem.loading_screen.progress_bar_title), Localization.Translate("game", "loading_feedback", new string[0]), title, gradient, 0.8f);
+			TextUtils.LabelWithOverlay(GUISystem.Master.Get(GUISystem.loading_screen.progress_bar_title), Localization.Translate("game", "loading_feedback", new string[0]), title, gradient, 0.8f);
 			progressBar.Draw(GUISystem.loading_screen.progress_bar, progress);
 		}
 	}

@@ -163,7 +163,7 @@ public class ResultScreen : InterfaceScreen
 
 			while (t)
 			{
-				scoreVisual = (int)Mathf.Lerp(0f, (float)score.baseScore, t.progress);
+				scoreVisual = (int)Mathf.Lerp(0f, score.baseScore, t.progress);
 				yield return null;
 			}
 		}
@@ -378,7 +378,7 @@ public class ResultScreen : InterfaceScreen
 	{
 		if (mode == Mode.normal || mode == Mode.failed)
 		{
-			if (HobbitUI.Button(buttonStyle, (Rect)GUISystem.Master.Get(button), (Rect)GUISystem.Master.Get(clickRect), (Rect)GUISystem.Master.Get(button), Localization.Translate("game", buttonKey, new string[0])))
+			if (HobbitUI.Button(buttonStyle, GUISystem.Master.Get(button), GUISystem.Master.Get(clickRect), GUISystem.Master.Get(button), Localization.Translate("game", buttonKey, new string[0])))
 			{
 				func();
 				return;
@@ -388,12 +388,12 @@ public class ResultScreen : InterfaceScreen
 		if (mode == Mode.failed)
 		{
 			GUI.contentColor = Color.red * 0.8f;
-			ButtonUtils.Label((Rect)GUISystem.Master.Get(error), Localization.Translate("game", errorKey, new string[0]), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
+			ButtonUtils.Label(GUISystem.Master.Get(error), Localization.Translate("game", errorKey, new string[0]), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
 			GUI.contentColor = Color.white;
 		}
 		else if (mode == Mode.waiting)
 		{
-			ButtonUtils.Label((Rect)GUISystem.Master.Get(error), Localization.Translate("game", submittingKey, new string[0]), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
+			ButtonUtils.Label(GUISystem.Master.Get(error), Localization.Translate("game", submittingKey, new string[0]), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
 		}
 	}
 
@@ -407,9 +407,9 @@ public class ResultScreen : InterfaceScreen
 			{
 				Texture2D icon = current.icon ?? defaultIcon;
 				GUI.color = Color.gray;
-				GUI.DrawTexture((Rect)GUISystem.Master.Get(enums[num][0]), backgroundPanel);
-				GUI.DrawTexture((Rect)GUISystem.Master.Get(enums[num][0]), icon);
-				ButtonUtils.Label((Rect)GUISystem.Master.Get(enums[num][1]), Localization.Translate("missiongoals", current.titleKey, new string[0]), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
+				GUI.DrawTexture(GUISystem.Master.Get(enums[num][0]), backgroundPanel);
+				GUI.DrawTexture(GUISystem.Master.Get(enums[num][0]), icon);
+				ButtonUtils.Label(GUISystem.Master.Get(enums[num][1]), Localization.Translate("missiongoals", current.titleKey, new string[0]), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
 				GUI.color = Color.white;
 			}
 
@@ -438,9 +438,9 @@ public class ResultScreen : InterfaceScreen
 				}
 
 				Texture2D icon = current.icon ?? defaultIcon;
-				GUI.DrawTexture((Rect)GUISystem.Master.Get(enums[num][0]), backgroundPanel);
-				GUI.DrawTexture((Rect)GUISystem.Master.Get(enums[num][0]), icon);
-				ButtonUtils.Label((Rect)GUISystem.Master.Get(enums[num][1]), Localization.Translate("missiongoals", current.titleKey, new string[0]), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
+				GUI.DrawTexture(GUISystem.Master.Get(enums[num][0]), backgroundPanel);
+				GUI.DrawTexture(GUISystem.Master.Get(enums[num][0]), icon);
+				ButtonUtils.Label(GUISystem.Master.Get(enums[num][1]), Localization.Translate("missiongoals", current.titleKey, new string[0]), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
 				GUI.matrix = Matrix4x4.identity;
 			}
 
@@ -451,23 +451,23 @@ public class ResultScreen : InterfaceScreen
 	private void OnGUI()
 	{
 		GUI.depth = -150;
-		GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), backgroundTexture, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), backgroundTexture, ScaleMode.StretchToFill);
 
 		GrayGoals();
 		LitGoals();
 
 		if (showExtra)
 		{
-			TextUtils.Label((Rect)GUISystem.Master.Get(GUISystem.result_screen.bonus_title), Localization.Translate("game", "bonus_reward", new string[0]), bonusTitleStyle, 1f);
-			TextUtils.Label((Rect)GUISystem.Master.Get(GUISystem.result_screen.extra_bonus), bonusGoalScore.ToString(), bonusStyle, 1f);
+			TextUtils.Label(GUISystem.Master.Get(GUISystem.result_screen.bonus_title), Localization.Translate("game", "bonus_reward", new string[0]), bonusTitleStyle, 1f);
+			TextUtils.Label(GUISystem.Master.Get(GUISystem.result_screen.extra_bonus), bonusGoalScore.ToString(), bonusStyle, 1f);
 		}
 
-		TextUtils.Label((Rect)GUISystem.Master.Get(GUISystem.result_screen.total_score_text), Localization.Translate("game", "total_score_indicator", new string[0]), scoreTitleStyle, 1f);
-		TextUtils.Label((Rect)GUISystem.Master.Get(GUISystem.result_screen.score_field), scoreVisual.ToString(), scoreStyle.guiStyle, 1f);
+		TextUtils.Label(GUISystem.Master.Get(GUISystem.result_screen.total_score_text), Localization.Translate("game", "total_score_indicator", new string[0]), scoreTitleStyle, 1f);
+		TextUtils.Label(GUISystem.Master.Get(GUISystem.result_screen.score_field), scoreVisual.ToString(), scoreStyle.guiStyle, 1f);
 
 		if (submit_mode == Mode.posted && wallpost_mode == Mode.normal)
 		{
-			ButtonUtils.Label((Rect)GUISystem.Master.Get(GUISystem.result_screen.submit_prompt), Localization.Translate("game", "post_score_invitation", new string[]
+			ButtonUtils.Label(GUISystem.Master.Get(GUISystem.result_screen.submit_prompt), Localization.Translate("game", "post_score_invitation", new string[]
 			{
 				reward
 			}), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
@@ -475,19 +475,19 @@ public class ResultScreen : InterfaceScreen
 
 		if (status == Status.done)
 		{
-			ButtonUtils.Label((Rect)GUISystem.Master.Get(GUISystem.result_screen.submit_prompt), Localization.Translate("game", "wall_post_submitted", new string[]
+			ButtonUtils.Label(GUISystem.Master.Get(GUISystem.result_screen.submit_prompt), Localization.Translate("game", "wall_post_submitted", new string[]
 			{
 				reward
 			}), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
 		}
 
-		if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, (Rect)GUISystem.Master.Get(GUISystem.result_screen.main_menu_button), (Rect)GUISystem.Master.Get(GUISystem.result_screen.main_menu_clickable), (Rect)GUISystem.Master.Get(GUISystem.result_screen.main_menu_button), Localization.Translate("game", "main_menu_button", new string[0])))
+		if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, GUISystem.Master.Get(GUISystem.result_screen.main_menu_button), GUISystem.Master.Get(GUISystem.result_screen.main_menu_clickable), GUISystem.Master.Get(GUISystem.result_screen.main_menu_button), Localization.Translate("game", "main_menu_button", new string[0])))
 		{
 			SendEvent("MainMenu");
 			HobbitAnalytics.TrackButtonClick("resultmenu", "exit");
 		}
 
-		if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, (Rect)GUISystem.Master.Get(GUISystem.result_screen.play_again), (Rect)GUISystem.Master.Get(GUISystem.result_screen.play_again_clickable), (Rect)GUISystem.Master.Get(GUISystem.result_screen.play_again), Localization.Translate("game", "play_again_button", new string[0])))
+		if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, GUISystem.Master.Get(GUISystem.result_screen.play_again), GUISystem.Master.Get(GUISystem.result_screen.play_again_clickable), GUISystem.Master.Get(GUISystem.result_screen.play_again), Localization.Translate("game", "play_again_button", new string[0])))
 		{
 			SendEvent("PlayAgain");
 			HobbitAnalytics.TrackButtonClick("resultmenu", "retry");
@@ -497,7 +497,7 @@ public class ResultScreen : InterfaceScreen
 		{
 			if (status == Status.post)
 			{
-				GUI.DrawTexture((Rect)GUISystem.Master.Get(GUISystem.result_screen.facebook_icon), facebookIcon);
+				GUI.DrawTexture(GUISystem.Master.Get(GUISystem.result_screen.facebook_icon), facebookIcon);
 				DrawButton(wallpost_mode, GUISystem.result_screen.post_wall, GUISystem.result_screen.post_wall_clickable, GUISystem.result_screen.submit_prompt, "wall_post_button", "wall_post_submitting", "wall_post_submitted", error_key, new SubmitFunc(DoWallPost), HobbitUI.ButtonStyle.NO_BG, postFeedbackStyle.guiStyle);
 			}
 			else if (status == Status.submit)
