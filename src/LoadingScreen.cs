@@ -120,7 +120,7 @@ public class LoadingScreen : InterfaceScreen
 		if (showGoals)
 		{
 			GUI.Box(GUISystem.Master.Get(GUISystem.loading_screen.goal_area), string.Empty);
-			TextUtils.LabelWithOverlay(GUISystem.Master.Get(GUISystem.loading_screen.goal_explanation), Localization.Translate("game", "goal_explanation", new string[0]), title, gradient, 0.8f);
+			TextUtils.LabelWithOverlay(GUISystem.Master.Get(GUISystem.loading_screen.goal_explanation), Localization.Translate("game", "goal_explanation"), title, gradient, 0.8f);
 
 			int num = 0;
 
@@ -142,13 +142,13 @@ public class LoadingScreen : InterfaceScreen
 
 		if (showPlayButton)
 		{
-			if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, GUISystem.Master.Get(GUISystem.loading_screen.back), GUISystem.Master.Get(GUISystem.loading_screen.back_clickable), GUISystem.Master.Get(GUISystem.loading_screen.back_text), Localization.Translate("game", "main_menu_button", new string[0]), HobbitUI.GradientType.TYPE2))
+			if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, GUISystem.Master.Get(GUISystem.loading_screen.back), GUISystem.Master.Get(GUISystem.loading_screen.back_clickable), GUISystem.Master.Get(GUISystem.loading_screen.back_text), Localization.Translate("game", "main_menu_button"), HobbitUI.GradientType.TYPE2))
 			{
 				SendEvent("Previous");
 				HobbitAnalytics.TrackButtonClick("loadingscreen", "back");
 			}
 
-			if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, GUISystem.Master.Get(GUISystem.loading_screen.next), GUISystem.Master.Get(GUISystem.loading_screen.next_clickable), GUISystem.Master.Get(GUISystem.loading_screen.next_text), Localization.Translate("game", "start_button", new string[0]), HobbitUI.GradientType.TYPE2))
+			if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, GUISystem.Master.Get(GUISystem.loading_screen.next), GUISystem.Master.Get(GUISystem.loading_screen.next_clickable), GUISystem.Master.Get(GUISystem.loading_screen.next_text), Localization.Translate("game", "start_button"), HobbitUI.GradientType.TYPE2))
 			{
 				asynch.allowSceneActivation = true;
 				HobbitAnalytics.TrackButtonClick("loadingscreen", "next");
@@ -156,7 +156,7 @@ public class LoadingScreen : InterfaceScreen
 		}
 		else
 		{
-			TextUtils.LabelWithOverlay(GUISystem.Master.Get(GUISystem.loading_screen.progress_bar_title), Localization.Translate("game", "loading_feedback", new string[0]), title, gradient, 0.8f);
+			TextUtils.LabelWithOverlay(GUISystem.Master.Get(GUISystem.loading_screen.progress_bar_title), Localization.Translate("game", "loading_feedback"), title, gradient, 0.8f);
 			progressBar.Draw(GUISystem.loading_screen.progress_bar, progress);
 		}
 	}

@@ -31,19 +31,19 @@ public class MainMenu : InterfaceScreen
 		GUI.DrawTexture(GUISystem.Master.Get(GUISystem.mainmenu.overlay), overlayTexture, ScaleMode.StretchToFill);
 		GUI.DrawTexture(GUISystem.Master.Get(GUISystem.mainmenu.title_treatment), Localization.GetImage("game", "title_treatment"), ScaleMode.ScaleToFit);
 
-		if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_LEFT, GUISystem.Master.Get(GUISystem.mainmenu.button1), GUISystem.Master.Get(GUISystem.mainmenu.button_1_clickable), GUISystem.Master.Get(GUISystem.mainmenu.button_1_text), Localization.Translate("game", "play_button", new string[0]), HobbitUI.GradientType.TYPE2))
+		if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_LEFT, GUISystem.Master.Get(GUISystem.mainmenu.button1), GUISystem.Master.Get(GUISystem.mainmenu.button_1_clickable), GUISystem.Master.Get(GUISystem.mainmenu.button_1_text), Localization.Translate("game", "play_button"), HobbitUI.GradientType.TYPE2))
 		{
 			SendEvent("Start");
 			HobbitAnalytics.TrackButtonClick("mainmenu", "play");
 		}
 
-		if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_LEFT, GUISystem.Master.Get(GUISystem.mainmenu.button2), GUISystem.Master.Get(GUISystem.mainmenu.button2_clickable), GUISystem.Master.Get(GUISystem.mainmenu.button_2_text), Localization.Translate("game", "options_button", new string[0]), HobbitUI.GradientType.TYPE2))
+		if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_LEFT, GUISystem.Master.Get(GUISystem.mainmenu.button2), GUISystem.Master.Get(GUISystem.mainmenu.button2_clickable), GUISystem.Master.Get(GUISystem.mainmenu.button_2_text), Localization.Translate("game", "options_button"), HobbitUI.GradientType.TYPE2))
 		{
 			Hierarchy.GetComponentWithTag<OptionsMenu>("OptionsMenu").Show();
 			HobbitAnalytics.TrackButtonClick("mainmenu", "options");
 		}
 
-		if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_LEFT, GUISystem.Master.Get(GUISystem.mainmenu.button3), GUISystem.Master.Get(GUISystem.mainmenu.button3_clickable), GUISystem.Master.Get(GUISystem.mainmenu.button_3_text), Localization.Translate("game", "controls_button", new string[0]), HobbitUI.GradientType.TYPE2))
+		if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_LEFT, GUISystem.Master.Get(GUISystem.mainmenu.button3), GUISystem.Master.Get(GUISystem.mainmenu.button3_clickable), GUISystem.Master.Get(GUISystem.mainmenu.button_3_text), Localization.Translate("game", "controls_button"), HobbitUI.GradientType.TYPE2))
 		{
 			Hierarchy.GetComponentWithTag<ControlsMenu>("ControlsMenu").Show();
 			HobbitAnalytics.TrackButtonClick("mainmenu", "controls");
@@ -51,7 +51,7 @@ public class MainMenu : InterfaceScreen
 
 		if (!Localization.GetBool("settings", "disable_highscore", false))
 		{
-			if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_LEFT, GUISystem.Master.Get(GUISystem.mainmenu.button4), GUISystem.Master.Get(GUISystem.mainmenu.button4_clickable), GUISystem.Master.Get(GUISystem.mainmenu.button_4_text), Localization.Translate("game", "leaderboard_button", new string[0]), HobbitUI.GradientType.TYPE2))
+			if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_LEFT, GUISystem.Master.Get(GUISystem.mainmenu.button4), GUISystem.Master.Get(GUISystem.mainmenu.button4_clickable), GUISystem.Master.Get(GUISystem.mainmenu.button_4_text), Localization.Translate("game", "leaderboard_button"), HobbitUI.GradientType.TYPE2))
 			{
 				SendEvent("Leaderboard");
 				HobbitAnalytics.TrackButtonClick("mainmenu", "leaderboard");

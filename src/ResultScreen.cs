@@ -378,7 +378,7 @@ public class ResultScreen : InterfaceScreen
 	{
 		if (mode == Mode.normal || mode == Mode.failed)
 		{
-			if (HobbitUI.Button(buttonStyle, GUISystem.Master.Get(button), GUISystem.Master.Get(clickRect), GUISystem.Master.Get(button), Localization.Translate("game", buttonKey, new string[0])))
+			if (HobbitUI.Button(buttonStyle, GUISystem.Master.Get(button), GUISystem.Master.Get(clickRect), GUISystem.Master.Get(button), Localization.Translate("game", buttonKey)))
 			{
 				func();
 				return;
@@ -388,12 +388,12 @@ public class ResultScreen : InterfaceScreen
 		if (mode == Mode.failed)
 		{
 			GUI.contentColor = Color.red * 0.8f;
-			ButtonUtils.Label(GUISystem.Master.Get(error), Localization.Translate("game", errorKey, new string[0]), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
+			ButtonUtils.Label(GUISystem.Master.Get(error), Localization.Translate("game", errorKey), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
 			GUI.contentColor = Color.white;
 		}
 		else if (mode == Mode.waiting)
 		{
-			ButtonUtils.Label(GUISystem.Master.Get(error), Localization.Translate("game", submittingKey, new string[0]), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
+			ButtonUtils.Label(GUISystem.Master.Get(error), Localization.Translate("game", submittingKey), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
 		}
 	}
 
@@ -409,7 +409,7 @@ public class ResultScreen : InterfaceScreen
 				GUI.color = Color.gray;
 				GUI.DrawTexture(GUISystem.Master.Get(enums[num][0]), backgroundPanel);
 				GUI.DrawTexture(GUISystem.Master.Get(enums[num][0]), icon);
-				ButtonUtils.Label(GUISystem.Master.Get(enums[num][1]), Localization.Translate("missiongoals", current.titleKey, new string[0]), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
+				ButtonUtils.Label(GUISystem.Master.Get(enums[num][1]), Localization.Translate("missiongoals", current.titleKey), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
 				GUI.color = Color.white;
 			}
 
@@ -440,7 +440,7 @@ public class ResultScreen : InterfaceScreen
 				Texture2D icon = current.icon ?? defaultIcon;
 				GUI.DrawTexture(GUISystem.Master.Get(enums[num][0]), backgroundPanel);
 				GUI.DrawTexture(GUISystem.Master.Get(enums[num][0]), icon);
-				ButtonUtils.Label(GUISystem.Master.Get(enums[num][1]), Localization.Translate("missiongoals", current.titleKey, new string[0]), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
+				ButtonUtils.Label(GUISystem.Master.Get(enums[num][1]), Localization.Translate("missiongoals", current.titleKey), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
 				GUI.matrix = Matrix4x4.identity;
 			}
 
@@ -458,11 +458,11 @@ public class ResultScreen : InterfaceScreen
 
 		if (showExtra)
 		{
-			TextUtils.Label(GUISystem.Master.Get(GUISystem.result_screen.bonus_title), Localization.Translate("game", "bonus_reward", new string[0]), bonusTitleStyle, 1f);
+			TextUtils.Label(GUISystem.Master.Get(GUISystem.result_screen.bonus_title), Localization.Translate("game", "bonus_reward"), bonusTitleStyle, 1f);
 			TextUtils.Label(GUISystem.Master.Get(GUISystem.result_screen.extra_bonus), bonusGoalScore.ToString(), bonusStyle, 1f);
 		}
 
-		TextUtils.Label(GUISystem.Master.Get(GUISystem.result_screen.total_score_text), Localization.Translate("game", "total_score_indicator", new string[0]), scoreTitleStyle, 1f);
+		TextUtils.Label(GUISystem.Master.Get(GUISystem.result_screen.total_score_text), Localization.Translate("game", "total_score_indicator"), scoreTitleStyle, 1f);
 		TextUtils.Label(GUISystem.Master.Get(GUISystem.result_screen.score_field), scoreVisual.ToString(), scoreStyle.guiStyle, 1f);
 
 		if (submit_mode == Mode.posted && wallpost_mode == Mode.normal)
@@ -481,13 +481,13 @@ public class ResultScreen : InterfaceScreen
 			}), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
 		}
 
-		if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, GUISystem.Master.Get(GUISystem.result_screen.main_menu_button), GUISystem.Master.Get(GUISystem.result_screen.main_menu_clickable), GUISystem.Master.Get(GUISystem.result_screen.main_menu_button), Localization.Translate("game", "main_menu_button", new string[0])))
+		if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, GUISystem.Master.Get(GUISystem.result_screen.main_menu_button), GUISystem.Master.Get(GUISystem.result_screen.main_menu_clickable), GUISystem.Master.Get(GUISystem.result_screen.main_menu_button), Localization.Translate("game", "main_menu_button")))
 		{
 			SendEvent("MainMenu");
 			HobbitAnalytics.TrackButtonClick("resultmenu", "exit");
 		}
 
-		if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, GUISystem.Master.Get(GUISystem.result_screen.play_again), GUISystem.Master.Get(GUISystem.result_screen.play_again_clickable), GUISystem.Master.Get(GUISystem.result_screen.play_again), Localization.Translate("game", "play_again_button", new string[0])))
+		if (HobbitUI.Button(HobbitUI.ButtonStyle.HIGHLIGHTED_CENTER, GUISystem.Master.Get(GUISystem.result_screen.play_again), GUISystem.Master.Get(GUISystem.result_screen.play_again_clickable), GUISystem.Master.Get(GUISystem.result_screen.play_again), Localization.Translate("game", "play_again_button")))
 		{
 			SendEvent("PlayAgain");
 			HobbitAnalytics.TrackButtonClick("resultmenu", "retry");
