@@ -34,7 +34,7 @@ public class LoadingScreen : InterfaceScreen
 
 	private bool showGoals;
 
-	private System.Collections.Generic.List<System.Collections.Generic.List<GUISystem.loading_screen>> enums = new System.Collections.Generic.List<System.Collections.Generic.List<GUISystem.loading_screen>>
+	private System.Collections.Generic.List<System.Collections.Generic.List<GUISystem.loading_screen>> goalRects = new System.Collections.Generic.List<System.Collections.Generic.List<GUISystem.loading_screen>>
 	{
 		new System.Collections.Generic.List<GUISystem.loading_screen>
 		{
@@ -122,21 +122,21 @@ public class LoadingScreen : InterfaceScreen
 			GUI.Box(GUISystem.Master.Get(GUISystem.loading_screen.goal_area), string.Empty);
 			TextUtils.LabelWithOverlay(GUISystem.Master.Get(GUISystem.loading_screen.goal_explanation), Localization.Translate("game", "goal_explanation"), title, gradient, 0.8f);
 
-			int num = 0;
+			int goalIndex = 0;
 
 			foreach (MissionGoal<MissionType> missionGoal in GoalManager.currentGoals)
 			{
-				HobbitUI.BackgroundPanel(HobbitUI.BackgroundPanelStyle.POPUP, GUISystem.Master.Get(enums[num][0]));
-				GUI.DrawTexture(GUISystem.Master.Get(enums[num][0]), missionGoal.icon);
-				TextUtils.Label(GUISystem.Master.Get(enums[num][1]), Localization.Translate("missiongoals", missionGoal.titleKey, new string[]
+				HobbitUI.BackgroundPanel(HobbitUI.BackgroundPanelStyle.POPUP, GUISystem.Master.Get(goalRects[goalIndex][0]));
+				GUI.DrawTexture(GUISystem.Master.Get(goalRects[goalIndex][0]), missionGoal.icon);
+				TextUtils.Label(GUISystem.Master.Get(goalRects[goalIndex][1]), Localization.Translate("missiongoals", missionGoal.titleKey, new string[]
 				{
 					missionGoal.threshold.ToString()
 				}), goalTitleStyle.guiStyle, 1f);
-				TextUtils.Label(GUISystem.Master.Get(enums[num][2]), Localization.Translate("missiongoals", missionGoal.descriptionKey, new string[]
+				TextUtils.Label(GUISystem.Master.Get(goalRects[goalIndex][2]), Localization.Translate("missiongoals", missionGoal.descriptionKey, new string[]
 				{
 					missionGoal.threshold.ToString()
 				}), goalDescStyle.guiStyle, 1f);
-				num++;
+				goalIndex++;
 			}
 		}
 

@@ -83,7 +83,7 @@ public class ResultScreen : InterfaceScreen
 
 	private MissionGoal<MissionType> animatingGoal;
 
-	private List<System.Collections.Generic.List<GUISystem.result_screen>> enums = new List<System.Collections.Generic.List<GUISystem.result_screen>>
+	private List<System.Collections.Generic.List<GUISystem.result_screen>> goalRects = new List<System.Collections.Generic.List<GUISystem.result_screen>>
 	{
 		new System.Collections.Generic.List<GUISystem.result_screen>
 		{
@@ -319,9 +319,9 @@ public class ResultScreen : InterfaceScreen
 		Debug.Log("[SOCIAL] posting for user: " + facebookRequest.result.name + " -> " + score.score);
 		WWW call = Web.Call(post, table);
 		yield return call;
-		object obj = Web.ParseRequest(call);
+		object reply = Web.ParseRequest(call);
 
-		if (obj as string != "RESPONSE_SUCCESS")
+		if (reply as string != "RESPONSE_SUCCESS")
 		{
 			submit_mode = Mode.failed;
 			error_key = "submit_error_connection";
@@ -399,7 +399,7 @@ public class ResultScreen : InterfaceScreen
 
 	private void GrayGoals()
 	{
-		int num = 0;
+		int goalIndex = 0;
 
 		foreach (MissionGoal<MissionType> current in GoalManager.currentGoals)
 		{
@@ -407,17 +407,17 @@ public class ResultScreen : InterfaceScreen
 			{
 				Texture2D icon = current.icon ?? defaultIcon;
 				GUI.color = Color.gray;
-				GUI.DrawTexture(GUISystem.Master.Get(enums[num][0]), backgroundPanel);
-				GUI.DrawTexture(GUISystem.Master.Get(enums[num][0]), icon);
-				ButtonUtils.Label(GUISystem.Master.Get(enums[num][1]), Localization.Translate("missiongoals", current.titleKey), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
+				GUI.DrawTexture(GUISystem.Master.Get(goalRects[goalIndex][0]), backgroundPanel);
+				GUI.DrawTexture(GUISystem.Master.Get(goalRects[goalIndex][0]), icon);
+				ButtonUtils.Label(GUISystem.Master.Get(goalRects[goalIndex][1]), Localization.Translate("missiongoals", current.titleKey), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
 				GUI.color = Color.white;
 			}
 
-			num++;
+			goalIndex++;
 		}
 	}
 
-	private float ProgFunc(float f)
+	private float IconScale(float f)
 	{
 		f = f * 2f - 1f;
 		f = -(f * f) + 2f;
@@ -426,7 +426,7 @@ public class ResultScreen : InterfaceScreen
 
 	private void LitGoals()
 	{
-		int num = 0;
+		int goalIndex = 0;
 
 		foreach (MissionGoal<MissionType> current in GoalManager.currentGoals)
 		{
@@ -434,17 +434,17 @@ public class ResultScreen : InterfaceScreen
 			{
 				if (lit.IndexOf(current) == lit.Count - 1)
 				{
-					GUIUtility.ScaleAroundPivot(ProgFunc(goalAnim) * Vector3.one, GUISystem.Master.Get(enums[num][0]).currentRect.center);
+					GUIUtility.ScaleAroundPivot(IconScale(goalAnim) * Vector3.one, GUISystem.Master.Get(goalRects[goalIndex][0]).currentRect.center);
 				}
 
 				Texture2D icon = current.icon ?? defaultIcon;
-				GUI.DrawTexture(GUISystem.Master.Get(enums[num][0]), backgroundPanel);
-				GUI.DrawTexture(GUISystem.Master.Get(enums[num][0]), icon);
-				ButtonUtils.Label(GUISystem.Master.Get(enums[num][1]), Localization.Translate("missiongoals", current.titleKey), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
+				GUI.DrawTexture(GUISystem.Master.Get(goalRects[goalIndex][0]), backgroundPanel);
+				GUI.DrawTexture(GUISystem.Master.Get(goalRects[goalIndex][0]), icon);
+				ButtonUtils.Label(GUISystem.Master.Get(goalRects[goalIndex][1]), Localization.Translate("missiongoals", current.titleKey), postFeedbackStyle.guiStyle, 1f, 1f, 0f);
 				GUI.matrix = Matrix4x4.identity;
 			}
 
-			num++;
+			goalIndex++;
 		}
 	}
 
