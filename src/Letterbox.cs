@@ -69,10 +69,10 @@ public class Letterbox : MonoBehaviour
             GUI.depth = fadeDepth;
             float screenWidth = Screen.width;
             float screenHeight = Screen.height;
-            float currentScreenHeight = screenWidth / ASPECT_RATIO;
+            float visibleHeight = screenWidth / ASPECT_RATIO;
             // On a 1920x1080 screen the 2.33 area is about 824 high, so each bar is about 128
             // pixels at t = 1 and half that at t = 0.5.
-            float height = (screenHeight - currentScreenHeight) * 0.5f * t;
+            float height = (screenHeight - visibleHeight) * 0.5f * t;
 
             GUI.color = Color.black;
             Rect letterbox = new Rect(0, 0, Screen.width, height);
