@@ -37,19 +37,19 @@ public class TestConsole : MonoBehaviour
 
         verticalPos += 30.0f;
 
-        Rect inputLableRect = new Rect(margin, verticalPos, fullWidth, 25.0f);
-        Rect inputRect = new Rect(margin, inputLableRect.y + inputLableRect.height, fullWidth, textBoxHeight);
+        Rect inputLabelRect = new Rect(margin, verticalPos, fullWidth, 25.0f);
+        Rect inputRect = new Rect(margin, inputLabelRect.y + inputLabelRect.height, fullWidth, textBoxHeight);
 
-        GUI.Label(inputLableRect, "Input:");
+        GUI.Label(inputLabelRect, "Input:");
         input = GUI.TextArea(inputRect, input);
 
         // Skips past the label (25), the text area and one margin.
         verticalPos += 25.0f + inputRect.height + margin;
 
-        Rect outputLableRect = new Rect(margin, verticalPos, fullWidth, 25.0f);
-        Rect outputRect = new Rect(margin, outputLableRect.y + outputLableRect.height, fullWidth, textBoxHeight);
+        Rect outputLabelRect = new Rect(margin, verticalPos, fullWidth, 25.0f);
+        Rect outputRect = new Rect(margin, outputLabelRect.y + outputLabelRect.height, fullWidth, textBoxHeight);
 
-        GUI.Label(outputLableRect, "Output:");
+        GUI.Label(outputLabelRect, "Output:");
         // The returned text is discarded, so edits in this box never reach the output field.
         GUI.TextArea(outputRect, output);
 
