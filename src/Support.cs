@@ -44,9 +44,9 @@ public class Support
         }
     }
 
-    private static byte[] GetCrypt(byte[] bytes, Encryption e)
+    private static byte[] ComputeHash(byte[] bytes, Encryption e)
     {
-        byte[] h = null;
+        byte[] hash = null;
 
         switch (e)
         {
@@ -56,7 +56,7 @@ public class Support
                     md5 = MD5.Create();
                 }
 
-                h = md5.ComputeHash(bytes);
+                hash = md5.ComputeHash(bytes);
                 break;
 
             case Encryption.SHA256:
@@ -65,11 +65,11 @@ public class Support
                     sha = new SHA256Managed();
                 }
 
-                h = sha.ComputeHash(bytes);
+                hash = sha.ComputeHash(bytes);
                 break;
         }
 
-        return h;
+        return hash;
     }
 
     public static string GetHash(string data)
@@ -83,12 +83,12 @@ public class Support
         str.Append(data);
         str.Append(hashKey);
 
-        byte[] h = GetCrypt(Encoding.Default.GetBytes(str.ToString()), e);
+        byte[] hash = ComputeHash(Encoding.Default.GetBytes(str.ToString()), e);
 
         str.Length = 0;
-        for (int i = 0; i < h.Length; i++)
+        for (int i = 0; i < hash.Length; i++)
         {
-            str.Append(h[i].ToString("x2"));
+            str.Append(hash[i].ToString("x2"));
         }
 
         return str.ToString();
