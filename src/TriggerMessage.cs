@@ -15,7 +15,7 @@ public class TriggerMessage : EntityTrigger
 		onEntityExit += OnExit;
 	}
 
-	void OnExit (Entity g) {
+	void OnExit (Entity entity) {
 		placement.Unregister (this);
 	}
 	
