@@ -12,8 +12,7 @@ public class QualityAnalytics : MonoBehaviour {
 
     void SetListener() {
         listener = quality => {
-            string type = string.Format("settings:quality:{0}", quality);
-            GA.API.Design.NewEvent(type);
+            GA.API.Design.NewEvent(string.Format("settings:quality:{0}", quality));
         };
         Manager.Get<Quality>().onValueChanged += listener;
     }

@@ -95,7 +95,6 @@ public static class TextUtils
 
         guiStyle.fontSize = Mathf.RoundToInt(origFont * textScaleFactor * additionalFontScalingFactor);
 
-        Rect r = rect;
         // The click area can differ from the drawn rect, and only the pointer position decides
         // hover.
         bool mouseOver = clickRect.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
@@ -105,7 +104,7 @@ public static class TextUtils
         bool clicked = mouseOver && (Input.GetKeyUp(KeyCode.Mouse0) && (Event.current.type == EventType.MouseUp || Event.current.type == EventType.KeyUp));
 
         if (Event.current.type == EventType.Repaint)
-            guiStyle.Draw(r, text, mouseDown, clicked, false, false);
+            guiStyle.Draw(rect, text, mouseDown, clicked, false, false);
 
         guiStyle.fontSize = origFont;
 
