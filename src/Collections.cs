@@ -159,11 +159,11 @@ public static class Collections
         return al[i];
     }
 
-    public static T PickRandom<T>(List<T> al, System.Random rannie)
+    public static T PickRandom<T>(List<T> al, System.Random random)
     {
         if (al == null || al.Count == 0)
             throw new Exception("list is empty");
-        int i = rannie.Next(0, al.Count);
+        int i = random.Next(0, al.Count);
         return al[i];
     }
 
